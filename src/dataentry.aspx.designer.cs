@@ -1,0 +1,255 @@
+namespace sybevan
+{
+
+    public partial class dataentry
+    {
+
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.ScriptManager ScriptManager_1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Span1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Span2;
+
+        protected global::System.Web.UI.WebControls.Label lblUser;
+
+        protected global::System.Web.UI.WebControls.LinkButton linkLogout;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A17;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A38;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A39;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A48;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Li45;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A3001;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A3003;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl Li1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A555;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A556;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A557;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A558;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A559;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A560;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A561;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A562;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A563;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A564;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A565;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A566;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A567;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A568;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A569;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A570;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A571;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A572;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A573;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A574;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A575;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A576;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A577;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A578;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A708;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A14;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A2;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A19;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A7;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A5;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A20;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A8;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A3;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A21;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A10;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A4;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A22;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A11;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A6;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A23;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A13;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A9;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A24;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A15;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A12;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A25;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A16;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A18;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A26;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A27;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A28;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A29;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A30;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA31;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA32;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AB51;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AB52;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA33;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA34;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA35;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA36;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA37;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA38;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA39;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA40;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA41;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA99;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA42;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA43;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AB53;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA45;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA46;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA47;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA48;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor AA49;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A921;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A922;
+
+        protected global::System.Web.UI.HtmlControls.HtmlAnchor A923;
+
+        protected global::System.Web.UI.UpdatePanel UpdatePanel4;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlULB;
+
+        protected global::System.Web.UI.HtmlControls.HtmlGenericControl div3;
+
+        protected global::AjaxControlToolkit.CalendarExtender CalendarExtender1;
+
+        protected global::System.Web.UI.WebControls.TextBox txtDateof;
+
+        protected global::System.Web.UI.WebControls.ImageButton ImageButtonDateof;
+
+        protected global::System.Web.UI.WebControls.TextBox txtWard;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNirmalBandhu;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNirmalBandhuContactNo;
+
+        protected global::System.Web.UI.WebControls.TextBox txtTripNo;
+
+        protected global::System.Web.UI.WebControls.CompareValidator CompareValidator1011;
+
+        protected global::System.Web.UI.WebControls.TextBox txtTimetoStartColl;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlWasteType;
+
+        protected global::System.Web.UI.WebControls.TextBox txtFromHousehold;
+
+        protected global::System.Web.UI.WebControls.TextBox txtToHousehold;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNoHseCovrd;
+
+        protected global::System.Web.UI.WebControls.CompareValidator CompareValidator36;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlTypeOfVehicle;
+
+        protected global::System.Web.UI.WebControls.DropDownList ddlSTpntLoc;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNirmalSathi;
+
+        protected global::System.Web.UI.WebControls.TextBox txtNirmalSathiCntNo;
+
+        protected global::System.Web.UI.WebControls.TextBox txtDriverNm;
+
+        protected global::System.Web.UI.WebControls.TextBox txtDriverCnt;
+
+        protected global::System.Web.UI.WebControls.TextBox txtSuperVisorNm;
+
+        protected global::System.Web.UI.WebControls.TextBox txtSuperVisorCnt;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Hidden1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Hidden2;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Hidden3;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputHidden Hidden4;
+
+        protected global::System.Web.UI.WebControls.Button btnSave;
+    }
+}
