@@ -11,7 +11,6 @@ using System.Web.UI.DataVisualization.Charting;
 using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Video_Management.Classes;
 using System.Web.UI.HtmlControls;
 #endregion
 namespace sybevan

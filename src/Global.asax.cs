@@ -11,5 +11,11 @@ namespace sybevan
             AreaRegistration.RegisterAllAreas();
             RegisterRoutes(RouteTable.Routes);
         }
+
+        // The application has no MVC controllers: pages are served as files, so no route is mapped.
+        public static void RegisterRoutes(RouteCollection routes)
+        {
+            routes.Ignore("{resource}.axd/{*pathInfo}");
+        }
     }
 }

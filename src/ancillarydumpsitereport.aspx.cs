@@ -6,7 +6,6 @@ using System.Data;
 using System.Data.OleDb;
 
 
-using integrated_ulb;
 
 
 

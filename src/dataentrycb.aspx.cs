@@ -14,7 +14,6 @@ using System.Net.Http;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using MySql.Data.MySqlClient;
-using MySql.Web;
 using System.Security.Cryptography;
 
 

@@ -1,4 +1,3 @@
-using sybevan.TORTERIO.DataAccess;
 using System;
 using System.Web;
 using System.Web.Security;
@@ -8,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
 using System.Net.Mail;
-using TORTERIOServices;
 
 namespace sybevan
 {

@@ -13,7 +13,6 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;
-using sybevan_classes;
 
 namespace sybevan
 {

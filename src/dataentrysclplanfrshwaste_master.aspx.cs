@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using DataAccessLayer;
-using BusinessLogicLayer;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;

@@ -10,7 +10,6 @@ using System.Data;
 using System.Web.Security;
 using System.Web.UI.HtmlControls;
 using System.Net.Sockets;
-using sybevan_DAL;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 

@@ -26,7 +26,7 @@ namespace sybevan.Account
                 if (!IsPostBack)
                 {
                     txtUserName.Focus();
-                    if (Session["user"] != null)
+                    if (Session["user_id"] != null)
                     {
                         Response.Redirect("~/default.aspx", true);
                     }
@@ -179,7 +179,7 @@ namespace sybevan.Account
         {
             try
             {
-                SmtpMail.SmtpServer = "mail.sender.example";
+                SmtpMail.SmtpServer = System.Web.Configuration.WebConfigurationManager.AppSettings["SmtpServer"];
 
                 MailMessage msg = new MailMessage();
                 msg.From = "noreply@sender.example";
