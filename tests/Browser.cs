@@ -11,6 +11,7 @@ public class Browser
     public static readonly string Site = Environment.GetEnvironmentVariable("SITE_URL") ?? "http://127.0.0.1:8080/";
     readonly HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site) };
     public string Html = "";
+    public byte[] Body = Array.Empty<byte>();
     public string Url = "";
     public HttpResponseMessage Response;
 
@@ -30,7 +31,19 @@ public class Browser
 
     public string PostBack(string eventTarget, params (string Name, string Value)[] values) => Post(null, eventTarget, values);
 
-    string Post(string button, string eventTarget, (string Name, string Value)[] values)
+    // Presses a button with files attached, as a multipart form: (file input name, file name, bytes).
+    public string Upload(string button, (string Name, string FileName, byte[] Bytes)[] files, params (string Name, string Value)[] values)
+    {
+        var content = new MultipartFormDataContent();
+        foreach (var (name, value) in FormFor(button, null, values)) content.Add(new StringContent(value), name);
+        foreach (var (name, fileName, bytes) in files) content.Add(new ByteArrayContent(bytes), name, fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, Url) { Content = content });
+    }
+
+    string Post(string button, string eventTarget, (string Name, string Value)[] values) =>
+        Send(new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(FormFor(button, eventTarget, values)) });
+
+    Dictionary<string, string> FormFor(string button, string eventTarget, (string Name, string Value)[] values)
     {
         var fields = Fields();
         fields["__EVENTTARGET"] = eventTarget ?? "";
@@ -38,14 +51,15 @@ public class Browser
         foreach (var (name, value) in values)
             if (value == null) fields.Remove(name); else fields[name] = value;
         if (button != null) fields[button] = Regex.Match(Html, $"name=\"{Regex.Escape(button)}\"[^>]*value=\"([^\"]*)\"").Groups[1].Value;
-        return Send(new HttpRequestMessage(HttpMethod.Post, Url) { Content = new FormUrlEncodedContent(fields) });
+        return fields;
     }
 
     string Send(HttpRequestMessage request)
     {
         Response = http.Send(request);
         Url = Response.RequestMessage.RequestUri.ToString();
-        Html = Response.Content.ReadAsStringAsync().Result;
+        Body = Response.Content.ReadAsByteArrayAsync().Result;
+        Html = System.Text.Encoding.UTF8.GetString(Body);
         return Html;
     }
 
@@ -88,6 +102,35 @@ public class Browser
     {
         var m = Regex.Match(tag, $"\\b{attr}=\"([^\"]*)\"");
         return m.Success ? m.Groups[1].Value : null;
+    }
+}
+
+// The cells of an .xlsx file's first sheet, row by row, as the texts they show.
+public static class Xlsx
+{
+    public static List<List<string>> Rows(byte[] bytes)
+    {
+        using var zip = new System.IO.Compression.ZipArchive(new MemoryStream(bytes));
+        System.Xml.Linq.XNamespace ns = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";
+        var shared = zip.GetEntry("xl/sharedStrings.xml") is { } sst
+            ? System.Xml.Linq.XDocument.Load(sst.Open()).Descendants(ns + "si").Select(si => string.Concat(si.Descendants(ns + "t").Select(t => t.Value))).ToList()
+            : new List<string>();
+        var sheet = zip.Entries.First(e => e.FullName.StartsWith("xl/worksheets/sheet"));
+        var rows = new List<List<string>>();
+        foreach (var row in System.Xml.Linq.XDocument.Load(sheet.Open()).Descendants(ns + "row"))
+        {
+            var cells = new List<string>();
+            foreach (var c in row.Elements(ns + "c"))
+            {
+                string reference = (string)c.Attribute("r"), column = new string(reference.TakeWhile(char.IsLetter).ToArray());
+                int index = column.Aggregate(0, (n, ch) => n * 26 + ch - 'A' + 1) - 1;
+                while (cells.Count < index) cells.Add("");
+                string value = (string)c.Element(ns + "v") ?? string.Concat(c.Descendants(ns + "t").Select(t => t.Value));
+                cells.Add((string)c.Attribute("t") == "s" ? shared[int.Parse(value)] : value);
+            }
+            rows.Add(cells);
+        }
+        return rows;
     }
 }
 
