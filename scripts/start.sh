@@ -23,11 +23,9 @@ dotnet build src/sybevan.csproj -nologo -v q
 # Database: a private MariaDB whose data lives in .run/db.
 if [ ! -S "$RUN/db.sock" ] || ! mariadb-admin --socket="$RUN/db.sock" ping >/dev/null 2>&1; then
   if [ ! -d "$RUN/db/mysql" ]; then
-    mkdir -p "$RUN/db" && chown mysql:mysql "$RUN/db"
-    mariadb-install-db --user=mysql --datadir="$RUN/db" >"$RUN/db-install.log" 2>&1
+    mariadb-install-db --user=root --datadir="$RUN/db" >"$RUN/db-install.log" 2>&1
   fi
-  chown mysql:mysql "$RUN"
-  mariadbd --user=mysql --datadir="$RUN/db" --socket="$RUN/db.sock" --port=3307 --bind-address=127.0.0.1 \
+  mariadbd --user=root --datadir="$RUN/db" --socket="$RUN/db.sock" --port=3307 --bind-address=127.0.0.1 \
     --pid-file="$RUN/db.pid" --log-error="$RUN/db.log" >/dev/null 2>&1 &
   for i in $(seq 60); do mariadb-admin --socket="$RUN/db.sock" ping >/dev/null 2>&1 && break; sleep 1; done
 fi
