@@ -333,6 +333,8 @@ namespace sybevan
                 // Only the iType == 2 branch can run, so the dashboard reads the sums at column
                 // offsets 1 to 4. Column 0 of each total query is ulb_name.
                 iType = 2;
+                // Every tile starts from 0, so nothing of the previously shown body stays.
+                LinkButton1.Text = LinkButton2.Text = LinkButton3.Text = LinkButton4.Text = LinkButton5.Text = LinkButton6.Text = "0";
 
                 // All three totals filter on the visible text of the selected item, which is
                 // ulb_name, not on its value, ulb_code. Each query returns at most one aggregate
@@ -343,7 +345,7 @@ namespace sybevan
                 double trgywklyrdfdisposalsum = 0, totalrdfrecproductionsofar = 0, totalrdfdisposalsofsofar = 0;
                 #region GRANDTOTAL 1
                 // When no row matches, SUM yields NULL and the parse throws. The catch below then
-                // skips every later label, so LinkButton4 to LinkButton6 keep their earlier text.
+                // skips every later label, so they keep the 0 set above.
                 if (dtGrandtot.Rows.Count > 0)
                 {
                     if (dtGrandtot2.Rows.Count > 0)
@@ -409,7 +411,7 @@ namespace sybevan
                             totalRDFTotalperday = totalRDFTotalperday + double.Parse(dtULBtot.Rows[i]["qnty_disposd_ontheday_rdf"].ToString());
                         }
                         // The labels are written only inside the loop. With no rows for today,
-                        // they keep whatever text they had before.
+                        // they keep the 0 set above.
                         LinkButton5.Text = inerttodayTotal.ToString();
                         LinkButton6.Text = totalRDFTotalperday.ToString();
                     }

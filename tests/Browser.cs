@@ -70,13 +70,13 @@ public class Browser
         foreach (Match m in Regex.Matches(Html, @"<input\b[^>]*>"))
         {
             string tag = m.Value, name = Attr(tag, "name"), type = Attr(tag, "type") ?? "text";
-            if (name == null || type == "submit" || type == "image" || type == "file") continue;
+            if (name == null || type == "submit" || type == "image" || type == "file" || tag.Contains("disabled=")) continue;
             if ((type == "checkbox" || type == "radio") && !tag.Contains("checked")) continue;
             fields[name] = WebUtility.HtmlDecode(Attr(tag, "value") ?? (type == "checkbox" ? "on" : ""));
         }
         foreach (Match m in Regex.Matches(Html, @"<select\b([^>]*)>(.*?)</select>", RegexOptions.Singleline))
         {
-            string name = Attr(m.Groups[1].Value, "name");
+            string name = m.Groups[1].Value.Contains("disabled=") ? null : Attr(m.Groups[1].Value, "name");
             var options = Regex.Matches(m.Groups[2].Value, @"<option\b[^>]*>");
             var chosen = options.FirstOrDefault(o => o.Value.Contains("selected")) ?? options.FirstOrDefault();
             if (name != null && chosen != null) fields[name] = WebUtility.HtmlDecode(Attr(chosen.Value, "value"));
