@@ -1,0 +1,68 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="dataentrysclplanfrshwaste_wastecollectionedit.aspx.cs" Inherits="sybevan.dataentrysclplanfrshwaste_wastecollectionedit" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Scale-up plan, fresh waste: edit door-to-door collection</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager_1" runat="server" />
+        <p>User: <asp:Label ID="lblUser" runat="server" /> |
+            <asp:LinkButton ID="linkPreviousPage" runat="server" Text="Main menu" OnClick="linkPreviousPage_Click" /> |
+            <asp:LinkButton ID="linkLogout" runat="server" Text="Log out" OnClick="linkLogout_Click" /></p>
+        <h3>Scale-up plan, fresh waste: edit door-to-door collection</h3>
+        <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+            <ContentTemplate>
+                <p>ULB: <asp:DropDownList ID="ddlULB" runat="server" /></p>
+                <p>Ward no.: <asp:TextBox ID="txtWard" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator5" runat="server" ControlToValidate="txtWard" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                <p>Month: <asp:DropDownList ID="ddlMonth" runat="server">
+                        <asp:ListItem Value="January">January</asp:ListItem>
+                        <asp:ListItem Value="February">February</asp:ListItem>
+                        <asp:ListItem Value="March">March</asp:ListItem>
+                        <asp:ListItem Value="April">April</asp:ListItem>
+                        <asp:ListItem Value="May">May</asp:ListItem>
+                        <asp:ListItem Value="June">June</asp:ListItem>
+                        <asp:ListItem Value="July">July</asp:ListItem>
+                        <asp:ListItem Value="August">August</asp:ListItem>
+                        <asp:ListItem Value="September">September</asp:ListItem>
+                        <asp:ListItem Value="October">October</asp:ListItem>
+                        <asp:ListItem Value="November">November</asp:ListItem>
+                        <asp:ListItem Value="December">December</asp:ListItem>
+                    </asp:DropDownList></p>
+                <p>Year: <asp:DropDownList ID="ddlYear" runat="server">
+                        <asp:ListItem Value="2020">2020</asp:ListItem>
+                        <asp:ListItem Value="2021">2021</asp:ListItem>
+                        <asp:ListItem Value="2022">2022</asp:ListItem>
+                        <asp:ListItem Value="2023">2023</asp:ListItem>
+                        <asp:ListItem Value="2024">2024</asp:ListItem>
+                        <asp:ListItem Value="2025">2025</asp:ListItem>
+                        <asp:ListItem Value="2026">2026</asp:ListItem>
+                        <asp:ListItem Value="2027">2027</asp:ListItem>
+                        <asp:ListItem Value="2028">2028</asp:ListItem>
+                        <asp:ListItem Value="2029">2029</asp:ListItem>
+                        <asp:ListItem Value="2030">2030</asp:ListItem>
+                    </asp:DropDownList></p>
+                <p><asp:Button ID="btnShow" runat="server" Text="Show" OnClick="btnShow_Click" /></p>
+                <div id="disclupfrwstData" runat="server">
+                    <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+                        <ContentTemplate>
+                        <p>Total households of the ward: <asp:TextBox ID="txtTotHousehold" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator1" runat="server" ControlToValidate="txtTotHousehold" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                        <p>100% door-to-door collection, households covered this month: <asp:TextBox ID="txtDtoDcollwsthcmnth" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator2" runat="server" ControlToValidate="txtDtoDcollwsthcmnth" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                        <p>100% door-to-door collection, households covered cumulative: <asp:TextBox ID="txtDtoDcollwsthccuml" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator3" runat="server" ControlToValidate="txtDtoDcollwsthccuml" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                        <p>100% segregated collection, households covered this month: <asp:TextBox ID="txtsegwstcollhcmnth" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator4" runat="server" ControlToValidate="txtsegwstcollhcmnth" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                        <p>100% segregated collection, households covered cumulative: <asp:TextBox ID="txtsegwstcollhccuml" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator6" runat="server" ControlToValidate="txtsegwstcollhccuml" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" Display="Dynamic" /></p>
+                        </ContentTemplate>
+                    </asp:UpdatePanel>
+                </div>
+                <p><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /></p>
+            </ContentTemplate>
+        </asp:UpdatePanel>
+    </form>
+</body>
+</html>
