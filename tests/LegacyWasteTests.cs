@@ -1,0 +1,55 @@
+// Scale-up plan for legacy waste: dumpsite master (entry and edit), daily details, and the four
+// reports (detail, daily progress, progress per dumpsite, weekly RDF disposal).
+public class LegacyWasteTests
+{
+    const string Saved = "alert('Record saved Successfully')", Exists = "alert('Record already exist')",
+        Updated = "alert('Record updated successfully')", Mandatory = "alert('Fields are mandetory')";
+    const string Ulb = "Legacyville (30001)", OtherUlb = "Legacyburg (30002)";
+
+    // Two ULBs of their own, with a login for the first, and no legacy-waste rows yet.
+    static Browser Open(string page, string user = "legacyville", string password = "leg1")
+    {
+        Db.Exec("INSERT IGNORE INTO ulb_master VALUES ('30001', @a), ('30002', @b)", ("@a", Ulb), ("@b", OtherUlb));
+        Db.Exec("INSERT IGNORE INTO user_master VALUES ('legacyville', 'leg1', @a, 'ULB')", ("@a", Ulb));
+        // Keys past Int32 (set up by hand elsewhere) would stop the pages' next-key count.
+        foreach (var table in new[] { "scaleup_plan_legacywst_master", "scaleup_plan_legacywst_dtl" })
+            Db.Exec($"DELETE FROM {table} WHERE ulb_code IN ('30001','30002') OR CAST(slno AS UNSIGNED) > 2147483646");
+        var b = Browser.LogIn(user, password);
+        b.Get(page);
+        return b;
+    }
+
+    static string Row(string table, string columns, string site) =>
+        Db.Scalar($"SELECT CONCAT_WS('|',{columns}) FROM {table} WHERE ulb_code IN ('30001','30002') AND dumpsite_name=@s", ("@s", site))?.ToString();
+
+    // Saves a dumpsite on the entry page the browser is on.
+    static void SaveSite(Browser b, string site, string total = "1000", params (string, string)[] more)
+    {
+        b.Submit("btnSave", new[] { ("txtdumpsite_name", site), ("txtdumpsite_area", "2.5"), ("txtdumpsite_loc", "North end"), ("txtagncy_nm", "Green Agency"),
+            ("txttotalestmdqnty", total), ("txtdailyestmdqnty", "10"), ("txtqntyprocdtilldt", "100"), ("txttrgywklyrdfdisposal", "50"),
+            ("txttrgdtcompl", "30/06/2025"), ("txtactdtcompl", "31/12/2025"), ("ddlwk_completed", "No") }.Concat(more).ToArray());
+    }
+
+    [Fact]
+    public void MasterSavesTheDumpsiteAndRefusesADuplicateOrMissingFields()
+    {
+        var b = Open("dataentrysclplanlegacywaste_master.aspx");
+        SaveSite(b, "Site One", "1000", ("ddlwk_started", "Yes"), ("txtaafs_date", "05/03/2024"));
+        Assert.Contains(Saved, b.Html);
+        Assert.Equal("", b.Value("txtdumpsite_name"));
+        Assert.Equal("30001|Legacyville (30001)|North end|2.50|Yes|No|2024-03-05|2025-12-31|1000.00|10.00|100.00|50.00", Row("scaleup_plan_legacywst_master",
+            "ulb_code,ulb_name,dumpsite_loc,dumpsite_area,wk_started,wk_completed,aafs_date,actdtcompl,estm_qnty_tobe_processed,estm_qnty_tobe_processed_perday,qntyprocdtilldt,trgywklyrdfdisposal", "Site One"));
+
+        SaveSite(b, "Site One");
+        Assert.Contains(Exists, b.Html);
+        SaveSite(b, "Site Two", "0");
+        Assert.Contains(Mandatory, b.Html);
+        SaveSite(b, "Site Two", "1000", ("txtactdtcompl", ""));
+        Assert.Contains(Mandatory, b.Html);
+        Assert.Null(Row("scaleup_plan_legacywst_master", "slno", "Site Two"));
+
+        Assert.Contains("id=\"divadditional\"", b.Html);
+        b.PostBack("ddlwk_completed", ("ddlwk_completed", "Yes"));
+        Assert.DoesNotContain("id=\"divadditional\"", b.Html);
+    }
+}
