@@ -52,4 +52,36 @@ public class LegacyWasteTests
         b.PostBack("ddlwk_completed", ("ddlwk_completed", "Yes"));
         Assert.DoesNotContain("id=\"divadditional\"", b.Html);
     }
+
+    [Fact]
+    public void MasterEditShowsTheDumpsiteAndUpdatesIt()
+    {
+        var b = Open("dataentrysclplanlegacywaste_master.aspx");
+        SaveSite(b, "Site Edit", "1000", ("ddlwk_started", "Yes"), ("txtaafs_date", "05/03/2024"));
+        b.Get("dataentrysclplanlegacywaste_masteredit.aspx");
+        Assert.DoesNotContain("txtagncy_nm", b.Html);
+        Assert.Equal("Site Edit", b.Options("ddlDumpSiteNm").Single().Text);
+
+        b.Submit("btnShow");
+        Assert.Equal("Green Agency", b.Value("txtagncy_nm"));
+        Assert.Equal("2.50", b.Value("txtdumpsite_area"));
+        Assert.Equal("Yes", b.Value("ddlwk_started"));
+        Assert.Equal("05/03/2024", b.Value("txtaafs_date"));
+        Assert.Equal("31/12/2025", b.Value("txtactdtcompl"));
+
+        b.Submit("btnSave", ("txtagncy_nm", "Blue Agency"), ("ddlwk_completed", "Yes"), ("txtactdtcompl", "15/11/2025"));
+        Assert.Contains(Updated, b.Html);
+        Assert.Equal("Blue Agency|Yes|Yes|2024-03-05|2025-11-15|1000.00", Row("scaleup_plan_legacywst_master",
+            "agncy_nm,wk_started,wk_completed,aafs_date,actdtcompl,estm_qnty_tobe_processed", "Site Edit"));
+
+        b.Submit("btnShow");
+        b.Submit("btnSave", ("txtagncy_nm", ""));
+        Assert.Contains(Mandatory, b.Html);
+        Assert.Equal("Blue Agency", Row("scaleup_plan_legacywst_master", "agncy_nm", "Site Edit"));
+
+        var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("dataentrysclplanlegacywaste_masteredit.aspx");
+        admin.PostBack("ddlULB", ("ddlULB", "30001"));
+        Assert.Equal("Site Edit", admin.Options("ddlDumpSiteNm").Single().Text);
+    }
 }
