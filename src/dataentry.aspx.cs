@@ -306,7 +306,7 @@ namespace sybevan
             try
             {
 
-                if (txtDateof.Text.Trim() == "" || txtWard.Text.Trim() == "" || txtWard.Text.Trim() == "0" || txtNirmalBandhu.Text.Trim() == "" || txtTripNo.Text.Trim() == "" || txtTripNo.Text.Trim() == "" || txtTimetoStartColl.Text.Trim() == "")
+                if (txtDateof.Text.Trim() == "" || txtWard.Text.Trim() == "" || txtWard.Text.Trim() == "0" || txtNirmalBandhu.Text.Trim() == "" || txtTripNo.Text.Trim() == "" || txtTripNo.Text.Trim() == "0" || txtTimetoStartColl.Text.Trim() == "")
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
                     return;
