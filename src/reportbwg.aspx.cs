@@ -436,7 +436,7 @@ namespace sybevan
                                     ws.Cells[j, i].Value = int.Parse( dtExelData.Rows[sc][k].ToString());
                                 }
                             }
-                            else if (k == 13 || k == 14)
+                            else if (k == 14 || k == 15)
                             {
                                 if (!(dtExelData.Rows[sc][k] == System.DBNull.Value))
                                 {
