@@ -368,7 +368,7 @@ CREATE TABLE htoh_plan_detail (
   date_col DATE,
   wstcoll VARCHAR(100),
   wstcollsm VARCHAR(100),
-  PRIMARY KEY (slno, slid)
+  KEY (slno)
 );
 
 CREATE TABLE htoh_plan_master (

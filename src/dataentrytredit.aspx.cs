@@ -142,7 +142,7 @@ namespace sybevan
                 #endregion
 
                 #region for date
-                DataTable dt1 = objDataTransaction.SelectDataTable("select distinct slno,entrdt,ward_no from conservancy_plan where ulb_name='" + Session["name"].ToString().Replace("'", "").Trim() + "' order by slno");
+                DataTable dt1 = objDataTransaction.SelectDataTable("select distinct slno,DATE(ins_dt) as entrdt,ward_no from htoh_plan_master where ulb_name='" + Session["name"].ToString().Replace("'", "").Trim() + "' order by slno");
 
                 #region for datakey
                 if (dt1.Rows.Count > 0)
