@@ -299,6 +299,7 @@ namespace sybevan
                 if (dtExstRec.Rows.Count > 0)
                 {
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Asset already registered')", true);
+                    return;
                 }
                     
 

@@ -288,10 +288,12 @@ namespace sybevan
             {
                 strQuery = "select * from assets_master order by slno";
             }
+            else
+            {
+                strQuery = "select * from assets_master order by slno";
+            }
 
 
-            // If no branch above set a query, strQuery is still empty when it reaches
-            // SelectDataTableLong.
             dtTask = objDataTransaction.SelectDataTableLong(strQuery);
 
             // With no rows, no file is sent and the page just renders again.

@@ -1,0 +1,118 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="assetregisterdelete.aspx.cs" Inherits="sybevan.assetregisterdelete" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Delete assets</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager_1" runat="server" />
+        <p>User: <asp:Label ID="lblUser" runat="server" /> |
+            <asp:LinkButton ID="linkPreviousPage" runat="server" Text="Main menu" OnClick="linkPreviousPage_Click" /> |
+            <asp:LinkButton ID="linkLogout" runat="server" Text="Log out" OnClick="linkLogout_Click" /></p>
+        <%-- Menu entries that the code hides by role. --%>
+        <div><span id="Li1" runat="server"></span> <span id="Li2" runat="server"></span> <span id="dd1" runat="server"></span> <span id="dd10" runat="server"></span> <span id="dd11" runat="server"></span> <span id="dd12" runat="server"></span> <span id="dd2" runat="server"></span> <span id="dd3" runat="server"></span> <span id="dd4" runat="server"></span> <span id="dd5" runat="server"></span> <span id="dd6" runat="server"></span> <span id="dd7" runat="server"></span> <span id="dd8" runat="server"></span> <span id="dd9" runat="server"></span>
+            <a id="A1" runat="server"></a> <a id="A10" runat="server"></a> <a id="A11" runat="server"></a> <a id="A12" runat="server"></a> <a id="A13" runat="server"></a> <a id="A14" runat="server"></a> <a id="A15" runat="server"></a> <a id="A16" runat="server"></a> <a id="A17" runat="server"></a> <a id="A18" runat="server"></a> <a id="A19" runat="server"></a> <a id="A2" runat="server"></a> <a id="A20" runat="server"></a> <a id="A21" runat="server"></a> <a id="A22" runat="server"></a> <a id="A23" runat="server"></a> <a id="A24" runat="server"></a> <a id="A25" runat="server"></a> <a id="A26" runat="server"></a> <a id="A27" runat="server"></a> <a id="A28" runat="server"></a> <a id="A29" runat="server"></a> <a id="A3" runat="server"></a> <a id="A30" runat="server"></a> <a id="A4" runat="server"></a> <a id="A5" runat="server"></a> <a id="A555" runat="server"></a> <a id="A556" runat="server"></a> <a id="A557" runat="server"></a> <a id="A558" runat="server"></a> <a id="A559" runat="server"></a> <a id="A560" runat="server"></a> <a id="A561" runat="server"></a> <a id="A562" runat="server"></a> <a id="A563" runat="server"></a> <a id="A564" runat="server"></a> <a id="A565" runat="server"></a> <a id="A566" runat="server"></a> <a id="A567" runat="server"></a> <a id="A568" runat="server"></a> <a id="A569" runat="server"></a> <a id="A570" runat="server"></a> <a id="A571" runat="server"></a> <a id="A572" runat="server"></a> <a id="A573" runat="server"></a> <a id="A574" runat="server"></a> <a id="A575" runat="server"></a> <a id="A576" runat="server"></a> <a id="A577" runat="server"></a> <a id="A578" runat="server"></a> <a id="A6" runat="server"></a> <a id="A7" runat="server"></a> <a id="A8" runat="server"></a> <a id="A9" runat="server"></a> <a id="A921" runat="server"></a> <a id="A922" runat="server"></a> <a id="A923" runat="server"></a> <a id="A931" runat="server"></a> <a id="A932" runat="server"></a> <a id="A933" runat="server"></a> <a id="A934" runat="server"></a> <a id="A935" runat="server"></a> <a id="A936" runat="server"></a> <a id="A937" runat="server"></a> <a id="AA31" runat="server"></a> <a id="AA32" runat="server"></a> <a id="AA33" runat="server"></a> <a id="AA36" runat="server"></a> <a id="AA37" runat="server"></a> <a id="AA38" runat="server"></a> <a id="AA39" runat="server"></a> <a id="AA40" runat="server"></a> <a id="AA41" runat="server"></a> <a id="AA42" runat="server"></a> <a id="AA43" runat="server"></a> <a id="AA45" runat="server"></a> <a id="AA46" runat="server"></a> <a id="AA47" runat="server"></a> <a id="AA48" runat="server"></a> <a id="AA49" runat="server"></a> <a id="AA99" runat="server"></a> <a id="AB51" runat="server"></a> <a id="AB52" runat="server"></a> <a id="AB53" runat="server"></a> <a id="dd92" runat="server"></a></div>
+        <h3>Delete assets</h3>
+        <div id="divpassword" runat="server">
+            <p>Deletion password: <asp:TextBox ID="txtDeletePassword" runat="server" TextMode="Password" />
+                <asp:Button ID="btnValidatePassword" runat="server" Text="Go" OnClick="btnValidatePassword_Click" /></p>
+        </div>
+        <div id="divfilter" runat="server">
+            <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+                <ContentTemplate>
+                    <p>Building: <asp:DropDownList ID="ddlBldgInstalled" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ddlBldgInstalled_SelectedIndexChanged" />
+                        Floor: <asp:DropDownList ID="ddlFloorInstalled" runat="server" /></p>
+                </ContentTemplate>
+            </asp:UpdatePanel>
+        </div>
+        <div id="divshow" runat="server">
+            <p><asp:Button ID="btnShow" runat="server" Text="Show" OnClick="btnShow_Click" /></p>
+        </div>
+        <div id="divtrData" runat="server">
+            <asp:UpdatePanel ID="UpdatePanel3" runat="server">
+                <ContentTemplate>
+                    <asp:GridView ID="grdVwTRData" runat="server" AutoGenerateColumns="false" OnRowDataBound="grdVwTRData_RowDataBound" OnRowEditing="grdVwTRData_RowEditing" OnRowCancelingEdit="grdVwTRData_RowCancelingEdit" OnRowUpdating="grdVwTRData_RowUpdating" OnRowDeleting="grdVwTRData_RowDeleting" OnRowCommand="grdVwTRData_RowCommand">
+                    <Columns>
+                    <asp:TemplateField HeaderText="Sl No">
+                        <ItemTemplate><asp:Label ID="lblslno" runat="server" Text='<%# Eval("slno") %>' /></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:CommandField ShowDeleteButton="true" />
+                    <asp:TemplateField HeaderText="Item Type">
+                        <ItemTemplate><%# Eval("item_type") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Item Name">
+                        <ItemTemplate><%# Eval("item_name") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Item No">
+                        <ItemTemplate><%# Eval("item_description") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Item Serial No">
+                        <ItemTemplate><%# Eval("item_slno") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Make">
+                        <ItemTemplate><%# Eval("item_make") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Building">
+                        <ItemTemplate><%# Eval("building") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Floor">
+                        <ItemTemplate><%# Eval("floor") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Cell">
+                        <ItemTemplate><%# Eval("cell") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Room No">
+                        <ItemTemplate><%# Eval("room_no") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Assigned To - Name">
+                        <ItemTemplate><%# Eval("assigned_to_name") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Assigned To - Designation">
+                        <ItemTemplate><%# Eval("assigned_to_desig") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Purchase Price">
+                        <ItemTemplate><%# Eval("item_purchase_price") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Purchase Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("item_purchase_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Installation Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("item_install_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Under Warranty">
+                        <ItemTemplate><%# Eval("under_warranty") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Warranty Start Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("warranty_start_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Warranty End Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("warranty_end_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Under AMC">
+                        <ItemTemplate><%# Eval("under_amc") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="AMC Start Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("amc_start_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="AMC End Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("amc_end_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Last Service Done Through">
+                        <ItemTemplate><%# Eval("last_service_done_through") %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Last Service Date">
+                        <ItemTemplate><%# LocalDateTime(Eval("last_service_done_date")) %></ItemTemplate>
+                    </asp:TemplateField>
+                    <asp:TemplateField HeaderText="Functional/Non Functional">
+                        <ItemTemplate><%# Eval("functional_status") %></ItemTemplate>
+                    </asp:TemplateField>
+                    </Columns>
+                    </asp:GridView>
+                </ContentTemplate>
+            </asp:UpdatePanel>
+        </div>
+        <div id="divfooter" runat="server"><p>A deleted asset is removed from the register for good.</p></div>
+    </form>
+</body>
+</html>
