@@ -23,3 +23,13 @@ INSERT INTO spareparts_master (slno, parts_name, unit, price) VALUES
 
 -- Password that opens the asset deletion page.
 INSERT INTO assets_deletion_pwd (passwd) VALUES ('assetdel123');
+
+-- Categories of ancillary work and their work types (category_work_id 1 = 'Ancillary Work').
+INSERT INTO ancillarycomposit_category (category_work_id, category_work, work_type_id, work_type) VALUES
+  (1, 'Ancillary Work', '1', 'Boundary Wall'),
+  (1, 'Ancillary Work', '2', 'Approach Road'),
+  (1, 'Ancillary Work', '3', 'Weighbridge'),
+  (1, 'Ancillary Work', '4', 'Drainage'),
+  (2, 'Composit Unit', '5', 'Compost Plant'),
+  (2, 'Composit Unit', '6', 'Material Recovery Facility'),
+  (2, 'Composit Unit', '7', 'Biogas Plant');
