@@ -500,10 +500,11 @@ namespace sybevan
 					clsLogWriter.writeEx(ex, this);
 				}
 
-				// The form is reset whether the save succeeded, was refused or threw. The early
-				// return on a duplicate skips this, so the entered values stay on screen for
-				// correction.
+				// The form is reset whether the save succeeded, was refused or threw, and the
+				// estimates of the dumpsite it goes back to are loaded again. The early return on a
+				// duplicate skips this, so the entered values stay on screen for correction.
 				SetZero();
+				LoadData();
 		}
 
 
@@ -549,9 +550,10 @@ namespace sybevan
 		{
 			try
 			{
-				// Changing the ULB reloads only the dumpsite list. The estimated quantities are
-				// not refreshed until the dumpsite changes.
+				// Changing the ULB reloads the dumpsite list and the estimated quantities of its
+				// first dumpsite.
 				LoadDumpsites();
+				LoadData();
 
 			}
 			catch (Exception ex)

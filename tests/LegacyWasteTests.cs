@@ -22,6 +22,14 @@ public class LegacyWasteTests
     static string Row(string table, string columns, string site) =>
         Db.Scalar($"SELECT CONCAT_WS('|',{columns}) FROM {table} WHERE ulb_code IN ('30001','30002') AND dumpsite_name=@s", ("@s", site))?.ToString();
 
+    // A dumpsite row as the master page writes it.
+    static void Site(string code, string site, int total, int daily, string weekly = "50", string actual = "2024-03-31", int processed = 100)
+    {
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, dumpsite_area, agncy_nm, estm_qnty_tobe_processed, estm_qnty_tobe_processed_perday, qntyprocdtilldt, trgywklyrdfdisposal, trgdtcompl, actdtcompl) " +
+            "SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, 2, 'Green Agency', @t, @d, @p, @w, '2024-06-30', @a FROM scaleup_plan_legacywst_master",
+            ("@c", code), ("@s", site), ("@t", total), ("@d", daily), ("@p", processed), ("@w", weekly), ("@a", actual));
+    }
+
     // Saves a dumpsite on the entry page the browser is on.
     static void SaveSite(Browser b, string site, string total = "1000", params (string, string)[] more)
     {
@@ -83,5 +91,38 @@ public class LegacyWasteTests
         admin.Get("dataentrysclplanlegacywaste_masteredit.aspx");
         admin.PostBack("ddlULB", ("ddlULB", "30001"));
         Assert.Equal("Site Edit", admin.Options("ddlDumpSiteNm").Single().Text);
+    }
+
+    [Fact]
+    public void DetailSavesTheDaysQuantitiesWithTheSitesEstimates()
+    {
+        var b = Open("dataentrysclplanlegacywaste_detail.aspx");
+        Site("30001", "Site A", 1000, 10);
+        Site("30001", "Site B", 2000, 20);
+        Site("30002", "Site C", 3000, 30);
+        b.Get("dataentrysclplanlegacywaste_detail.aspx");
+        Assert.Equal(("Site A", "1000.00", "10.00"), (b.Options("ddlDumpSites")[0].Text, b.Value("txtestm_qnty"), b.Value("txtestm_qnty_daily")));
+        b.PostBack("ddlDumpSites", ("ddlDumpSites", b.Options("ddlDumpSites")[1].Value));
+        Assert.Equal(("2000.00", "20.00"), (b.Value("txtestm_qnty"), b.Value("txtestm_qnty_daily")));
+
+        b.Submit("btnSave", ("txtref_challan_no", "CH-1"), ("txtdate_ref_challan", "05/03/2024"), ("txtqnty_prcd_ontheday_inert", "40"),
+            ("txtqnty_prcd_ontheday_rdf", "6"), ("txtqnty_disposd_ontheday_inert", "12"), ("txtqnty_disposd_ontheday_goodearth", "8"), ("txtqnty_disposd_ontheday_rdf", "5"));
+        Assert.Contains(Saved, b.Html);
+        Assert.Equal("30001|Legacyville (30001)|CH-1|2024-03-05|2000.00|20.00|40.00|0.00|6.00|12.00|8.00|5.00", Row("scaleup_plan_legacywst_dtl",
+            "ulb_code,ulb_name,ref_challan_no,date_ref_challan,estm_qnty,estm_qnty_daily,qnty_prcd_ontheday_inert,qnty_prcd_ontheday_goodearth,qnty_prcd_ontheday_rdf,qnty_disposd_ontheday_inert,qnty_disposd_ontheday_goodearth,qnty_disposd_ontheday_rdf", "Site B"));
+
+        // After a save the form is back on the first dumpsite, with that dumpsite's estimates.
+        Assert.Equal(("Site A", "1000.00", "10.00"), (b.Options("ddlDumpSites").First(o => o.Value == b.Value("ddlDumpSites")).Text, b.Value("txtestm_qnty"), b.Value("txtestm_qnty_daily")));
+        b.Submit("btnSave", ("txtdate_ref_challan", "06/03/2024"));
+        Assert.Contains(Saved, b.Html);
+        b.Submit("btnSave", ("txtdate_ref_challan", "06/03/2024"));
+        Assert.Contains(Exists, b.Html);
+        Assert.Equal("2024-03-06|1000.00|10.00", Row("scaleup_plan_legacywst_dtl", "date_ref_challan,estm_qnty,estm_qnty_daily", "Site A"));
+
+        var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("dataentrysclplanlegacywaste_detail.aspx");
+        admin.PostBack("ddlULB", ("ddlULB", "30001"));
+        admin.PostBack("ddlULB", ("ddlULB", "30002"));
+        Assert.Equal(("Site C", "3000.00", "30.00"), (admin.Options("ddlDumpSites").Single().Text, admin.Value("txtestm_qnty"), admin.Value("txtestm_qnty_daily")));
     }
 }
