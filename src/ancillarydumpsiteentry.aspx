@@ -1,0 +1,25 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ancillarydumpsiteentry.aspx.cs" Inherits="sybevan.ancillarydumpsiteentry" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Ancillary works: dumpsite entry</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager_1" runat="server" />
+        <p>User: <asp:Label ID="lblUser" runat="server" /> |
+            <asp:LinkButton ID="linkPreviousPage" runat="server" Text="Main menu" OnClick="linkPreviousPage_Click" /> |
+            <asp:LinkButton ID="linkLogout" runat="server" Text="Log out" OnClick="linkLogout_Click" /></p>
+        <h3>Ancillary works: dumpsite entry</h3>
+        <asp:UpdatePanel ID="UpdatePanel4" runat="server">
+            <ContentTemplate>
+                <p>ULB: <asp:DropDownList ID="ddlULB" runat="server" /></p>
+                <p>No. of wards: <asp:TextBox ID="txtWard" runat="server" />
+                    <asp:CompareValidator ID="CompareValidator4" runat="server" ControlToValidate="txtWard" Operator="DataTypeCheck" Type="Integer" ErrorMessage="Enter a number" /></p>
+                <p>Dumpsite location: <asp:TextBox ID="txtDumpsiteLocation" runat="server" /></p>
+                <p><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" /></p>
+            </ContentTemplate>
+        </asp:UpdatePanel>
+    </form>
+</body>
+</html>
