@@ -235,7 +235,7 @@ CREATE TABLE attendance_master (
   total_leave DECIMAL(15,2),
   total_present DECIMAL(15,2),
   total_pay_days DECIMAL(15,2),
-  total_ot INT,
+  total_ot DECIMAL(15,2),
   total_late INT,
   total_early INT,
   upd_lt_dt DATETIME,

@@ -364,8 +364,8 @@ public int GenerateMonthCode(string strMonth)
                 // The stored file name is the India Standard Time timestamp down to the second,
                 // with separators turned into underscores. Two uploads in the same second write to
                 // the same path.
-                file.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + cb + ".xlsx");
-                FileInfo newFile = new FileInfo(Server.MapPath("~\\uploadfile") + "\\" + cb + ".xlsx");
+                file.SaveAs(Server.MapPath("~/uploadfile") + "\\" + cb + ".xlsx");
+                FileInfo newFile = new FileInfo(Server.MapPath("~/uploadfile") + "\\" + cb + ".xlsx");
 
 
 
@@ -678,8 +678,8 @@ public int GenerateMonthCode(string strMonth)
                             string cb = tmt.ToString().Replace(" ", "_");
                             cb = cb.Replace(":", "_");
                             cb = cb.Replace("-", "_");
-                            file.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + cb + ".xlsx");
-                            FileInfo newFile = new FileInfo(Server.MapPath("~\\uploadfile") + "\\" + cb + ".xlsx");
+                            file.SaveAs(Server.MapPath("~/uploadfile") + "\\" + cb + ".xlsx");
+                            FileInfo newFile = new FileInfo(Server.MapPath("~/uploadfile") + "\\" + cb + ".xlsx");
 
                             using (ExcelPackage xlPackage = new ExcelPackage(newFile))
                             {

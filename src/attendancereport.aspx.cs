@@ -331,6 +331,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Invalid Period Range selected')", true);
                     return;
                 }
+                strMonthYearQry = " yr=" + int.Parse(ddlYearTo.SelectedItem.ToString()) + " and (month_code>=" + intMonthFrom + " and month_code<=" + intMonthTo + ")";
             }
             else if (ddlYearFrom.SelectedItem.Text.Trim() != ddlYearTo.SelectedItem.Text.Trim())
             {
@@ -502,6 +503,7 @@ namespace sybevan
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Invalid Period Range selected')", true);
                         return;
                     }
+                    strMonthYearQry = " yr=" + int.Parse(ddlYearTo.SelectedItem.ToString()) + " and (month_code>=" + intMonthFrom + " and month_code<=" + intMonthTo + ")";
                 }
                 else if (ddlYearFrom.SelectedItem.Text.Trim() != ddlYearTo.SelectedItem.Text.Trim())
                 {
@@ -1125,6 +1127,7 @@ namespace sybevan
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Invalid Period Range selected')", true);
                         return;
                     }
+                    strMonthYearQry = " yr=" + int.Parse(ddlYearTo.SelectedItem.ToString()) + " and (month_code>=" + intMonthFrom + " and month_code<=" + intMonthTo + ")";
                 }
                 else if (ddlYearFrom.SelectedItem.Text.Trim() != ddlYearTo.SelectedItem.Text.Trim())
                 {
