@@ -898,8 +898,9 @@ namespace sybevan
                         string strCurrentDate = clsContant.convertDate(dtTempTable.Rows[0]["actdtcompl"].ToString());
                         string strCalculationDate = clsContant.convertDate(strEntryDt);
                         
-                        DateTime EndDate = DateTime.Parse(strCalculationDate);
-                        DateTime StartDate = DateTime.Parse(strCurrentDate);
+                        // Both dates read back month first (MM/dd/yyyy), whatever the page's culture.
+                        DateTime EndDate = DateTime.Parse(strCalculationDate, System.Globalization.CultureInfo.InvariantCulture);
+                        DateTime StartDate = DateTime.Parse(strCurrentDate, System.Globalization.CultureInfo.InvariantCulture);
                         // Completion date minus entry date. The result is positive only while the
                         // entry falls before the completion date; an entry on or after it gives
                         // zero or negative days.

@@ -30,6 +30,21 @@ public class LegacyWasteTests
             ("@c", code), ("@s", site), ("@t", total), ("@d", daily), ("@p", processed), ("@w", weekly), ("@a", actual));
     }
 
+    // A day's row as the details page writes it: processed inert, then disposed inert, good earth and RDF.
+    static void Day(string site, string date, int processed, int inert, int goodEarth, int rdf, string code = "30001")
+    {
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_dtl SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, CONCAT('CH-', @d), @d, " +
+            "1000, 10, @p, 0, 0, 0, 0, 0, @i, @g, @r, 0, 0, 0, NOW(), NULL FROM scaleup_plan_legacywst_dtl",
+            ("@c", code), ("@s", site), ("@d", date), ("@p", processed), ("@i", inert), ("@g", goodEarth), ("@r", rdf));
+    }
+
+    static List<List<string>> Export(Browser b, string file)
+    {
+        b.PostBack("", ("btnExprotExcel.x", "1"), ("btnExprotExcel.y", "1"));
+        Assert.Equal("attachment;  filename=" + file, b.Response.Content.Headers.GetValues("content-disposition").Single());
+        return Xlsx.Rows(b.Body);
+    }
+
     // Saves a dumpsite on the entry page the browser is on.
     static void SaveSite(Browser b, string site, string total = "1000", params (string, string)[] more)
     {
@@ -124,5 +139,44 @@ public class LegacyWasteTests
         admin.PostBack("ddlULB", ("ddlULB", "30001"));
         admin.PostBack("ddlULB", ("ddlULB", "30002"));
         Assert.Equal(("Site C", "3000.00", "30.00"), (admin.Options("ddlDumpSites").Single().Text, admin.Value("txtestm_qnty"), admin.Value("txtestm_qnty_daily")));
+    }
+
+    [Fact]
+    public void DetailReportExportsTheDumpsitesAndTheirDays()
+    {
+        var b = Open("reportscaleupplanlegacywaste.aspx");
+        b.PostBack("", ("btnExprotExcel.x", "1"), ("btnExprotExcel.y", "1"));
+        Assert.Contains("id=\"ddlULB\"", b.Html);
+        Site("30001", "Site R", 1000, 10);
+        Day("Site R", "2024-03-05", 40, 12, 8, 5);
+        var rows = Export(b, Ulb + "_Scalup Plan-Legacy Waste-Detail Report.xlsx");
+        Assert.Equal("Scale Up Plan - Legacy Waste - Detail Report", rows[0][0]);
+        Assert.Equal(new[] { Ulb, "Site R", "", "2.00" }, rows[2].Take(4));
+        Assert.Equal(new[] { "Green Agency", "1000.00", "10.00", "100.00", "50.00" }, rows[2].Skip(37).Take(5));
+        Assert.Equal("Disposal of fractions (In MT)", rows[3][0]);
+        Assert.Equal(new[] { Ulb, "Site R", "05/03/2024", "1000", "10", "40", "12", "8", "5", "CH-2024-03-05" }, rows[5]);
+    }
+
+    static string Table(Browser b) => System.Text.RegularExpressions.Regex.Replace(
+        System.Text.RegularExpressions.Regex.Match(b.Html, "<table id=\"tableReport\".*?</table>", System.Text.RegularExpressions.RegexOptions.Singleline).Value, @">\s+<", "><");
+
+    [Fact]
+    public void DailyProgressReportShowsEachDayAgainstItsTarget()
+    {
+        var b = Open("reportscaleupplanlegacywaste_dtl.aspx");
+        Site("30001", "Site D", 1000, 10);
+        Day("Site D", "2024-03-05", 40, 12, 8, 5);
+        Day("Site D", "2024-03-20", 30, 0, 0, 0);
+        b.Submit("btnShow", ("txtfromdate", "10/03/2024"), ("txttodate", "01/03/2024"));
+        Assert.Equal("<table id=\"tableReport\"></table>", Table(b));
+
+        // Target: (1000 - (100 opening + 70 processed in all)) / 26 days to 31/03/2024 = 31.92 a day.
+        b.Submit("btnShow", ("txtfromdate", "01/03/2024"), ("txttodate", "10/03/2024"));
+        Assert.Contains("<tr><td>Legacyville (30001)</td><td>Site D</td><td>05/03/2024</td><td style=\"font-weight:bold;\">31.92</td><td style=\"font-weight:bold;\">40</td>" +
+            "<td style=\"background-color:Green;font-weight:bold;\">125.31%</td><td>12</td><td>8</td><td>5</td><td>CH-2024-03-05</td></tr></table>", Table(b));
+        var rows = Export(b, Ulb + "_Scalup Plan-Legacy Waste-Daily Progress Report.xlsx");
+        Assert.Equal("Scale Up Plan - Legacy Waste - Daily Progress Report", rows[0][0]);
+        Assert.Equal(new[] { Ulb, "Site D", "05/03/2024", "31.92", "40", "125.31%", "12", "8", "5", "CH-2024-03-05" }, rows[2]);
+        Assert.Equal(3, rows.Count(r => r.Any(c => c != "")));
     }
 }
