@@ -25,8 +25,8 @@ public class LegacyWasteTests
     // A dumpsite row as the master page writes it.
     static void Site(string code, string site, int total, int daily, string weekly = "50", string actual = "2024-03-31", int processed = 100)
     {
-        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, dumpsite_area, agncy_nm, estm_qnty_tobe_processed, estm_qnty_tobe_processed_perday, qntyprocdtilldt, trgywklyrdfdisposal, trgdtcompl, actdtcompl) " +
-            "SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, 2, 'Green Agency', @t, @d, @p, @w, '2024-06-30', @a FROM scaleup_plan_legacywst_master",
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, dumpsite_area, agncy_nm, estm_qnty_tobe_processed, estm_qnty_tobe_processed_perday, qntyprocdtilldt, trgywklyrdfdisposal, trgdtcompl, trgdtcomplextnd, actdtcompl) " +
+            "SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, 2, 'Green Agency', @t, @d, @p, @w, '2024-06-30', '2024-07-31', @a FROM scaleup_plan_legacywst_master",
             ("@c", code), ("@s", site), ("@t", total), ("@d", daily), ("@p", processed), ("@w", weekly), ("@a", actual));
     }
 
@@ -178,5 +178,22 @@ public class LegacyWasteTests
         Assert.Equal("Scale Up Plan - Legacy Waste - Daily Progress Report", rows[0][0]);
         Assert.Equal(new[] { Ulb, "Site D", "05/03/2024", "31.92", "40", "125.31%", "12", "8", "5", "CH-2024-03-05" }, rows[2]);
         Assert.Equal(3, rows.Count(r => r.Any(c => c != "")));
+    }
+
+    [Fact]
+    public void ProgressReportSumsEachDumpsitesDays()
+    {
+        var b = Open("reportscaleupplanlegacywaste_dtlmstr.aspx");
+        b.Submit("btnShow");
+        Assert.Equal("<table id=\"tableReport\"></table>", Table(b));
+        Site("30001", "Site P", 1000, 10);
+        Day("Site P", "2024-03-05", 40, 12, 8, 5);
+        Day("Site P", "2024-03-06", 30, 3, 2, 1);
+        b.Submit("btnShow");
+        Assert.Contains("<tr><td>Legacyville (30001)</td><td>Site P</td><td>Green Agency</td><td>2.00</td><td style=\"font-weight:bold;\">1000.00</td><td style=\"font-weight:bold;\">170</td>" +
+            "<td style=\"background-color:Red;font-weight:bold;\">17%</td><td>50</td><td>30/06/2024</td><td>31/07/2024</td><td>31/03/2024</td><td>15</td><td>10</td><td>6</td></tr></table>", Table(b));
+        var rows = Export(b, Ulb + "_Scalup Plan-Legacy Waste-Progress Report.xlsx");
+        Assert.Equal("Scale Up Plan - Legacy Waste - Progress Report", rows[0][0]);
+        Assert.Equal(new[] { Ulb, "Site P", "Green Agency", "2", "1000", "170", "17%", "50", "30/06/2024", "31/07/2024", "31/03/2024", "15", "10", "6" }, rows[2]);
     }
 }
