@@ -38,9 +38,9 @@ public class LegacyWasteTests
             ("@c", code), ("@s", site), ("@d", date), ("@p", processed), ("@i", inert), ("@g", goodEarth), ("@r", rdf));
     }
 
-    static List<List<string>> Export(Browser b, string file)
+    static List<List<string>> Export(Browser b, string file, params (string, string)[] fields)
     {
-        b.PostBack("", ("btnExprotExcel.x", "1"), ("btnExprotExcel.y", "1"));
+        b.PostBack("", fields.Concat(new[] { ("btnExprotExcel.x", "1"), ("btnExprotExcel.y", "1") }).ToArray());
         Assert.Equal("attachment;  filename=" + file, b.Response.Content.Headers.GetValues("content-disposition").Single());
         return Xlsx.Rows(b.Body);
     }
@@ -195,5 +195,26 @@ public class LegacyWasteTests
         var rows = Export(b, Ulb + "_Scalup Plan-Legacy Waste-Progress Report.xlsx");
         Assert.Equal("Scale Up Plan - Legacy Waste - Progress Report", rows[0][0]);
         Assert.Equal(new[] { Ulb, "Site P", "Green Agency", "2", "1000", "170", "17%", "50", "30/06/2024", "31/07/2024", "31/03/2024", "15", "10", "6" }, rows[2]);
+    }
+
+    [Fact]
+    public void WeeklyRdfReportTakesTheDaysSevenAtATime()
+    {
+        var b = Open("reportscaleupplanlegacywaste_dtlrdf.aspx");
+        b.Submit("btnShow");
+        Assert.EndsWith("% of RDF Disposed</td></tr></table>", Table(b));
+        Site("30001", "Site W", 1000, 10);
+        for (int day = 1; day <= 8; day++) Day("Site W", $"2024-03-{day:00}", 40, 12, 8, 10);
+        b.Submit("btnShow");
+        Assert.EndsWith("<tr><td>Legacyville (30001)</td><td>Site W</td><td>01/03/2024 -- 07/03/2024</td><td>50</td><td>70</td><td style=\"background-color:Green;font-weight:bold;\">140%</td></tr>" +
+            "<tr><td>Legacyville (30001)</td><td>Site W</td><td>08/03/2024 -- 08/03/2024</td><td>50</td><td>10</td><td style=\"background-color:Red;font-weight:bold;\">20%</td></tr></table>", Table(b));
+        var rows = Export(b, Ulb + "_Scalup Plan-Weekly RDF Disposal Report.xlsx");
+        Assert.Equal("Scale Up Plan - Legacy Waste - Weekly RDF Disposal Report", rows[0][0]);
+        Assert.Equal(new[] { Ulb, "Site W", "08/03/2024 -- 08/03/2024", "50", "10", "20%" }, rows[3]);
+
+        var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("reportscaleupplanlegacywaste_dtlrdf.aspx");
+        rows = Export(admin, "All ULB_Scalup Plan-Legacy Waste-Disposal Report.xlsx", ("chkAllULB", "on"));
+        Assert.Contains(new[] { Ulb, "Site W", "01/03/2024 -- 07/03/2024", "50", "70", "140%" }, rows.Select(r => r.ToArray()));
     }
 }
