@@ -292,7 +292,7 @@ namespace sybevan
 
 
 
-                if (txtDateof.Text.Trim() == "" || txtStrategicLoc.Text.Trim() == "" || txtReqNoIECMt.Text.Trim() == "0" || txtSizeIECMt.Text.Trim() == "" || txttotQntyReq.Text.Trim() == "" || txttotQntyReq.Text.Trim() == "0")
+                if (txtDateof.Text.Trim() == "" || txtStrategicLoc.Text.Trim() == "" || txtReqNoIECMt.Text.Trim() == "" || txtReqNoIECMt.Text.Trim() == "0" || txtSizeIECMt.Text.Trim() == "" || txttotQntyReq.Text.Trim() == "" || txttotQntyReq.Text.Trim() == "0")
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
                     return;

@@ -233,7 +233,7 @@ public partial class dataentryiecplanedit : System.Web.UI.Page
     {
         try
         {
-            if(txtDateof.Text.Trim()==""||txtStrategicLoc.Text.Trim()==""||txtReqNoIECMt.Text.Trim()=="0"||
+            if(txtDateof.Text.Trim()==""||txtStrategicLoc.Text.Trim()==""||txtReqNoIECMt.Text.Trim()==""||txtReqNoIECMt.Text.Trim()=="0"||
                 txtSizeIECMt.Text.Trim()==""||txttotQntyReq.Text.Trim()==""||txttotQntyReq.Text.Trim()=="0")
             {
                 ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Fields are mandetory')", true);
