@@ -123,6 +123,7 @@ namespace sybevan
             txthhasigned.Text = "0";
             txthhgvsegwaste.Text = "0";
             txthhgvmixedwaste.Text = "0";
+            txtnowastehh.Text = "0";
             txtresisthh.Text = "0";
             txtresisthhnm.Text = "";
             txtclosedhh.Text = "0";
