@@ -23,19 +23,19 @@ public class LegacyWasteTests
         Db.Scalar($"SELECT CONCAT_WS('|',{columns}) FROM {table} WHERE ulb_code IN ('30001','30002') AND dumpsite_name=@s", ("@s", site))?.ToString();
 
     // A dumpsite row as the master page writes it.
-    static void Site(string code, string site, int total, int daily, string weekly = "50", string actual = "2024-03-31", int processed = 100)
+    static void Site(string code, string site, int total, int daily)
     {
         Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, dumpsite_area, agncy_nm, estm_qnty_tobe_processed, estm_qnty_tobe_processed_perday, qntyprocdtilldt, trgywklyrdfdisposal, trgdtcompl, trgdtcomplextnd, actdtcompl) " +
-            "SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, 2, 'Green Agency', @t, @d, @p, @w, '2024-06-30', '2024-07-31', @a FROM scaleup_plan_legacywst_master",
-            ("@c", code), ("@s", site), ("@t", total), ("@d", daily), ("@p", processed), ("@w", weekly), ("@a", actual));
+            "SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, 2, 'Green Agency', @t, @d, 100, 50, '2024-06-30', '2024-07-31', '2024-03-31' FROM scaleup_plan_legacywst_master",
+            ("@c", code), ("@s", site), ("@t", total), ("@d", daily));
     }
 
     // A day's row as the details page writes it: processed inert, then disposed inert, good earth and RDF.
-    static void Day(string site, string date, int processed, int inert, int goodEarth, int rdf, string code = "30001")
+    static void Day(string site, string date, int processed, int inert, int goodEarth, int rdf)
     {
         Db.Exec("INSERT INTO scaleup_plan_legacywst_dtl SELECT LPAD(IFNULL(MAX(CAST(slno AS UNSIGNED)), 0) + 1, 10, '0'), @c, (SELECT ulb_name FROM ulb_master WHERE ulb_code=@c), @s, CONCAT('CH-', @d), @d, " +
             "1000, 10, @p, 0, 0, 0, 0, 0, @i, @g, @r, 0, 0, 0, NOW(), NULL FROM scaleup_plan_legacywst_dtl",
-            ("@c", code), ("@s", site), ("@d", date), ("@p", processed), ("@i", inert), ("@g", goodEarth), ("@r", rdf));
+            ("@c", "30001"), ("@s", site), ("@d", date), ("@p", processed), ("@i", inert), ("@g", goodEarth), ("@r", rdf));
     }
 
     static List<List<string>> Export(Browser b, string file, params (string, string)[] fields)
