@@ -264,6 +264,7 @@ namespace sybevan
 
             ddlDumpsite.SelectedIndex = 0;
             ddlCategory.SelectedIndex = 0;
+            LoadType();
             if (chktype.Items.Count > 0)
             {
                 // The loop counts from 1 and indexes with i - 1, which touches every item once.

@@ -36,6 +36,10 @@ public class AncillaryWorksTests
         return slno;
     }
 
+    static string AddWork(string siteSlno, string site, string work) => Add("ancillary_workdetails",
+        "dumpsite_location_slno, dumpsite_location, category_work_id, category_work, work_type_id, work_type, nameofthe_work, vetted_amt, shpc_approval_mmetingno, shpc_approval_mmetingdt, impl_agency",
+        "@d, @s, 1, 'Ancillary Work', '2^4^', 'Approach Road^Drainage^', @w, 150000, 'SHPC/1', '2024-04-01', 'MED'", ("@d", siteSlno), ("@s", site), ("@w", work));
+
     static string AddDumpsite(string site) => Add("ancillary_dumpsitemaster", "total_ward, dumpsite_location", "3, @s", ("@s", site));
 
     [Fact]
@@ -99,5 +103,80 @@ public class AncillaryWorksTests
         admin.Get("ancillarydumpsitereport.aspx");
         admin.Submit("btnShow", ("ddlULB", "10002"));
         Assert.Equal("No Recor exist", Alert(admin));
+    }
+
+    // The labels of a CheckBoxList's items.
+    static List<string> Boxes(Browser b, string id) =>
+        Regex.Matches(b.Html, $"<label for=\"{id}_\\d+\">([^<]*)</label>").Select(m => m.Groups[1].Value).ToList();
+
+    [Fact]
+    public void WorkDetailsEntrySavesTheWorkWithItsCategoryAndTypes()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work");
+        string siteSlno = AddDumpsite(site);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryworkdetailsentry.aspx");
+        Assert.Equal(new[] { "Approach Road", "Boundary Wall", "Drainage", "Weighbridge" }, Boxes(b, "chktype"));
+        b.PostBack("ddlCategory", ("ddlCategory", "2"));
+        Assert.Equal(new[] { "Biogas Plant", "Compost Plant", "Material Recovery Facility" }, Boxes(b, "chktype"));
+
+        var form = new[] { ("ddlDumpsite", siteSlno), ("chktype$0", "Biogas Plant"), ("chktype$1", "Compost Plant"), ("txtNameofthework", work),
+            ("txtVettedAmt", "150000"), ("txtshpcapprvmeetingno", "SHPC/7"), ("txtshpcapprvmeetingdt", "01/04/2024"), ("ddlImplAgency", "MED") };
+        b.Submit("btnSave", form);
+        Assert.Equal("Record saved Successfully", Alert(b));
+        Assert.Equal($"{siteSlno}|{site}|2|Composit Unit|7^5^|Biogas Plant^Compost Plant^|150000.00|SHPC/7|2024-04-01|MED",
+            Db.Scalar("SELECT CONCAT_WS('|', dumpsite_location_slno, dumpsite_location, category_work_id, category_work, work_type_id, work_type, vetted_amt, shpc_approval_mmetingno, shpc_approval_mmetingdt, impl_agency) FROM ancillary_workdetails WHERE nameofthe_work=@w", ("@w", work)));
+        Assert.Equal("1", b.Value("ddlCategory"));
+        Assert.Equal(new[] { "Approach Road", "Boundary Wall", "Drainage", "Weighbridge" }, Boxes(b, "chktype"));
+
+        b.Submit("btnSave", form);
+        Assert.Equal("Work already exist", Alert(b));
+        b.Submit("btnSave", ("txtNameofthework", Unique("Work")), ("txtVettedAmt", "0"));
+        Assert.Equal("Fields are mandetory", Alert(b));
+    }
+
+    [Fact]
+    public void WorkDetailsEditShowsTheWorkAndSavesTheChanges()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), other = Unique("Work");
+        string siteSlno = AddDumpsite(site), slno = AddWork(siteSlno, site, work);
+        AddWork(siteSlno, site, other);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryworkdetailsedit.aspx");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        Assert.Equal(new[] { work, other }.OrderBy(w => w), b.Options("ddlNamoftheWork").Select(o => o.Text));
+        b.Submit("btnShow", ("ddlNamoftheWork", slno));
+        Assert.Equal(("1", work, "150000.00", "SHPC/1", "01/04/2024", "MED", "Approach Road", "Drainage"),
+            (b.Value("ddlCategory"), b.Value("txtNameofthework"), b.Value("txtVettedAmt"), b.Value("txtshpcapprvmeetingno"), b.Value("txtshpcapprvmeetingdt"), b.Value("ddlImplAgency"), b.Value("chktype$0"), b.Value("chktype$2")));
+
+        b.Submit("btnSave", ("txtNameofthework", other));
+        Assert.Equal("Work already exist", Alert(b));
+        b.PostBack("ddlCategory", ("ddlCategory", "2"));
+        b.Submit("btnSave", ("txtNameofthework", work), ("chktype$1", "Compost Plant"), ("txtVettedAmt", "175000"), ("ddlImplAgency", "KMDA"));
+        Assert.Equal("Record updated successfully", Alert(b));
+        Assert.Equal("2|Composit Unit|5^|Compost Plant^|175000.00|2024-04-01|KMDA", Db.Scalar("SELECT CONCAT_WS('|', category_work_id, category_work, work_type_id, work_type, vetted_amt, shpc_approval_mmetingdt, impl_agency) FROM ancillary_workdetails WHERE slno=@n", ("@n", slno)));
+
+        Add("ancillary_aafs", "nameofthe_work_slno, nameofthe_work, aafs_no", "@n, @w, 'AAFS/1'", ("@n", slno), ("@w", work));
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        b.Submit("btnShow", ("ddlNamoftheWork", slno));
+        b.Submit("btnSave");
+        Assert.Equal("Work already exist in AA&FS", Alert(b));
+    }
+
+    [Fact]
+    public void WorkDetailsReportListsTheWorksOnScreenInExcelAndCsv()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work");
+        AddWork(AddDumpsite(site), site, work);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryworkdetailsreport.aspx");
+        b.Submit("btnShow");
+        Assert.Equal(new[] { Ulb, site, "Ancillary Work", "Approach Road,Drainage,", work, "150000.00", "SHPC/1", "04/01/2024", "MED" }, ReportRow(b, work));
+
+        var (excel, csv) = Export(b);
+        Assert.Equal("Ancillary Work/Composit Unit - Work Details Report", excel[0][0]);
+        Assert.Equal("SHPC Approval Meeting Date", excel[1][7]);
+        Assert.Contains(new List<string> { Ulb, site, "Ancillary Work", "Approach Road,Drainage", work, "150000", "SHPC/1", "01/04/2024", "MED" }, excel);
+        Assert.Contains($"\"{work}\"", csv);
     }
 }
