@@ -20,8 +20,10 @@ public class AncillaryWorksTests
     // Shows the report, then exports it to Excel and to CSV; returns the Excel rows and the CSV text.
     static (List<List<string>> Excel, string Csv) Export(Browser b)
     {
+        string page = b.Html;
         b.PostBack("", ("btnExprotExcel.x", "1"), ("btnExprotExcel.y", "1"));
         var rows = Xlsx.Rows(b.Body);
+        b.Html = page;
         b.PostBack("Linkdownload");
         return (rows, b.Html);
     }
