@@ -495,6 +495,7 @@ namespace sybevan
         protected void ddlRegNo_SelectedIndexChanged(object sender, EventArgs e)
         {
             LoadServiceNo();
+            LoadSparePartsNm();
         }
 
         private void LoadServiceNo()

@@ -407,7 +407,7 @@ public partial class reportvc : System.Web.UI.Page
                 ws.Cells[3, 8].Value = "Dry Waste (in MT) @40% of the waste";
                 ws.Cells[3, 9].Value = "Wet Waste (in MT) @60% of the waste";
                 ws.Cells[3, 10].Value = "Pedal Tri Cycle Van (2 Trips) @61 Kg/trip/day for Dry waste";
-				ws.Cells[3, 11].Value = ">Pedal Tri Cycle Van @81 Kg/trip/day for Dry waste";
+				ws.Cells[3, 11].Value = "Pedal Tri Cycle Van @81 Kg/trip/day for Wet waste";
 				ws.Cells[3, 12].Value = "Total Pedal Tri Cycle Van(Maximum Vehicle of Dry Waste & Wet Waste)";
 				ws.Cells[3, 13].Value = "Total Pedal Tri Cycle including 20% Stand by";
 				ws.Cells[3, 14].Value = "Pedal Tri Cycle Needed (2021) (Considering 70% of the Total Requirement of PTC as PTC)";
@@ -502,7 +502,7 @@ public partial class reportvc : System.Web.UI.Page
                 Response.Clear();
                 // The file name comes from the dropdown text even when all ULBs are exported. In
                 // that case it names whichever ULB is currently selected.
-                Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_IEC Plan.xlsx");
+                Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Details of Vehicles Calculations.xlsx");
                 Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
 
                 Response.BinaryWrite(pck.GetAsByteArray());
