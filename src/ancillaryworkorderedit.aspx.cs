@@ -552,7 +552,7 @@ namespace sybevan
 
                     if (table1.Rows.Count > 0)
                     {
-                        ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Tender ID already exist')", true);
+                        ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Work Order No. already exist')", true);
                         return;
                     }
                 }

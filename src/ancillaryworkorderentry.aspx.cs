@@ -377,11 +377,8 @@ namespace sybevan
             // Assigning SelectedIndex 0 to a list with no items throws, so this relies on each
             // cascade having loaded at least one entry.
             ddlDumpsite.SelectedIndex = 0;
-            ddlNamoftheWork.SelectedIndex = 0;
-            ddlTenderID.SelectedIndex = 0;
-            txtTenderNITNo.Text = "";
-            txtTenderNITDate.Text = "";
-            txtTenderAmt.Text = "0";
+            // Reloads the works, tenders and tender details for that first dumpsite.
+            LoadNameofthework();
 
             ddlworkorderissued.SelectedIndex = 0;
             txtworkorderno.Text = "";

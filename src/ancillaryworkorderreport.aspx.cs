@@ -442,16 +442,15 @@ namespace sybevan
                                 // columns.
                                 if ((j == 2) || (j == 4) || (j == 6) || (j == 8) || (j == 9) || (j == 12) || (j == 13))
                                 {
-                                    // A null value writes nothing and does not advance colIndex,
-                                    // so later values in the row shift one column left under the
-                                    // wrong header.
+                                    // A null value leaves its cell empty; colIndex still
+                                    // advances so later values stay under their headers.
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
 
                                         ws.Cells[rowIndex, colIndex].Value = dtExelData.Rows[i][j].ToString();
-                                        colIndex++;
 
                                     }
+                                    colIndex++;
                                 }
 
                                 else  if ((j == 10) || (j == 14) || (j == 16) )
@@ -462,8 +461,8 @@ namespace sybevan
                                         // being written, the same conversion the on-screen table
                                         // uses.
                                         ws.Cells[rowIndex, colIndex].Value = clsContant.convertDate2(dtExelData.Rows[i][j].ToString());
-                                        colIndex++;
                                     }
+                                    colIndex++;
                                 }
 
                                 else if ((j == 11) || (j == 15)   )
@@ -474,8 +473,8 @@ namespace sybevan
                                         // numbers; a value that is not a valid number throws, and
                                         // the catch below logs it and no file is sent.
                                         ws.Cells[rowIndex, colIndex].Value = double.Parse(dtExelData.Rows[i][j].ToString());
-                                        colIndex++;
                                     }
+                                    colIndex++;
                                 }
                                 
                             }
