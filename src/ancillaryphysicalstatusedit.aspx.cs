@@ -319,6 +319,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
         ddlWorkCompltd.SelectedIndex = 0;
         txtTntvTimelineWrkCompltdDt.Text ="";
         txtActualDateWrkCompltdDt.Text = "";
+        imgPreWrork.ImageUrl = imgDuringWrork.ImageUrl = imgPostWrork.ImageUrl = "";
 
         FileUploadPreImage.Dispose();
         FileUploadDuringImage.Dispose();
@@ -535,7 +536,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
 
                         string name = myFile.FileName;
 
-                        myFile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_preimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
+                        myFile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_preimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
 
 
                         strPhysicalProgress = myFile.FileName.ToString().Trim();
@@ -572,7 +573,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
 
                         string name = myFile.FileName;
 
-                        myFile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_duringimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
+                        myFile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_duringimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
 
 
                         strDuringProgress = myFile.FileName.ToString().Trim();
@@ -608,7 +609,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
 
                         string name = myFile.FileName;
 
-                        myFile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_postimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
+                        myFile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() + "_" + ddlULB.SelectedItem.ToString() + "_postimage_work_" + txtSlno.Text.Trim() + "_" + filePath + ".jpeg");
 
 
                         strDuringProgress = myFile.FileName.ToString().Trim();

@@ -565,7 +565,7 @@ namespace sybevan
                             // The saved file always gets the .jpeg extension, whatever the
                             // uploaded file's name or type. The same name is stored in the table
                             // so the two match.
-                            myfile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
+                            myfile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
                               "_" + ddlULB.SelectedItem.ToString() + "_preimage_work_" + strSlno.Trim() + "_" + strFileNmChngDateTime + ".jpeg");
                             strPreFileName = myfile.FileName.ToString().Trim();
                             strImageFileName = ddlULB.SelectedValue.ToString() +
@@ -594,7 +594,7 @@ namespace sybevan
                             int nFileLen = myfile.ContentLength;
                             string strFileName = myfile.FileName;
                             
-                            myfile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
+                            myfile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
                               "_" + ddlULB.SelectedItem.ToString() + "_duringimage_work_" + strSlno.Trim() + "_" + strFileNmChngDateTime + ".jpeg");
                             strImageFileName = myfile.FileName.ToString().Trim();
                             strImageFileName = ddlULB.SelectedValue.ToString() +
@@ -622,7 +622,7 @@ namespace sybevan
                             int nFileLen = myfile.ContentLength;
                             string strFileName = myfile.FileName;
                             
-                            myfile.SaveAs(Server.MapPath("~\\uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
+                            myfile.SaveAs(Server.MapPath("~/uploadfile") + "\\" + ddlULB.SelectedValue.ToString() +
                               "_" + ddlULB.SelectedItem.ToString() + "_postimage_work_" + strSlno.Trim() + "_" + strFileNmChngDateTime + ".jpeg");
                             strImageFileName = myfile.FileName.ToString().Trim();
                             strImageFileName = ddlULB.SelectedValue.ToString() +

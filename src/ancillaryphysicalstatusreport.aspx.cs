@@ -482,13 +482,13 @@ namespace sybevan
 
                 int i = int.Parse(btnId.Substring(6, (btnId.Trim().Length - 6)));
 
-                strImgNm = this.Server.MapPath("~\\uploadfile") + "\\" + dtexel.Rows[i][8].ToString();
+                strImgNm = this.Server.MapPath("~/uploadfile") + "\\" + dtexel.Rows[i][8].ToString();
                 strImgNm2 = dtexel.Rows[i][8].ToString();
 
-                strImgNm3 = this.Server.MapPath("~\\uploadfile") + "\\" + dtexel.Rows[i][9].ToString();
+                strImgNm3 = this.Server.MapPath("~/uploadfile") + "\\" + dtexel.Rows[i][9].ToString();
                 strImgNm4 = dtexel.Rows[i][9].ToString();
 
-                strImgNm5 = this.Server.MapPath("~\\uploadfile") + "\\" + dtexel.Rows[i][10].ToString();
+                strImgNm5 = this.Server.MapPath("~/uploadfile") + "\\" + dtexel.Rows[i][10].ToString();
                 strImgNm6 = dtexel.Rows[i][10].ToString();
 
                 if (btnId.Substring(0, 6) == "btnpre")
@@ -694,30 +694,30 @@ namespace sybevan
                             intColCount = 1;
                             for (int i = 2; i < (dtExelData.Columns.Count - 2); i++)
                             {
-                                if ((i == 2) || (i == 4) || (i == 6) || (i == 8) || (i==9) || (i == 10) || (i == 16))
+                                if ((i == 2) || (i == 4) || (i == 6) || (i == 8) || (i==9) || (i == 16))
                                 {
                                     if (dtExelData.Rows[j][i] != System.DBNull.Value)
                                     {
                                         ws.Cells[intRowCount, intColCount].Value = dtExelData.Rows[j][i].ToString();
-                                        intColCount++;
                                     }
+                                    intColCount++;
 
                                 }
                                 else if((i == 10) || (i == 11) || (i == 17) || (i == 18))
                                 {
                                     if (dtExelData.Rows[j][i] != System.DBNull.Value)
                                     {
-                                        ws.Cells[intRowCount, intColCount].Value = clsContant.convertDate(dtExelData.Rows[j][i].ToString());
-                                        intColCount++;
+                                        ws.Cells[intRowCount, intColCount].Value = clsContant.convertDate2(dtExelData.Rows[j][i].ToString());
                                     }
+                                    intColCount++;
                                 }
                                 else if (i == 12)
                                 {
                                     if (dtExelData.Rows[j][i] != System.DBNull.Value)
                                     {
                                         ws.Cells[intRowCount, intColCount].Value = Double.Parse(dtExelData.Rows[j][i].ToString());
-                                        intColCount++;
                                     }
+                                    intColCount++;
 
                                 }
 
