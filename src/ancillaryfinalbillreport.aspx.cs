@@ -367,8 +367,8 @@ namespace sybevan
                     {
                         HtmlTableCell htmlTd = new HtmlTableCell();
                         // Index 5 of this column list is finalbill_dt, the only column that is
-                        // reformatted for display.
-                        if (j == 5)
+                        // reformatted for display; a NULL date leaves the cell empty.
+                        if (j == 5 && dt.Rows[i][j] != DBNull.Value)
                         {
                             htmlTd.InnerText = clsContant.convertDate2(dt.Rows[i][j].ToString());
                         }
@@ -502,22 +502,22 @@ namespace sybevan
                                 case 6:
                                 case 8:
                                 case 9:
-                                    // colStart moves on only when a value is written, so the cell
-                                    // for a DBNull value is not filled in this row.
+                                    // A DBNull value leaves its cell empty; colStart still moves
+                                    // on so later values stay under their headings.
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         worksheet.Cells[rowStart, colStart].Value = dtExelData.Rows[i][j].ToString();
-                                        colStart += 1;
                                     }
+                                    colStart += 1;
                                     break;
                                 case 10:
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         // Index 10 holds the bill date and goes through
-                                        // clsContant.convertDate before it is written.
-                                        worksheet.Cells[rowStart, colStart].Value = clsContant.convertDate( dtExelData.Rows[i][j].ToString());
-                                        colStart += 1;
+                                        // clsContant.convertDate2 before it is written.
+                                        worksheet.Cells[rowStart, colStart].Value = clsContant.convertDate2( dtExelData.Rows[i][j].ToString());
                                     }
+                                    colStart += 1;
                                     break;
                                 case 11:
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
@@ -527,8 +527,8 @@ namespace sybevan
                                         // not numeric, and the catch below then logs the error and
                                         // sends no file.
                                         worksheet.Cells[rowStart, colStart].Value = double.Parse(dtExelData.Rows[i][j].ToString());
-                                        colStart += 1;
                                     }
+                                    colStart += 1;
                                     break;
                                 default:
                                     break;

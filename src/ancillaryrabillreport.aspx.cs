@@ -275,8 +275,9 @@ namespace sybevan
                         {
                             HtmlTableCell htCell = new HtmlTableCell();
                             // Index 6 is rabill_dt in the select list above. Reordering those
-                            // columns changes which cell gets date formatting.
-                            if (j == 6)
+                            // columns changes which cell gets date formatting; a NULL date
+                            // leaves the cell empty.
+                            if (j == 6 && dtUser.Rows[i][j] != DBNull.Value)
                             {
                                 htCell.InnerText = clsContant.convertDate2(dtUser.Rows[i][j].ToString());
                             }
@@ -400,22 +401,21 @@ namespace sybevan
                             {
                                 if (j == 2 || j == 4 || j == 6 || j == 8 || j==10)
                                 {
-                                    // A DBNull cell writes nothing and leaves col where it is.
-                                    // Every later value in that row is then placed one sheet
-                                    // column further left than its heading.
+                                    // A DBNull cell writes nothing, but col still moves on, so
+                                    // later values stay under their headings.
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         worksheet.Cells[row, col].Value = dtExelData.Rows[i][j].ToString();
-                                        col = col + 1;
                                     }
+                                    col = col + 1;
                                 }
                                 else if (j == 11)
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
-                                        worksheet.Cells[row, col].Value = clsContant.convertDate(dtExelData.Rows[i][j].ToString());
-                                        col = col + 1;
+                                        worksheet.Cells[row, col].Value = clsContant.convertDate2(dtExelData.Rows[i][j].ToString());
                                     }
+                                    col = col + 1;
                                 }
                                 else if (j == 9)
                                 {
@@ -425,8 +425,8 @@ namespace sybevan
                                         // any other text makes int.Parse throw. The catch below
                                         // then logs it, and no file is sent.
                                         worksheet.Cells[row, col].Value = int.Parse(dtExelData.Rows[i][j].ToString());
-                                        col = col + 1;
                                     }
+                                    col = col + 1;
                                 }
                                 else if (j == 12)
                                 {
@@ -436,8 +436,8 @@ namespace sybevan
                                         // spreadsheet can sum it. Any value double.Parse can't
                                         // read ends the export the same way.
                                         worksheet.Cells[row, col].Value = double.Parse(dtExelData.Rows[i][j].ToString());
-                                        col = col + 1;
                                     }
+                                    col = col + 1;
                                 }
                             }
                             row = row + 1;

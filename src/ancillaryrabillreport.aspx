@@ -1,0 +1,24 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ancillaryrabillreport.aspx.cs" Inherits="sybevan.ancillaryrabillreport" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Ancillary work: RA bill report</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:ScriptManager ID="ScriptManager_1" runat="server" />
+        <p>User: <asp:Label ID="lblUser" runat="server" /> |
+            <asp:LinkButton ID="linkPreviousPage" runat="server" Text="Main menu" OnClick="linkPreviousPage_Click" /> |
+            <asp:LinkButton ID="linkLogout" runat="server" Text="Log out" OnClick="linkLogout_Click" /></p>
+        <h3>Ancillary work: RA bill report</h3>
+        <p>ULB: <asp:DropDownList ID="ddlULB" runat="server" />
+            <asp:Label ID="lblAllULB" runat="server" Text="All ULBs" /> <asp:CheckBox ID="chkAllULB" runat="server" /></p>
+        <p><asp:Button ID="btnShow" runat="server" Text="Show" OnClick="btnShow_Click" />
+            <asp:LinkButton ID="Linkdownload" runat="server" Text="Download CSV" OnClick="linkDownload_Click" />
+            <asp:ImageButton ID="btnExprotExcel" runat="server" AlternateText="Export to Excel" OnClick="btnExprotExcel_Click" /></p>
+        <table id="tableReport" runat="server">
+            <tr><th>ULB</th><th>Dumpsite</th><th>Name of the Work</th><th>Workorder No.</th><th>RA Bill no.</th><th>RA Bill Memo No.</th><th>RA Bill Date</th><th>RA Bill Amount</th></tr>
+        </table>
+    </form>
+</body>
+</html>
