@@ -10,8 +10,8 @@ public class DashboardTests
         Db.Exec("DELETE FROM scaleup_plan_legacywst_dtl WHERE ulb_code='20001'");
         Db.Exec("INSERT IGNORE INTO ulb_master VALUES ('20001', 'Dashtown (20001)')");
         Db.Exec("INSERT IGNORE INTO user_master VALUES ('dashtown', 'dash1', 'Dashtown (20001)', 'ULB')");
-        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, estm_qnty_tobe_processed, qntyprocdtilldt, trgywklyrdfdisposal, wk_completed) VALUES ('8000000001', '20001', 'Dashtown (20001)', 'Site A', 1000, 1200, 50, 'Yes')");
-        Db.Exec("INSERT INTO scaleup_plan_legacywst_dtl (slno, ulb_code, ulb_name, dumpsite_name, date_ref_challan, qnty_prcd_ontheday_inert, qnty_disposd_ontheday_inert, qnty_disposd_ontheday_goodearth, qnty_disposd_ontheday_rdf) VALUES ('8000000001', '20001', 'Dashtown (20001)', 'Site A', DATE(CONVERT_TZ(UTC_TIMESTAMP(), '+00:00', '+05:30')), 300, 100, 40, 60)");
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, estm_qnty_tobe_processed, qntyprocdtilldt, trgywklyrdfdisposal, wk_completed) VALUES ('0080000001', '20001', 'Dashtown (20001)', 'Site A', 1000, 1200, 50, 'Yes')");
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_dtl (slno, ulb_code, ulb_name, dumpsite_name, date_ref_challan, qnty_prcd_ontheday_inert, qnty_disposd_ontheday_inert, qnty_disposd_ontheday_goodearth, qnty_disposd_ontheday_rdf) VALUES ('0080000001', '20001', 'Dashtown (20001)', 'Site A', DATE(CONVERT_TZ(UTC_TIMESTAMP(), '+00:00', '+05:30')), 300, 100, 40, 60)");
     }
 
     static string[] TileTexts(Browser b) => Tiles.Select(id => System.Text.RegularExpressions.Regex.Match(b.Html, $"id=\"{id}\"[^>]*>([^<]*)<").Groups[1].Value).ToArray();

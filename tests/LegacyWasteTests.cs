@@ -11,9 +11,8 @@ public class LegacyWasteTests
     {
         Db.Exec("INSERT IGNORE INTO ulb_master VALUES ('30001', @a), ('30002', @b)", ("@a", Ulb), ("@b", OtherUlb));
         Db.Exec("INSERT IGNORE INTO user_master VALUES ('legacyville', 'leg1', @a, 'ULB')", ("@a", Ulb));
-        // Keys past Int32 (set up by hand elsewhere) would stop the pages' next-key count.
         foreach (var table in new[] { "scaleup_plan_legacywst_master", "scaleup_plan_legacywst_dtl" })
-            Db.Exec($"DELETE FROM {table} WHERE ulb_code IN ('30001','30002') OR CAST(slno AS UNSIGNED) > 2147483646");
+            Db.Exec($"DELETE FROM {table} WHERE ulb_code IN ('30001','30002')");
         var b = Browser.LogIn(user, password);
         b.Get(page);
         return b;
