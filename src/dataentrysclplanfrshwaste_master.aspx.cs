@@ -636,6 +636,10 @@ namespace sybevan
             ddlsoipu_wkordissued.SelectedIndex = 0;
             ddlsoipu_wkstarted.SelectedIndex = 0;
             txtsoipu_progress.Text = "0";
+            ddlsoipu_wrkcompltd.SelectedIndex = 0;
+            txtsoipu_compcap.Text = "0";
+            txtsoipu_prsntcomp.Text = "0";
+            txtsoipu_mrfcap.Text = "0";
             ddlsofwpp_tndrfnlzd.SelectedIndex = 0;
             txtsofwpp_aafsmemono.Text = "";
             txtsofwpp_aafsamt.Text = "0";
@@ -648,6 +652,7 @@ namespace sybevan
             txtsofwpp_mrfcap.Text = "0";
             ddlsofwpp_ppporipp.SelectedIndex = 0;
             ddlsofwpp_nodalauth.SelectedIndex = 0;
+            txtsofwpp_agencyengd.Text = "";
             txtiecallcamt.Text = "0";
             txtiecucsubmtamt.Text = "0";
             txtiecucpendamt.Text = "0";
