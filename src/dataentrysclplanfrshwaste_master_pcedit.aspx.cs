@@ -366,6 +366,7 @@ namespace sybevan
             if (dtpc.Rows.Count > 0)
             {
                 SetZero();
+                ddlprgcoordnm.SelectedValue = dtpc.Rows[0]["slno"].ToString();
                 #region "Coordinator contact & wards"
                 if (dtpc.Rows[0]["progcoord_cntno"] != DBNull.Value)
                 {
