@@ -42,6 +42,10 @@ public class AncillaryWorksTests
         "dumpsite_location_slno, dumpsite_location, category_work_id, category_work, work_type_id, work_type, nameofthe_work, vetted_amt, shpc_approval_mmetingno, shpc_approval_mmetingdt, impl_agency",
         "@d, @s, 1, 'Ancillary Work', '2^4^', 'Approach Road^Drainage^', @w, 150000, 'SHPC/1', '2024-04-01', 'MED'", ("@d", siteSlno), ("@s", site), ("@w", work));
 
+    static string AddAafs(string siteSlno, string site, string workSlno, string work, string memo) => Add("ancillary_aafs",
+        "dumpsite_location_slno, dumpsite_location, nameofthe_work_slno, nameofthe_work, estmt_vetted_amt, aafs_issued, aafs_no, aafs_dt, aafs_amt",
+        "@d, @s, @n, @w, 150000, 'Yes', @m, '2024-04-15', 145000", ("@d", siteSlno), ("@s", site), ("@n", workSlno), ("@w", work), ("@m", memo));
+
     static string AddDumpsite(string site) => Add("ancillary_dumpsitemaster", "total_ward, dumpsite_location", "3, @s", ("@s", site));
 
     [Fact]
@@ -180,5 +184,70 @@ public class AncillaryWorksTests
         Assert.Equal("SHPC Approval Meeting Date", excel[1][7]);
         Assert.Contains(new List<string> { Ulb, site, "Ancillary Work", "Approach Road,Drainage", work, "150000", "SHPC/1", "01/04/2024", "MED" }, excel);
         Assert.Contains($"\"{work}\"", csv);
+    }
+
+    [Fact]
+    public void AafsEntrySavesTheMemoForTheWork()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS");
+        string siteSlno = AddDumpsite(site), workSlno = AddWork(siteSlno, site, work);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryaafsentry.aspx");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        Assert.Equal((workSlno, "150000.00"), (b.Value("ddlNamoftheWork"), b.Value("txtVettedAmt")));
+
+        var form = new[] { ("ddlaafsissued", "Yes"), ("txtaafsmemono", memo), ("txtaafsmemodate", "15/04/2024"), ("txtaafsamt", "145000") };
+        b.Submit("btnSave", form);
+        Assert.Equal("Record saved Successfully", Alert(b));
+        Assert.Equal($"{siteSlno}|{site}|{workSlno}|{work}|150000.00|Yes|2024-04-15|145000.00", Db.Scalar("SELECT CONCAT_WS('|', dumpsite_location_slno, dumpsite_location, nameofthe_work_slno, nameofthe_work, estmt_vetted_amt, aafs_issued, aafs_dt, aafs_amt) FROM ancillary_aafs WHERE aafs_no=@m", ("@m", memo)));
+        b.Submit("btnSave", form);
+        Assert.Equal("Name of the Work & aafs no already exist", Alert(b));
+        b.Submit("btnSave", ("txtaafsmemono", Unique("AAFS")), ("txtaafsamt", "0"));
+        Assert.Equal("Fields are mandetory", Alert(b));
+    }
+
+    [Fact]
+    public void AafsEditShowsTheMemoAndSavesTheChanges()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS"), other = Unique("AAFS");
+        string siteSlno = AddDumpsite(site), workSlno = AddWork(siteSlno, site, work), slno = AddAafs(siteSlno, site, workSlno, work, memo);
+        AddAafs(siteSlno, site, workSlno, work, other);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryaafsedit.aspx");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        Assert.Equal("150000.00", b.Value("txtVettedAmt"));
+        b.Submit("btnShow", ("ddlaafsmemono", slno));
+        Assert.Equal(("Yes", memo, "15/04/2024", "145000.00"), (b.Value("ddlaafsissued"), b.Value("txtaafsmemono"), b.Value("txtaafsmemodate"), b.Value("txtaafsamt")));
+
+        b.Submit("btnSave", ("txtaafsmemono", other));
+        Assert.Equal("Work already exist in AA&FS", Alert(b));
+        b.Submit("btnSave", ("txtaafsmemono", memo), ("txtaafsamt", "0"));
+        Assert.Equal("Fields are mandetory", Alert(b));
+        b.Submit("btnSave", ("ddlaafsissued", "No"), ("txtaafsamt", "148000"), ("txtaafsmemodate", "20/04/2024"));
+        Assert.Equal("Record updated successfully", Alert(b));
+        Assert.Equal("No|2024-04-20|148000.00", Db.Scalar("SELECT CONCAT_WS('|', aafs_issued, aafs_dt, aafs_amt) FROM ancillary_aafs WHERE slno=@n", ("@n", slno)));
+
+        Add("ancillary_tenders", "nameofthe_work, aafs_no, tender_id", "@w, @m, @t", ("@w", work), ("@m", memo), ("@t", Unique("T")));
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        b.Submit("btnShow", ("ddlaafsmemono", slno));
+        b.Submit("btnSave");
+        Assert.Equal("AA&FS already exist in Tender", Alert(b));
+    }
+
+    [Fact]
+    public void AafsReportListsTheMemosOnScreenInExcelAndCsv()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS");
+        string siteSlno = AddDumpsite(site);
+        AddAafs(siteSlno, site, AddWork(siteSlno, site, work), work, memo);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillaryaafsreport.aspx");
+        b.Submit("btnShow");
+        Assert.Equal(new[] { Ulb, site, work, "150000.00", "Yes", memo, "04/15/2024", "145000.00" }, ReportRow(b, memo));
+
+        var (excel, csv) = Export(b);
+        Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS issued", "AA&FS Memo No.", "AA&FS Memo Date", "AA&FS Amount" }, excel[1]);
+        Assert.Contains(new List<string> { Ulb, site, work, "150000", "Yes", memo, "04/15/2024", "145000" }, excel);
+        Assert.Contains($"\"{memo}\"", csv);
     }
 }
