@@ -389,6 +389,7 @@ namespace sybevan
             txtaafsslno.Text = "";
             txtaafsmemodate.Text = "";
             txtaafsamt.Text = "0";
+            LoadNameofthework();
 
             ddltenderinvited.SelectedIndex = 0;
             ddlTenderCall.SelectedIndex = 0;

@@ -46,6 +46,11 @@ public class AncillaryWorksTests
         "dumpsite_location_slno, dumpsite_location, nameofthe_work_slno, nameofthe_work, estmt_vetted_amt, aafs_issued, aafs_no, aafs_dt, aafs_amt",
         "@d, @s, @n, @w, 150000, 'Yes', @m, '2024-04-15', 145000", ("@d", siteSlno), ("@s", site), ("@n", workSlno), ("@w", work), ("@m", memo));
 
+    static string AddTender(string siteSlno, string site, string workSlno, string work, string aafsSlno, string memo, string tender) => Add("ancillary_tenders",
+        "dumpsite_location_slno, dumpsite_location, nameofthe_work_slno, nameofthe_work, vetted_amt, aafs_no_slno, aafs_no, aafs_amt, aafs_dt, tender_invtd, tender_amt, tender_call, tender_id, tender_nit_no, tender_nit_date, no_bidders_partcptd, tender_finlzd, l1bidder_nm",
+        "@d, @s, @n, @w, 150000, @a, @m, 145000, '2024-04-15', 'Yes', 140000, 1, @t, CONCAT('NIT/', @t), '2024-05-02', 3, 'Yes', 'Roy Builders'",
+        ("@d", siteSlno), ("@s", site), ("@n", workSlno), ("@w", work), ("@a", aafsSlno), ("@m", memo), ("@t", tender));
+
     static string AddDumpsite(string site) => Add("ancillary_dumpsitemaster", "total_ward, dumpsite_location", "3, @s", ("@s", site));
 
     [Fact]
@@ -162,7 +167,7 @@ public class AncillaryWorksTests
         Assert.Equal("Record updated successfully", Alert(b));
         Assert.Equal("2|Composit Unit|5^|Compost Plant^|175000.00|2024-04-01|KMDA", Db.Scalar("SELECT CONCAT_WS('|', category_work_id, category_work, work_type_id, work_type, vetted_amt, shpc_approval_mmetingdt, impl_agency) FROM ancillary_workdetails WHERE slno=@n", ("@n", slno)));
 
-        Add("ancillary_aafs", "nameofthe_work_slno, nameofthe_work, aafs_no", "@n, @w, 'AAFS/1'", ("@n", slno), ("@w", work));
+        AddAafs(siteSlno, site, slno, work, Unique("AAFS"));
         b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
         b.Submit("btnShow", ("ddlNamoftheWork", slno));
         b.Submit("btnSave");
@@ -227,7 +232,7 @@ public class AncillaryWorksTests
         Assert.Equal("Record updated successfully", Alert(b));
         Assert.Equal("No|2024-04-20|148000.00", Db.Scalar("SELECT CONCAT_WS('|', aafs_issued, aafs_dt, aafs_amt) FROM ancillary_aafs WHERE slno=@n", ("@n", slno)));
 
-        Add("ancillary_tenders", "nameofthe_work, aafs_no, tender_id", "@w, @m, @t", ("@w", work), ("@m", memo), ("@t", Unique("T")));
+        AddTender(siteSlno, site, workSlno, work, slno, memo, Unique("T"));
         b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
         b.Submit("btnShow", ("ddlaafsmemono", slno));
         b.Submit("btnSave");
@@ -249,5 +254,33 @@ public class AncillaryWorksTests
         Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS issued", "AA&FS Memo No.", "AA&FS Memo Date", "AA&FS Amount" }, excel[1]);
         Assert.Contains(new List<string> { Ulb, site, work, "150000", "Yes", memo, "04/15/2024", "145000" }, excel);
         Assert.Contains($"\"{memo}\"", csv);
+    }
+
+    [Fact]
+    public void TenderEntrySavesTheTenderWithTheAafsValues()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS"), tender = Unique("T"), nit = Unique("NIT");
+        string siteSlno = AddDumpsite(site), workSlno = AddWork(siteSlno, site, work), aafsSlno = AddAafs(siteSlno, site, workSlno, work, memo);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("AncillaryTenderEntry.aspx");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        Assert.Equal((workSlno, aafsSlno, "150000.00", "15/04/2024", "145000.00"), (b.Value("ddlNamoftheWork"), b.Value("ddlaafsmemono"), b.Value("txtVettedAmt"), b.Value("txtaafsmemodate"), b.Value("txtaafsamt")));
+
+        var form = new[] { ("ddltenderinvited", "Yes"), ("ddlTenderCall", "2"), ("txtTenderID", tender), ("txtTenderNITNo", nit), ("txtTenderNITDate", "02/05/2024"),
+            ("txtBiddersPartcptd", "3"), ("ddlTenderFinlzd", "Yes"), ("txtl1bidderNm", "Roy Builders"), ("txtTenderAmt", "140000") };
+        b.Submit("btnSave", form);
+        Assert.Equal("Record saved Successfully", Alert(b));
+        Assert.Equal($"{siteSlno}|{site}|{workSlno}|{work}|150000.00|{aafsSlno}|{memo}|145000.00|2024-04-15|Yes|140000.00|2|{nit}|2024-05-02|3|Yes|Roy Builders",
+            Db.Scalar("SELECT CONCAT_WS('|', dumpsite_location_slno, dumpsite_location, nameofthe_work_slno, nameofthe_work, vetted_amt, aafs_no_slno, aafs_no, aafs_amt, aafs_dt, tender_invtd, tender_amt, tender_call, tender_nit_no, tender_nit_date, no_bidders_partcptd, tender_finlzd, l1bidder_nm) FROM ancillary_tenders WHERE tender_id=@t", ("@t", tender)));
+        // After the save the form shows the AA&FS values of the memo it has selected.
+        Assert.Equal(Db.Scalar("SELECT CONCAT_WS('|', estmt_vetted_amt, aafs_amt) FROM ancillary_aafs WHERE slno=@n", ("@n", b.Value("ddlaafsmemono"))), b.Value("txtVettedAmt") + "|" + b.Value("txtaafsamt"));
+
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        b.Submit("btnSave", form);
+        Assert.Equal("Tender already exist", Alert(b));
+        b.Submit("btnSave", ("txtTenderID", Unique("T")), ("txtTenderNITNo", nit), ("ddlTenderCall", "2"));
+        Assert.Equal("Tender Call already exist", Alert(b));
+        b.Submit("btnSave", ("txtTenderID", Unique("T")), ("txtTenderNITNo", nit), ("ddlTenderCall", "3"), ("txtTenderAmt", "0"));
+        Assert.Equal("Fields are mandetory", Alert(b));
     }
 }
