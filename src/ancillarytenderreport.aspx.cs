@@ -449,9 +449,9 @@ namespace sybevan
 
                         worksheet.Cells[startrow, 5].Value = "AA&FS Memo No.";
 
-                        worksheet.Cells[startrow, 6].Value = "AA&FS Memo Date";
+                        worksheet.Cells[startrow, 6].Value = "AA&FS Amount";
 
-                        worksheet.Cells[startrow, 7].Value = "AA&FS Amount";
+                        worksheet.Cells[startrow, 7].Value = "AA&FS Memo Date";
 
                         worksheet.Cells[startrow, 8].Value = "Tender invited";
 

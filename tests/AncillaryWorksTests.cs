@@ -283,4 +283,46 @@ public class AncillaryWorksTests
         b.Submit("btnSave", ("txtTenderID", Unique("T")), ("txtTenderNITNo", nit), ("ddlTenderCall", "3"), ("txtTenderAmt", "0"));
         Assert.Equal("Fields are mandetory", Alert(b));
     }
+
+    [Fact]
+    public void TenderEditShowsTheTenderAndSavesTheChanges()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS"), tender = Unique("T"), other = Unique("T");
+        string siteSlno = AddDumpsite(site), workSlno = AddWork(siteSlno, site, work), aafsSlno = AddAafs(siteSlno, site, workSlno, work, memo);
+        string slno = AddTender(siteSlno, site, workSlno, work, aafsSlno, memo, tender);
+        AddTender(siteSlno, site, workSlno, work, aafsSlno, memo, other);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillarytenderedit.aspx");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", siteSlno));
+        Assert.Equal(new[] { tender, other }.OrderBy(t => t), b.Options("ddlTenderID").Select(o => o.Text));
+        b.Submit("btnShow", ("ddlTenderID", slno));
+        Assert.Equal(("Yes", "1", tender, "NIT/" + tender, "140000.00", "02/05/2024", "3", "Yes", "Roy Builders"),
+            (b.Value("ddltenderinvited"), b.Value("ddlTenderCall"), b.Value("txtTenderID"), b.Value("txtTenderNITNo"), b.Value("txtTenderAmt"), b.Value("txtTenderNITDate"), b.Value("txtBiddersPartcptd"), b.Value("ddlTenderFinlzd"), b.Value("txtl1bidderNm")));
+
+        b.Submit("btnSave", ("txtTenderID", other));
+        Assert.Equal("Tender ID already exist", Alert(b));
+        b.Submit("btnSave", ("txtTenderID", tender), ("txtTenderAmt", "0"));
+        Assert.Equal("Fields are mandetory", Alert(b));
+        b.Submit("btnSave", ("ddlTenderCall", "2"), ("txtTenderAmt", "138000"), ("txtBiddersPartcptd", "4"), ("ddlTenderFinlzd", "No"), ("txtl1bidderNm", "Sen Constructions"));
+        Assert.Equal("Record updated successfully", Alert(b));
+        Assert.Equal($"Yes|138000.00|2|{tender}|NIT/{tender}|2024-05-02|4|No|Sen Constructions", Db.Scalar("SELECT CONCAT_WS('|', tender_invtd, tender_amt, tender_call, tender_id, tender_nit_no, tender_nit_date, no_bidders_partcptd, tender_finlzd, l1bidder_nm) FROM ancillary_tenders WHERE slno=@n", ("@n", slno)));
+    }
+
+    [Fact]
+    public void TenderReportListsTheTendersOnScreenInExcelAndCsv()
+    {
+        string site = Unique("Dumpsite"), work = Unique("Work"), memo = Unique("AAFS"), tender = Unique("T");
+        string siteSlno = AddDumpsite(site), workSlno = AddWork(siteSlno, site, work);
+        AddTender(siteSlno, site, workSlno, work, AddAafs(siteSlno, site, workSlno, work, memo), memo, tender);
+        var b = Browser.LogIn("barasat", "barasat123");
+        b.Get("ancillarytenderreport.aspx");
+        b.Submit("btnShow");
+        Assert.Equal(new[] { Ulb, site, work, "150000.00", memo, "04/15/2024", "145000.00", "Yes", "140000.00", "1", tender, "NIT/" + tender, "05/02/2024", "3", "Yes", "Roy Builders" }, ReportRow(b, tender));
+
+        var (excel, csv) = Export(b);
+        var row = excel.Single(r => r.Contains(tender));
+        Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS Memo No.", "AA&FS Amount", "AA&FS Memo Date" }, excel[1].Take(7));
+        Assert.Equal(new[] { Ulb, site, work, "150000", memo, "145000", "15/04/2024", "Yes", "140000", "1", tender, "NIT/" + tender, "02/05/2024", "3", "Yes", "Roy Builders" }, row);
+        Assert.Contains($"\"{tender}\"", csv);
+    }
 }
