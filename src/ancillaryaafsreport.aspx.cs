@@ -444,32 +444,32 @@ namespace sybevan
                             // through every branch and are skipped.
                             for (int j = 2; j < dtExelData.Columns.Count - 2; j++)
                             {
-                                // Text columns are written as strings. A DBNull skips the cell
-                                // without advancing iCol, so later values in that row shift left
-                                // into the wrong headed column.
+                                // Text columns are written as strings. A DBNull leaves the cell
+                                // empty and still advances iCol, so every value stays under its
+                                // header.
                                 if (j == 2 || j == 4 || j == 6 || j == 8 || j == 9)
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         ws.Cells[iRow, iCol].Value = dtExelData.Rows[i][j].ToString();
-                                        iCol = iCol + 1;
                                     }
+                                    iCol = iCol + 1;
                                 }
                                 else if (j == 10)
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         ws.Cells[iRow, iCol].Value = clsContant.convertDate(dtExelData.Rows[i][j].ToString());
-                                        iCol = iCol + 1;
                                     }
+                                    iCol = iCol + 1;
                                 }
                                 else if (j == 7 || j == 11)
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         ws.Cells[iRow, iCol].Value = Double.Parse(dtExelData.Rows[i][j].ToString());
-                                        iCol = iCol + 1;
                                     }
+                                    iCol = iCol + 1;
                                 }
 
                             }

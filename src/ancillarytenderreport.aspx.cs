@@ -510,10 +510,8 @@ namespace sybevan
                                     if (dtExelData.Rows[excelrowcount][excelcolcount] != DBNull.Value)
                                     {
                                         worksheet.Cells[startrow, startcol].Value = dtExelData.Rows[excelrowcount][excelcolcount].ToString();
-                                            
-                                        startcol++;
-
                                     }
+                                    startcol++;
 
                                 }
                                 else
@@ -525,8 +523,8 @@ namespace sybevan
                                         if (dtExelData.Rows[excelrowcount][excelcolcount] != DBNull.Value)
                                         {
                                             worksheet.Cells[startrow, startcol].Value = clsContant.convertDate2(dtExelData.Rows[excelrowcount][excelcolcount].ToString());
-                                            startcol++;
                                         }
+                                        startcol++;
 
                                     }
                                     else if (excelcolcount == 14 || excelcolcount ==18)
@@ -534,9 +532,8 @@ namespace sybevan
                                         if (dtExelData.Rows[excelrowcount][excelcolcount] != DBNull.Value)
                                         {
                                             worksheet.Cells[startrow, startcol].Value = int.Parse(dtExelData.Rows[excelrowcount][excelcolcount].ToString());
-
-                                            startcol++;
                                         }
+                                        startcol++;
 
                                     }
                                     else
@@ -549,9 +546,8 @@ namespace sybevan
                                             if (dtExelData.Rows[excelrowcount][excelcolcount] != DBNull.Value)
                                             {
                                                 worksheet.Cells[startrow, startcol].Value = double.Parse(dtExelData.Rows[excelrowcount][excelcolcount].ToString());
-
-                                                startcol++;
                                             }
+                                            startcol++;
 
                                         }
                                     }

@@ -581,14 +581,13 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
                         {
                             if (p == 2 || p == 4 || p == 6 || p == 9 || p == 11 || p == 13)
                             {
-                                // A DBNull value writes nothing and does not advance col. Every
-                                // later value in that row then lands one sheet column further left
-                                // than its header.
+                                // A DBNull value writes nothing but still advances col, so every
+                                // value stays under its header.
                                 if (dtExelData.Rows[k][p] != DBNull.Value)
                                 {
                                     excel.Workbook.Worksheets[1].Cells[row, col].Value = dtExelData.Rows[k][p].ToString();
-                                    col = col + 1;
                                 }
+                                col = col + 1;
                             }
                             else if(p==8)
                             {
@@ -600,8 +599,8 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
                                     // makes Substring throw, and the catch below logs it, so no
                                     // file is sent.
                                     excel.Workbook.Worksheets[1].Cells[row, col].Value = dtExelData.Rows[k][p].ToString().Replace("^", ",").Substring(0, dtExelData.Rows[k][p].ToString().Replace("^", ",").Length - 1);
-                                    col = col + 1;
                                 }
+                                col = col + 1;
 
                             }
                             else if (p == 12 )
@@ -611,8 +610,8 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
                                     // The date text is passed to clsContant.convertDate2 and
                                     // written as whatever string that returns.
                                     excel.Workbook.Worksheets[1].Cells[row, col].Value = clsContant.convertDate2(dtExelData.Rows[k][p].ToString());
-                                    col = col + 1;
                                 }
+                                col = col + 1;
                             }
                             else if (p == 10)
                             {
@@ -622,8 +621,8 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
                                     // does not parse throws, and the whole export is abandoned
                                     // through the catch.
                                     excel.Workbook.Worksheets[1].Cells[row, col].Value = Double.Parse(dtExelData.Rows[k][p].ToString());
-                                    col = col + 1;
                                 }
+                                col = col + 1;
                             }
                         }
                         row = row + 1;

@@ -189,6 +189,10 @@ public class AncillaryWorksTests
         Assert.Equal("SHPC Approval Meeting Date", excel[1][7]);
         Assert.Contains(new List<string> { Ulb, site, "Ancillary Work", "Approach Road,Drainage", work, "150000", "SHPC/1", "01/04/2024", "MED" }, excel);
         Assert.Contains($"\"{work}\"", csv);
+        // A work saved without meeting number keeps its later values under their own headers.
+        Db.Exec("UPDATE ancillary_workdetails SET shpc_approval_mmetingno=NULL WHERE nameofthe_work=@w", ("@w", work));
+        b.Get("ancillaryworkdetailsreport.aspx");
+        Assert.Equal(new[] { "", "01/04/2024", "MED" }, Export(b).Excel.Single(r => r.Contains(work)).Skip(6));
     }
 
     [Fact]
@@ -254,6 +258,10 @@ public class AncillaryWorksTests
         Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS issued", "AA&FS Memo No.", "AA&FS Memo Date", "AA&FS Amount" }, excel[1]);
         Assert.Contains(new List<string> { Ulb, site, work, "150000", "Yes", memo, "04/15/2024", "145000" }, excel);
         Assert.Contains($"\"{memo}\"", csv);
+        // A memo saved without vetted amount keeps its later values under their own headers.
+        Db.Exec("UPDATE ancillary_aafs SET estmt_vetted_amt=NULL WHERE aafs_no=@m", ("@m", memo));
+        b.Get("ancillaryaafsreport.aspx");
+        Assert.Equal(new[] { "", "Yes", memo }, Export(b).Excel.Single(r => r.Contains(memo)).Skip(3).Take(3));
     }
 
     [Fact]
@@ -324,5 +332,9 @@ public class AncillaryWorksTests
         Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS Memo No.", "AA&FS Amount", "AA&FS Memo Date" }, excel[1].Take(7));
         Assert.Equal(new[] { Ulb, site, work, "150000", memo, "145000", "15/04/2024", "Yes", "140000", "1", tender, "NIT/" + tender, "02/05/2024", "3", "Yes", "Roy Builders" }, row);
         Assert.Contains($"\"{tender}\"", csv);
+        // A tender saved without NIT number keeps its later values under their own headers.
+        Db.Exec("UPDATE ancillary_tenders SET tender_nit_no=NULL WHERE tender_id=@t", ("@t", tender));
+        b.Get("ancillarytenderreport.aspx");
+        Assert.Equal(new[] { "", "02/05/2024", "3", "Yes", "Roy Builders" }, Export(b).Excel.Single(r => r.Contains(tender)).Skip(11));
     }
 }
