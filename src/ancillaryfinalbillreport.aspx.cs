@@ -514,8 +514,8 @@ namespace sybevan
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
                                         // Index 10 holds the bill date and goes through
-                                        // clsContant.convertDate2 before it is written.
-                                        worksheet.Cells[rowStart, colStart].Value = clsContant.convertDate2( dtExelData.Rows[i][j].ToString());
+                                        // clsContant.convertDate before it is written.
+                                        worksheet.Cells[rowStart, colStart].Value = clsContant.convertDate( dtExelData.Rows[i][j].ToString());
                                     }
                                     colStart += 1;
                                     break;

@@ -694,7 +694,7 @@ namespace sybevan
                             intColCount = 1;
                             for (int i = 2; i < (dtExelData.Columns.Count - 2); i++)
                             {
-                                if ((i == 2) || (i == 4) || (i == 6) || (i == 8) || (i==9) || (i == 16))
+                                if ((i == 2) || (i == 4) || (i == 6) || (i == 8) || (i==9) || (i == 10) || (i == 16))
                                 {
                                     if (dtExelData.Rows[j][i] != System.DBNull.Value)
                                     {
@@ -707,7 +707,7 @@ namespace sybevan
                                 {
                                     if (dtExelData.Rows[j][i] != System.DBNull.Value)
                                     {
-                                        ws.Cells[intRowCount, intColCount].Value = clsContant.convertDate2(dtExelData.Rows[j][i].ToString());
+                                        ws.Cells[intRowCount, intColCount].Value = clsContant.convertDate(dtExelData.Rows[j][i].ToString());
                                     }
                                     intColCount++;
                                 }

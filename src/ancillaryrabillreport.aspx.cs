@@ -413,7 +413,7 @@ namespace sybevan
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
-                                        worksheet.Cells[row, col].Value = clsContant.convertDate2(dtExelData.Rows[i][j].ToString());
+                                        worksheet.Cells[row, col].Value = clsContant.convertDate(dtExelData.Rows[i][j].ToString());
                                     }
                                     col = col + 1;
                                 }

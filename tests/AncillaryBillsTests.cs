@@ -208,7 +208,7 @@ public class AncillaryBillsTests
         b = Open("ancillaryphysicalstatusreport.aspx");
         var rows = Export(b, "Physical Progress Report.xlsx");
         Assert.Equal(new[] { "ULB", "Dumpsite", "Name of the Work", "Work Order No.", "Work Started", "Commencement Date" }, rows[1].Take(6));
-        Assert.Contains(new List<string> { Ulb, "Site " + id, "Work " + id, "WO-" + id, "Yes", "01/05/2024", "01/06/2024", "40", "No", "30/11/2024" }, rows);
+        Assert.Contains(new List<string> { Ulb, "Site " + id, "Work " + id, "WO-" + id, "Yes", "05/01/2024", "06/01/2024", "40", "No", "11/30/2024" }, rows);
     }
 
     [Fact]
@@ -255,7 +255,7 @@ public class AncillaryBillsTests
         var rows = Export(b, "RA Bill Report.xlsx");
         Assert.Equal(new[] { "ULB", "Dumpsite", "Name of the Work", "Workorder No.", "RA Bill no.", "RA Bill Memo No.", "RA Bill Date", "RA Bill Amount" }, rows[1]);
         Assert.Contains(start.Concat(new[] { "1", "RA1/" + id, "", "25000" }).ToList(), rows);
-        Assert.Contains(start.Concat(new[] { "2", "RA2/" + id, "01/09/2024", "30000" }).ToList(), rows);
+        Assert.Contains(start.Concat(new[] { "2", "RA2/" + id, "09/01/2024", "30000" }).ToList(), rows);
     }
 
     [Fact]
@@ -302,6 +302,6 @@ public class AncillaryBillsTests
         var rows = Export(b, "Final Bill Report.xlsx");
         Assert.Equal(new[] { "ULB", "Dumpsite", "Name of the Work", "Workorder No.", "Final Bill Memo No.", "Final Bill Date", "Final Bill Amount" }, rows[1]);
         Assert.Contains(new List<string> { Ulb, "Site " + id, "Work " + id, "WO-" + id, "FB/" + id, "", "10000" }, rows);
-        Assert.Contains(new List<string> { Ulb, "Site " + dated, "Work " + dated, "WO-" + dated, "FB/" + dated, "01/12/2024", "20000" }, rows);
+        Assert.Contains(new List<string> { Ulb, "Site " + dated, "Work " + dated, "WO-" + dated, "FB/" + dated, "12/01/2024", "20000" }, rows);
     }
 }
