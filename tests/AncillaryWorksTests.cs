@@ -17,7 +17,7 @@ public class AncillaryWorksTests
         return Regex.Matches(row, "<td[^>]*>(.*?)</td>", RegexOptions.Singleline).Select(m => System.Net.WebUtility.HtmlDecode(m.Groups[1].Value)).ToList();
     }
 
-    // Shows the report, then exports it to Excel and to CSV; returns the Excel rows and the CSV text.
+    // Exports the report page to Excel and to CSV; returns the Excel rows and the CSV text.
     static (List<List<string>> Excel, string Csv) Export(Browser b)
     {
         string page = b.Html;
@@ -27,8 +27,6 @@ public class AncillaryWorksTests
         b.PostBack("Linkdownload");
         return (rows, b.Html);
     }
-
-    static string OptionValue(Browser b, string id, string text) => b.Options(id).Single(o => o.Text == text).Value;
 
     // A row of the given table for the ULB, as an earlier page would have saved it; returns its slno.
     static string Add(string table, string columns, string values, params (string, object)[] args)
@@ -69,6 +67,8 @@ public class AncillaryWorksTests
         Assert.Equal("Dumpsite already exist", Alert(b));
         b.Submit("btnSave", ("txtWard", "6"), ("txtDumpsiteLocation", ""));
         Assert.Equal("Fields are mandetory", Alert(b));
+        b.Get("ancillarydumpsiteedit.aspx");
+        Assert.Contains(b.Options("ddlDumpsiteLocation"), o => o.Text == site);
     }
 
     [Fact]
@@ -110,6 +110,7 @@ public class AncillaryWorksTests
         Assert.Contains(new List<string> { Ulb, "3", site }, excel);
         Assert.Contains($"\"{site}\"", csv);
 
+        Db.Exec("DELETE FROM ancillary_dumpsitemaster WHERE ulb_code='10002'");
         var admin = Browser.LogIn("admin", "admin123");
         admin.Get("ancillarydumpsitereport.aspx");
         admin.Submit("btnShow", ("ddlULB", "10002"));
@@ -144,6 +145,8 @@ public class AncillaryWorksTests
         Assert.Equal("Work already exist", Alert(b));
         b.Submit("btnSave", ("txtNameofthework", Unique("Work")), ("txtVettedAmt", "0"));
         Assert.Equal("Fields are mandetory", Alert(b));
+        b.Get("ancillaryworkdetailsedit.aspx");
+        Assert.Contains(b.Options("ddlDumpsite"), o => o.Text == site);
     }
 
     [Fact]
@@ -213,6 +216,8 @@ public class AncillaryWorksTests
         Assert.Equal("Name of the Work & aafs no already exist", Alert(b));
         b.Submit("btnSave", ("txtaafsmemono", Unique("AAFS")), ("txtaafsamt", "0"));
         Assert.Equal("Fields are mandetory", Alert(b));
+        b.Get("ancillaryaafsedit.aspx");
+        Assert.Contains(b.Options("ddlDumpsite"), o => o.Text == site);
     }
 
     [Fact]
@@ -290,6 +295,8 @@ public class AncillaryWorksTests
         Assert.Equal("Tender Call already exist", Alert(b));
         b.Submit("btnSave", ("txtTenderID", Unique("T")), ("txtTenderNITNo", nit), ("ddlTenderCall", "3"), ("txtTenderAmt", "0"));
         Assert.Equal("Fields are mandetory", Alert(b));
+        b.Get("ancillarytenderedit.aspx");
+        Assert.Contains(b.Options("ddlDumpsite"), o => o.Text == site);
     }
 
     [Fact]
