@@ -459,7 +459,7 @@ namespace sybevan
                                 {
                                     if (dtExelData.Rows[i][j] != DBNull.Value)
                                     {
-                                        ws.Cells[iRow, iCol].Value = clsContant.convertDate2(dtExelData.Rows[i][j].ToString());
+                                        ws.Cells[iRow, iCol].Value = clsContant.convertDate(dtExelData.Rows[i][j].ToString());
                                     }
                                     iCol = iCol + 1;
                                 }

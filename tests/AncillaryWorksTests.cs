@@ -261,7 +261,7 @@ public class AncillaryWorksTests
 
         var (excel, csv) = Export(b);
         Assert.Equal(new[] { "ULB", "Dumpsite Location", "Name of the Work", "Vetted Estimated Amount", "AA&FS issued", "AA&FS Memo No.", "AA&FS Memo Date", "AA&FS Amount" }, excel[1]);
-        Assert.Contains(new List<string> { Ulb, site, work, "150000", "Yes", memo, "15/04/2024", "145000" }, excel);
+        Assert.Contains(new List<string> { Ulb, site, work, "150000", "Yes", memo, "04/15/2024", "145000" }, excel);
         Assert.Contains($"\"{memo}\"", csv);
         // A memo saved without vetted amount keeps its later values under their own headers.
         Db.Exec("UPDATE ancillary_aafs SET estmt_vetted_amt=NULL WHERE aafs_no=@m", ("@m", memo));
