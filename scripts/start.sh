@@ -45,7 +45,7 @@ fi
 # Web host: fastcgi-mono-server4 serving src/ behind a private nginx.
 mkdir -p "$RUN/nginx" src/uploadfile src/log
 if ! pgrep -f "fastcgi-mono-server4.*tcp:127.0.0.1:9000" >/dev/null; then
-  MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &
+  (cd "$RUN" && MONO_IOMAP=all setsid fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:9000 >"$RUN/fastcgi.log" 2>&1 &)
 fi
 cat > "$RUN/nginx/nginx.conf" <<CONF
 daemon off;
