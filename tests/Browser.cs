@@ -56,11 +56,25 @@ public class Browser
 
     string Send(HttpRequestMessage request)
     {
-        Response = http.Send(request);
-        Url = Response.RequestMessage.RequestUri.ToString();
-        Body = Response.Content.ReadAsByteArrayAsync().Result;
-        Html = System.Text.Encoding.UTF8.GetString(Body);
-        return Html;
+        byte[] content = request.Content?.ReadAsByteArrayAsync().Result;
+        for (int attempt = 0; ; attempt++)
+        {
+            var message = new HttpRequestMessage(request.Method, request.RequestUri);
+            if (content != null)
+            {
+                message.Content = new ByteArrayContent(content);
+                message.Content.Headers.ContentType = request.Content.Headers.ContentType;
+            }
+            Response = http.Send(message);
+            Url = Response.RequestMessage.RequestUri.ToString();
+            Body = Response.Content.ReadAsByteArrayAsync().Result;
+            Html = System.Text.Encoding.UTF8.GetString(Body);
+            // Mono 6.8 now and then raises the thread abort of an earlier request's Response.End
+            // again in a later request on the same thread, which then fails with this error
+            // (README, known limits); the request goes again once, as a user would reload.
+            if (attempt == 0 && (int)Response.StatusCode == 500 && Html.Contains("Unable to reset abort")) continue;
+            return Html;
+        }
     }
 
     // The form fields of the last page with the values a browser would post.
