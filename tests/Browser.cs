@@ -70,9 +70,9 @@ public class Browser
             Body = Response.Content.ReadAsByteArrayAsync().Result;
             Html = System.Text.Encoding.UTF8.GetString(Body);
             // Mono 6.8 now and then raises the thread abort of an earlier request's Response.End
-            // again in a later request on the same thread, which then fails with this error
-            // (README, known limits); the request goes again once, as a user would reload.
-            if (attempt == 0 && (int)Response.StatusCode == 500 && Html.Contains("Unable to reset abort")) continue;
+            // again in later requests on the same thread, which then fail with this error
+            // (README, known limits); the request goes again, as a user would reload.
+            if (attempt < 4 && (int)Response.StatusCode == 500 && Html.Contains("Unable to reset abort")) continue;
             return Html;
         }
     }
