@@ -59,4 +59,22 @@ public class DashboardTests
         b.Get("CHART.aspx");
         Assert.Contains("<tr><td>Dashtown (20001)</td><td>1000.00</td></tr>", b.Html);
     }
+
+    [Fact]
+    public void DashboardsCountAnOpeningQuantityAndCompletedSiteBeforeAnyDailyRow()
+    {
+        Db.Exec("DELETE FROM scaleup_plan_legacywst_master WHERE ulb_code='20002'");
+        Db.Exec("DELETE FROM scaleup_plan_legacywst_dtl WHERE ulb_code='20002'");
+        Db.Exec("INSERT IGNORE INTO ulb_master VALUES ('20002', 'Newtown (20002)')");
+        Db.Exec("INSERT IGNORE INTO user_master VALUES ('newtown', 'new1', 'Newtown (20002)', 'ULB')");
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_master (slno, ulb_code, ulb_name, dumpsite_name, estm_qnty_tobe_processed, qntyprocdtilldt, trgywklyrdfdisposal, wk_completed) VALUES ('0080000002', '20002', 'Newtown (20002)', 'Site N', 1000, 300, 50, 'Yes')");
+        var b = Browser.LogIn("newtown", "new1");
+        b.Get("dashboard.aspx");
+        Assert.Equal(new[] { "1000.00", "300", "0", "1", "0", "0" }, TileTexts(b));
+
+        var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("DashBoardULB.aspx");
+        admin.Submit("btnShow", ("ddlULB", "20002"));
+        Assert.Equal(new[] { "1000.00", "300", "0", "1", "0", "0" }, TileTexts(admin));
+    }
 }
