@@ -493,7 +493,7 @@ public int GenerateMonthCode(string strMonth)
                         }
                      /* End of Full Form Data */
                     string th= SaveRowToDatabase(objDtAttn);
-                    // This alert appears whenever parsing finishes. It does not depend on the
+                    // This alert appears whenever parsing and saving finish. It does not depend on the
                     // insert and update counts returned in th.
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Data imported successfully')", true);
                     xlPackage.Dispose();
@@ -636,8 +636,7 @@ public int GenerateMonthCode(string strMonth)
         catch (Exception ex)
         {
             clsLogWriter.writeEx(ex, this);
-            // After a failure, the counts cover only the rows processed before the exception.
-            strMessage = intInsertRecord.ToString() + "^" + intUpdateRecord.ToString();
+            throw;
         }
 
         return strMessage;
@@ -792,7 +791,7 @@ public int GenerateMonthCode(string strMonth)
                 }
                 /* End of Full Form Data */
                 int th = SaveRowToDatabase2(objDtAttn);
-                // This alert appears whenever parsing finishes, even when no existing rows
+                // This alert appears whenever parsing and saving finish, even when no existing rows
                 // matched.
                 ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Data updated successfully')", true);
                 xlPackage.Dispose();
@@ -869,7 +868,7 @@ public int GenerateMonthCode(string strMonth)
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
-                intMessage = intUpdateRecord;
+                throw;
             }
             return intMessage;
         }
