@@ -58,6 +58,9 @@ namespace sybevan
             {
                 objDataAdapter = new MySqlDataAdapter(strSQLStmt, objConn);
                 DataTable objDTable = new DataTable();
+                DataSet objDSet = new DataSet();
+                objDSet.EnforceConstraints = false;
+                objDSet.Tables.Add(objDTable);
                 objDataAdapter.Fill(objDTable);
                 // FillSchema runs after Fill to add key and column metadata from the source table
                 // to the rows already loaded.
