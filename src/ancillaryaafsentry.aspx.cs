@@ -157,6 +157,9 @@ namespace sybevan
                     // there is nothing to reload.
                     return;
                 }
+                ddlDumpsite.Items.Clear();
+                ddlNamoftheWork.Items.Clear();
+                txtVettedAmt.Text = "";
                 if (dtbl.Rows.Count > 0)
                 {
                     List<ListItem> ltms = new List<ListItem>();
@@ -170,8 +173,7 @@ namespace sybevan
                         ddlDumpsite.Items.AddRange(ltms.ToArray());
                         ddlDumpsite.SelectedIndex = 0;
                         // Changing the body cascades down to the work list and then the vetted
-                        // amount. If no dumpsites are found, the dependent lists keep their
-                        // previous items.
+                        // amount. If no dumpsites are found, the dependent lists stay empty.
                         LoadNameofthework();
                     }
                 }
@@ -439,9 +441,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // The form is reset only after a save attempt that gets past both checks, or after an
-            // exception is logged. Both early returns leave the method before this line.
+            // The form is reset only after a save attempt that gets past both checks without an
+            // exception. The early returns leave the method before this line.
             SetZero();
         }
     }
