@@ -95,7 +95,7 @@ namespace sybevan
             try
             {
                 System.Data.DataTable dt;
-                // Administrators load dumpsites for the first municipality in the list; everyone
+                // Administrators load dumpsites for the municipality selected in the list; everyone
                 // else loads by their session name, which is expected to match a ulb_name in
                 // ancillary_dumpsitemaster.
                 if (Session["name"].ToString() == "Administrator")
@@ -188,6 +188,7 @@ namespace sybevan
                     // their own municipality.
                     return;
                 }
+                ddlDumpsiteLocation.Items.Clear();
                 if (dt.Rows.Count > 0)
                 {
                     List<ListItem> DataTrans = new List<ListItem>();
@@ -398,6 +399,7 @@ namespace sybevan
             }
             // Code to reset the controls after saving the records
             LockControls();
+            LoadDumpsite();
             SetZero();
             divConsvData.Visible = false;
             btnSave.Visible = false;
