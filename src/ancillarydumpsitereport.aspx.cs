@@ -181,7 +181,7 @@ namespace sybevan
             Int32 intTableFlag = 0;
             string strQuery = "";
             string strAllName = "";
-             if (Session["name"].ToString() == "Administrator")
+             if (chkAllULB.Visible && chkAllULB.Checked)
             {
                 strQuery = "select * from ancillary_dumpsitemaster order by ulb_name,slno";
                 
