@@ -441,6 +441,9 @@ namespace sybevan
             try
             {
                 ddlFinalBillMemoNo.Items.Clear();
+                SetZero();
+                divConsvData.Visible = false;
+                btnSave.Visible = false;
                 if (ddlWorkOrderNo.Items.Count > 0)
                 {
                     DataTable dt;
