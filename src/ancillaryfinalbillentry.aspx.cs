@@ -458,9 +458,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // This runs after a save attempt or a logged exception. The early returns above skip
-            // it, so the user keeps what they typed when a check fails.
+            // This runs after a save attempt that reaches the insert. The early returns above and
+            // an exception skip it, so the user keeps what they typed.
             SetZero();
         }
     }
