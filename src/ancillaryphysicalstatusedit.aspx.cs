@@ -510,7 +510,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
                 @",tentdt_workcompl=" + (txtTntvTimelineWrkCompltdDt.Text.Equals("") == true || txtTntvTimelineWrkCompltdDt.Text == "dd/mm/yyyy" ? "NULL" : "'" + EscapeSql(clsContant.convDate_yyymmdd(txtTntvTimelineWrkCompltdDt.Text)) + "'") +
                 @",actualdt_workcompl=" + (txtActualDateWrkCompltdDt.Text.Equals("") == true || txtActualDateWrkCompltdDt.Text == "dd/mm/yyyy" ? "NULL" : "'" + EscapeSql(clsContant.convDate_yyymmdd(txtActualDateWrkCompltdDt.Text)) + "'") +
                 @",upd_dt='" + dataupdtime +
-                @"' where slno='" + EscapeSql(txtSlno.Text.ToString().Trim()) + "'";
+                @"' where slno='" + EscapeSql(txtSlno.Text.ToString().Trim()) + "'" + (Session["name"].ToString() == "Administrator" ? "" : " and ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "'");
 
             int i = objDataTransaction.executeNonSelectSQL(qry);
 
@@ -652,6 +652,10 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
 
     protected void btnShow_Click(object sender, EventArgs e)
     {
+        if (ddlWorkOrderNo.SelectedItem == null)
+        {
+            return;
+        }
 
 
         dtphysicalprogress=objDataTransaction.SelectDataTable("select * from ancillary_status_physicalwork where workorder_no='" + EscapeSql(ddlWorkOrderNo.SelectedItem.Text.ToString().Trim()) + "'");
