@@ -603,7 +603,7 @@ namespace sybevan
                 strSQL = strSQL + "'" + MySqlHelper.EscapeString(ddlWorkOrderNo.SelectedValue.ToString().Trim()) + "',";
                 strSQL = strSQL + "'" + MySqlHelper.EscapeString(ddlWorkOrderNo.SelectedItem.ToString().Trim().Replace("'", "")) + "',";
                 // The RA bill number is parsed as a plain decimal with an optional sign and
-                // decimal point only; anything else throws, and the save ends in the catch without
+                // decimal point only; anything else throws, and the save ends in the catch with
                 // an alert.
                 strSQL = strSQL + NumericLiteral(ddlrabillno.SelectedItem.ToString()) + ",";
                 // Memo, date and amount become NULL only when empty. Trimmed-empty memo, date and
@@ -633,12 +633,15 @@ namespace sybevan
                 catch (Exception er)
                 {
                     clsLogWriter.writeEx(er, this);
+                    ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                    return;
                 }
 
             }
 
-            // The form is reset after every save attempt, including failures and exceptions, but
-            // not after the duplicate or missing-field returns, which keep what the user typed.
+            // The form is reset after every save attempt that reaches the insert, including a
+            // failed insert, but not after an exception or the duplicate or missing-field returns,
+            // which keep what the user typed.
             SetZero();
         }
     }
