@@ -85,11 +85,11 @@ namespace sybevan
                 System.Data.DataTable dt;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + Session["name"].ToString().Trim() + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
 
                 if (dt.Rows.Count > 0)
@@ -154,7 +154,7 @@ namespace sybevan
                 System.Data.DataTable dt;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_tenders where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
@@ -194,11 +194,11 @@ namespace sybevan
                     System.Data.DataTable dt;
                     if (Session["name"].ToString() == "Administrator")
                     {
-                        dt = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_tenders where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.ToString().Trim() + "' order by nameofthe_work");
+                        dt = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_tenders where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.ToString().Trim()) + "' order by nameofthe_work");
                     }
                     else
                     {
-                        dt = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_tenders where ulb_name='" + Session["name"].ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.ToString().Trim() + "' order by nameofthe_work");
+                        dt = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_tenders where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.ToString().Trim()) + "' order by nameofthe_work");
                     }
 
                     if (dt.Rows.Count > 0)
@@ -453,6 +453,8 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             LockControls();
             SetZero();
