@@ -117,11 +117,11 @@ namespace sybevan
                 DataTable dtbl;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
 
 
@@ -200,7 +200,7 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
@@ -573,7 +573,8 @@ namespace sybevan
                                                                    + "workorder_amt=" + (txtworkorderamt.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtworkorderamt.Text.Replace("'", "").Trim()) + "'") + ","
                                                                    + "timeline_workcmpltd=" + ((txttimelineworkcmpldate.Text.Equals("") || txttimelineworkcmpldate.Text == "dd/mm/yyyy") ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txttimelineworkcmpldate.Text)) + "'") + ","
                                                                    + "upd_dt='" + INDIANTIME
-                                                                   + "' where slno='" + MySqlHelper.EscapeString(txtSlno.Text.ToString().Trim()) + "'";
+                                                                   + "' where slno='" + MySqlHelper.EscapeString(txtSlno.Text.ToString().Trim()) + "'"
+                                                                   + (Session["name"].ToString() == "Administrator" ? "" : " and ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
                 
 
 
