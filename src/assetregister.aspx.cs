@@ -500,7 +500,8 @@ namespace sybevan
             {
 
                 clsLogWriter.writeEx(ex, this);
-
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             
             SetZero();
