@@ -486,6 +486,7 @@ namespace sybevan
                     //Set IsBodyHtml to true means you can send HTML email.
                     message.IsBodyHtml = true;
                     message.Body = body;
+                    smtpClient.EnableSsl = true;
                     smtpClient.Host = "mail.example";
                     smtpClient.Port = 587;
                     smtpClient.UseDefaultCredentials = true;
@@ -522,6 +523,7 @@ namespace sybevan
                     message.IsBodyHtml = true;
                     message.Body = body;
                     message.Attachments.Add(new System.Net.Mail.Attachment(PathToAttachment));
+                    smtpClient.EnableSsl = true;
                     smtpClient.Host = "mail.example";
                     smtpClient.Port = 587;
                     smtpClient.UseDefaultCredentials = true;
