@@ -36,6 +36,11 @@ namespace sybevan
         {
 
 
+            if (Session["name"] == null)
+            {
+                Response.Redirect("~/Account/Login.aspx", true);
+            }
+
             objDataTransaction.createDbConnections();
             lblUser.Text = Session["name"].ToString();
             
