@@ -355,10 +355,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // This runs whether the save succeeded, failed or threw, so the form is reset to its
-            // defaults after every attempt.
+            // This runs whether or not the insert added a row, so the form is reset to its
+            // defaults after every attempt that does not throw.
             SetZero();
 
         }
