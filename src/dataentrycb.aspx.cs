@@ -25,6 +25,7 @@ namespace sybevan
        public string strCurCode = "";
        private  int intFlag=0;
        private  DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+       private static readonly object objSlnoLock = new object();
      
 
        public string strGpId;
@@ -261,6 +262,9 @@ namespace sybevan
 
                 DataTable  dt1 = new DataTable();
                 string strId = "";
+                int i;
+                lock (objSlnoLock)
+                {
                 dt1 = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM cb_plan");
 
                 if (dt1 != null)
@@ -289,7 +293,8 @@ namespace sybevan
                 query1 += "'T',";
                 query1 = query1 + "'" + currentTimeIndia.ToString() + "')";
 
-                int i = objDataTransaction.executeNonSelectSQL(query1);
+                i = objDataTransaction.executeNonSelectSQL(query1);
+                }
 
                 if (i > 0)
                 {
@@ -303,6 +308,8 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             SetZero();
         }
