@@ -332,7 +332,7 @@ namespace sybevan
                 strQry1 += "'" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim().Replace("'", "")) + "',";
                 strQry1 += txtDateof.Text.Equals("") == true ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtDateof.Text).ToString()) + "',";
                 // The ward is parsed with the invariant culture. Non-numeric text throws, which is
-                // logged, no alert is shown and the form is still reset.
+                // logged, an alert is shown and the entered values are kept.
                 strQry1 += txtWard.Text.Equals("") == true ? "NULL," : decimal.Parse(txtWard.Text.Replace("'", "").Trim(), CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",";
                 strQry1 += txtNirmalBandhu.Text.Equals("") == true ? "NULL," : "'" + MySqlHelper.EscapeString(txtNirmalBandhu.Text.Replace("'", "").Trim()) + "',";
                 strQry1 += txtNirmalBandhuContactNo.Text.Equals("") == true ? "NULL," : "'" + MySqlHelper.EscapeString(txtNirmalBandhuContactNo.Text.Replace("'", "").Trim()) + "',";
@@ -369,9 +369,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // This runs after success, after failure and after a caught exception, so the form is
-            // always cleared once Save is pressed.
+            // This runs after success and after failure, but not after a caught exception, so the
+            // entered values stay on the form when an error occurs.
             SetZero();
         }
 
