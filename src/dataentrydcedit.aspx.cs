@@ -323,9 +323,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after both success and failure, so the date and ward lists are rebuilt and the
-            // form is hidden again. Another Show is needed before a further edit.
+            // Runs after the update has run, whether or not a row changed, so the date and ward
+            // lists are rebuilt and the form is hidden again. Another Show is needed before a
+            // further edit.
             LockControls();
             SetZero();
         }        
