@@ -21,6 +21,7 @@ namespace sybevan
         public string strCurVaccin = "";
         public string strCurCode = "";
         int intFlag = 0;
+        private static readonly object objSaveLock = new object();
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
         
         protected void Page_Load(object sender, EventArgs e)
@@ -270,6 +271,8 @@ namespace sybevan
                 // The next serial number is the largest existing slno read as an unsigned number
                 // plus one, so gaps are never refilled; a non-numeric slno counts as 0 in MySQL's
                 // cast.
+                lock (objSaveLock)
+                {
                 dtSl = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM enumeration_plan");
                 if (dtSl != null)
                 {
@@ -280,8 +283,8 @@ namespace sybevan
 
                     strSlno = (int.Parse(dtSl.Rows[0]["totrec"].ToString()) + 1).ToString();
                     // Left-pads the serial to ten digits, e.g. 57 becomes "0000000057"; a value
-                    // already longer than ten digits makes Substring throw and the save is only
-                    // logged.
+                    // already longer than ten digits makes Substring throw and the save is
+                    // abandoned.
                     strSlno = "0000000000".Substring(0, "0000000000".Length - strSlno.Length) + strSlno;
                 }
                 
@@ -317,10 +320,13 @@ namespace sybevan
                 {
                     ScriptManager.RegisterClientScriptBlock((Page)this, GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
+                }
             }
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock((Page)this, GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             // Runs on every path that reaches it, including failed saves, so the form is cleared
             // even when the insert did not happen.
