@@ -324,8 +324,10 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after success and after a logged exception alike. It reloads the lists and
+            // Runs after the update completes, whether or not a row changed. It reloads the lists and
             // hides the edit panel until Show is pressed again.
             LockControls();
             SetZero();
