@@ -945,6 +945,8 @@ namespace sybevan
             catch (Exception exc)
             {
                 clsLogWriter.writeEx(exc, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
             SetZero();
