@@ -314,6 +314,8 @@ namespace sybevan
             catch (Exception err)
             {
                 clsLogWriter.writeEx(err, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             SetZero();
         }
