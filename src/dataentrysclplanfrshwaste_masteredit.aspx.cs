@@ -528,10 +528,12 @@ namespace sybevan
             catch (Exception err)
             {
                 clsLogWriter.writeEx(err, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after success, after failure and after a caught exception alike. The form is
-            // reset and the panel hidden, so the user must press Show again to see the saved
-            // values.
+            // Runs after success and after failure, but not after a caught exception, which keeps
+            // the user's input. The form is reset and the panel hidden, so the user must press
+            // Show again to see the saved values.
             LockControls();
             SetZero();
         }
