@@ -425,12 +425,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // The form is reset after every save attempt: on success, on a duplicate that returned
-            // early from inside try, on failure, and after a logged exception. The reset also
-            // happens when the duplicate or mandatory checks return early, since this line follows
-            // the try/catch only when no return was hit. On an early return the entered values
-            // stay on the form.
+            // The form is reset after a save attempt that reaches the insert, whether or not a row
+            // was added. The duplicate and mandatory checks return early and a logged exception
+            // returns from the catch, so in those cases the entered values stay on the form.
             SetZero();
         }
 
