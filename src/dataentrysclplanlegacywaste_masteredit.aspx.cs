@@ -598,7 +598,7 @@ namespace sybevan
 
         protected void btnShow_Click(object sender, EventArgs e)
         {
-            dtscaleuplanlegacywst = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_code='" + ddlULB.SelectedValue.ToString().Trim() + "' and dumpsite_name='" + ddlDumpSiteNm.SelectedItem.ToString().Trim() + "'");
+            dtscaleuplanlegacywst = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_code='" + MySqlHelper.EscapeString(ddlULB.SelectedValue.ToString().Trim()) + "' and slno='" + MySqlHelper.EscapeString(ddlDumpSiteNm.SelectedValue.ToString().Trim()) + "'");
             if (dtscaleuplanlegacywst.Rows.Count > 0)
             {
                 SetZero();
@@ -790,7 +790,7 @@ namespace sybevan
             {
                 ddlDumpSiteNm.Items.Clear();
 
-                DataTable dtblDumpsite = objDataTransaction.SelectDataTable("select distinct dumpsite_name,slno from scaleup_plan_legacywst_master where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "'  order by dumpsite_name");
+                DataTable dtblDumpsite = objDataTransaction.SelectDataTable("select distinct dumpsite_name,slno from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "'  order by dumpsite_name");
                 List<ListItem> lsdmp = new List<ListItem>();
                 if (dtblDumpsite.Rows.Count > 0)
                 {
