@@ -134,8 +134,9 @@ namespace sybevan
         {
             try
             {
-                clsContant.dtTR = objDataTransaction.SelectDataTable("select * from htoh_plan_detail where slno='0000000000'");
-                grdVwTRData.DataSource = clsContant.dtTR;
+                DataTable dtTR = objDataTransaction.SelectDataTable("select * from htoh_plan_detail where slno='0000000000'");
+                Session["dtTR"] = dtTR;
+                grdVwTRData.DataSource = dtTR;
                 grdVwTRData.DataBind();
                 grdVwTRData.Columns[0].Visible = false;
                 grdVwTRData.Columns[1].Visible = false;
@@ -183,6 +184,9 @@ namespace sybevan
             try
             {
                 grdVwTRData.EditIndex = e.NewEditIndex;
+                grdVwTRData.DataSource = (DataTable)Session["dtTR"];
+                grdVwTRData.DataBind();
+                grdVwTRData.Rows[0].Visible = false;
 
                 Label lblvaccine = (Label)grdVwTRData.Rows[grdVwTRData.EditIndex].FindControl("lblwastegiven");
                 DropDownList ddlvaccine = (DropDownList)grdVwTRData.Rows[e.NewEditIndex].FindControl("ddlwastegivenedit");
@@ -228,7 +232,8 @@ namespace sybevan
                     DropDownList ddlwastegiven = (DropDownList)grdVwTRData.FooterRow.FindControl("ddlwastegiven");
                     DropDownList ddlwastegivenSm = (DropDownList)grdVwTRData.FooterRow.FindControl("ddlwastegivensm");
 
-                    DataRow drError = clsContant.dtTR.NewRow();
+                    DataTable dtTR = (DataTable)Session["dtTR"];
+                    DataRow drError = dtTR.NewRow();
 
                     drError[0] = "1";
 
@@ -289,8 +294,8 @@ namespace sybevan
                         drError[8] = ddlwastegivenSm.SelectedItem.Text;
                     }
 
-                    clsContant.dtTR.Rows.Add(drError);
-                    grdVwTRData.DataSource = clsContant.dtTR;
+                    dtTR.Rows.Add(drError);
+                    grdVwTRData.DataSource = dtTR;
                     grdVwTRData.DataBind();
                     grdVwTRData.Columns[0].Visible = false;
                     grdVwTRData.Columns[1].Visible = false;
@@ -394,18 +399,19 @@ namespace sybevan
             {
                 string strTRScript;
                
-                for (int i = 1; i < clsContant.dtTR.Rows.Count; i++)
+                DataTable dtTR = (DataTable)Session["dtTR"];
+                for (int i = 1; i < dtTR.Rows.Count; i++)
                 {
                     strTRScript = "Insert into htoh_plan_detail(slno,slid,hhname,holdno,road,sgv,date_col,wstcoll,wstcollsm) values(";
                     strTRScript = strTRScript + "'" + MySqlHelper.EscapeString(strNwSlNo) + "',";
                     strTRScript = strTRScript + "'" + i.ToString() + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["hhname"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["hhname"].ToString().Replace("'", "").Trim()) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["holdno"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["holdno"].ToString().Replace("'", "").Trim()) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["road"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["road"].ToString().Replace("'", "").Trim()) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["sgv"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["sgv"].ToString().Replace("'", "").Trim()) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["date_col"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(DatabaseDateTime(clsContant.dtTR.Rows[i]["date_col"].ToString())) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["wstcoll"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["wstcoll"].ToString()) + "',";
-                    strTRScript += (clsContant.dtTR.Rows[i]["wstcollsm"].Equals(DBNull.Value)) ? "NULL)" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["wstcollsm"].ToString()) + "')";
+                    strTRScript += (dtTR.Rows[i]["hhname"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["hhname"].ToString().Replace("'", "").Trim()) + "',";
+                    strTRScript += (dtTR.Rows[i]["holdno"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["holdno"].ToString().Replace("'", "").Trim()) + "',";
+                    strTRScript += (dtTR.Rows[i]["road"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["road"].ToString().Replace("'", "").Trim()) + "',";
+                    strTRScript += (dtTR.Rows[i]["sgv"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["sgv"].ToString().Replace("'", "").Trim()) + "',";
+                    strTRScript += (dtTR.Rows[i]["date_col"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(DatabaseDateTime(dtTR.Rows[i]["date_col"].ToString())) + "',";
+                    strTRScript += (dtTR.Rows[i]["wstcoll"].Equals(DBNull.Value)) ? "NULL," : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["wstcoll"].ToString()) + "',";
+                    strTRScript += (dtTR.Rows[i]["wstcollsm"].Equals(DBNull.Value)) ? "NULL)" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["wstcollsm"].ToString()) + "')";
                     int response = objDataTransaction.executeNonSelectSQL(strTRScript);
                 }
             }
