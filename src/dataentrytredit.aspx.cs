@@ -554,7 +554,7 @@ namespace sybevan
                     DataRow totalrow = dttremp.NewRow();
 
                     totalrow[0] = "1";
-                    totalrow[1] = "1";
+                    totalrow[1] = dttremp.Rows.Count.ToString();
                     if (txthouseholdname.Text == "")
                     {
                     }
@@ -724,15 +724,15 @@ namespace sybevan
             try
             {
 
-                clsContant.dtTR = (DataTable)ViewState["HtoHTable"];
+                DataTable dtTR = (DataTable)ViewState["HtoHTable"];
 
                 int inti = 0;
 
-                for (inti = 0; inti < clsContant.dtTR.Rows.Count; inti++)
+                for (inti = 0; inti < dtTR.Rows.Count; inti++)
                 {
-                    clsContant.dtTR.Rows[inti][0] = ddlDate.SelectedValue.ToString().Trim();
+                    dtTR.Rows[inti][0] = ddlDate.SelectedValue.ToString().Trim();
 
-                    clsContant.dtTR.Rows[inti][1] = (inti+1).ToString();
+                    dtTR.Rows[inti][1] = (inti+1).ToString();
                 }
 
                 int intRsTRDtl;
@@ -742,19 +742,19 @@ namespace sybevan
 
                 int intIns = 0;
 
-                for (inti = 1; inti < clsContant.dtTR.Rows.Count; inti++)
+                for (inti = 1; inti < dtTR.Rows.Count; inti++)
                 {
                     dtttrdata = objDataTransaction.SelectDataTable("select * from htoh_plan_detail where slno='" + ddlDate.SelectedValue.ToString().Trim() + "' and slid='" + inti + "'");
 
                     if (dtttrdata.Rows.Count > 0)
                     {
-                        strInsertTRData = "update htoh_plan_detail set hhname=" + (clsContant.dtTR.Rows[inti]["hhname"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["hhname"].ToString().Replace("'", "") + "'") +
-                                            ",holdno=" +  (clsContant.dtTR.Rows[inti]["holdno"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["holdno"].ToString().Replace("'", "") + "'") +
-                            ",road=" + (clsContant.dtTR.Rows[inti]["road"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["road"].ToString().Replace("'", "") + "'") +
-                            ",sgv=" +  (clsContant.dtTR.Rows[inti]["sgv"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["sgv"].ToString().Replace("'", "") + "'") +
-                            ",date_col=" + (clsContant.dtTR.Rows[inti]["date_col"].Equals(DBNull.Value) ? "NULL" : "'" + DatabaseDateTime(clsContant.dtTR.Rows[inti]["date_col"].ToString()) + "'") +
-                            ",wstcoll=" + (clsContant.dtTR.Rows[inti]["wstcoll"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["wstcoll"].ToString().Replace("'", "") + "'") +
-                            ",wstcollsm=" + (clsContant.dtTR.Rows[inti]["wstcollsm"].Equals(DBNull.Value) ? "NULL" : "'" + clsContant.dtTR.Rows[inti]["wstcollsm"].ToString().Replace("'", "") + "'") +
+                        strInsertTRData = "update htoh_plan_detail set hhname=" + (dtTR.Rows[inti]["hhname"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["hhname"].ToString().Replace("'", "") + "'") +
+                                            ",holdno=" +  (dtTR.Rows[inti]["holdno"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["holdno"].ToString().Replace("'", "") + "'") +
+                            ",road=" + (dtTR.Rows[inti]["road"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["road"].ToString().Replace("'", "") + "'") +
+                            ",sgv=" +  (dtTR.Rows[inti]["sgv"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["sgv"].ToString().Replace("'", "") + "'") +
+                            ",date_col=" + (dtTR.Rows[inti]["date_col"].Equals(DBNull.Value) ? "NULL" : "'" + DatabaseDateTime(dtTR.Rows[inti]["date_col"].ToString()) + "'") +
+                            ",wstcoll=" + (dtTR.Rows[inti]["wstcoll"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["wstcoll"].ToString().Replace("'", "") + "'") +
+                            ",wstcollsm=" + (dtTR.Rows[inti]["wstcollsm"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["wstcollsm"].ToString().Replace("'", "") + "'") +
                             " where slno='" + ddlDate.SelectedValue.ToString().Trim() + "' and slid='" + inti + "'";
 
                         intRsTRDtl = objDataTransaction.executeNonSelectSQL(strInsertTRData);
@@ -766,13 +766,13 @@ namespace sybevan
                     strInsertTRData = "Insert into htoh_plan_detail(slno,slid,hhname,holdno,road,sgv,date_col,wstcoll,wstcollsm) values(";
                     strInsertTRData = strInsertTRData + "'" + strNwSlNo + "',";
                     strInsertTRData = strInsertTRData + "'" + inti + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["hhname"].Equals(DBNull.Value) ? "NULL," : "'" + clsContant.dtTR.Rows[inti]["hhname"].ToString().Replace("'", "").Trim() + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["holdno"].Equals(DBNull.Value) ? "NULL," : "'" + clsContant.dtTR.Rows[inti]["holdno"].ToString().Replace("'", "").Trim() + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["road"].Equals(DBNull.Value) ? "NULL," : "'" + clsContant.dtTR.Rows[inti]["road"].ToString().Replace("'", "").Trim() + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["sgv"].Equals(DBNull.Value) ? "NULL," : "'" + clsContant.dtTR.Rows[inti]["sgv"].ToString().Replace("'", "").Trim() + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["date_col"].Equals(DBNull.Value) ? "NULL," : "'" + DatabaseDateTime(clsContant.dtTR.Rows[inti]["date_col"].ToString()) + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["wstcoll"].Equals(DBNull.Value) ? "NULL," : "'" + clsContant.dtTR.Rows[inti]["wstcoll"].ToString() + "',";
-                    strInsertTRData += clsContant.dtTR.Rows[inti]["wstcollsm"].Equals(DBNull.Value) ? "NULL)" : "'" + clsContant.dtTR.Rows[inti]["wstcollsm"].ToString() + "')";
+                    strInsertTRData += dtTR.Rows[inti]["hhname"].Equals(DBNull.Value) ? "NULL," : "'" + dtTR.Rows[inti]["hhname"].ToString().Replace("'", "").Trim() + "',";
+                    strInsertTRData += dtTR.Rows[inti]["holdno"].Equals(DBNull.Value) ? "NULL," : "'" + dtTR.Rows[inti]["holdno"].ToString().Replace("'", "").Trim() + "',";
+                    strInsertTRData += dtTR.Rows[inti]["road"].Equals(DBNull.Value) ? "NULL," : "'" + dtTR.Rows[inti]["road"].ToString().Replace("'", "").Trim() + "',";
+                    strInsertTRData += dtTR.Rows[inti]["sgv"].Equals(DBNull.Value) ? "NULL," : "'" + dtTR.Rows[inti]["sgv"].ToString().Replace("'", "").Trim() + "',";
+                    strInsertTRData += dtTR.Rows[inti]["date_col"].Equals(DBNull.Value) ? "NULL," : "'" + DatabaseDateTime(dtTR.Rows[inti]["date_col"].ToString()) + "',";
+                    strInsertTRData += dtTR.Rows[inti]["wstcoll"].Equals(DBNull.Value) ? "NULL," : "'" + dtTR.Rows[inti]["wstcoll"].ToString() + "',";
+                    strInsertTRData += dtTR.Rows[inti]["wstcollsm"].Equals(DBNull.Value) ? "NULL)" : "'" + dtTR.Rows[inti]["wstcollsm"].ToString() + "')";
 
                     intRsTRDtl = objDataTransaction.executeNonSelectSQL(strInsertTRData);
 
@@ -784,6 +784,7 @@ namespace sybevan
             catch (Exception er)
             {
                 clsLogWriter.writeEx(er, this);
+                throw;
             }
         }
 
