@@ -377,7 +377,7 @@ namespace sybevan
                     + ",fuel_oprtd_tripper_need2021_4wh=" + (txtFuelOprtTripperNeed2021wh4.Text.Equals("") ? "NULL" : txtFuelOprtTripperNeed2021wh4.Text.Replace("'", "").Trim())
                     + ",fuel_oprtd_tripper_need2021_3wh=" + (txtFuelOprtTripperNeed2021wh3.Text.Equals("") ? "NULL" : txtFuelOprtTripperNeed2021wh3.Text.Replace("'", "").Trim())
                     + ",upd_dt='" + strDate + "'"
-                    + " where slno='" + MySqlHelper.EscapeString(ddlDate.SelectedValue.ToString().Trim()) + "'";
+                    + " where slno='" + MySqlHelper.EscapeString(Convert.ToString(ViewState["vcShownSlno"]).Trim()) + "'";
 
                 int rtval = objDataTransaction.executeNonSelectSQL(strSql);
                 // A result of 0 means no row matched this slno, and the user is told the record
@@ -500,6 +500,7 @@ namespace sybevan
                 }
                 // This is shown only when a row was found. An unknown slno leaves the page as it
                 // was.
+                ViewState["vcShownSlno"] = ddlDate.SelectedValue.ToString().Trim();
                 divvcData.Visible = true;
                 btnSave.Visible = true;
             }
