@@ -19,6 +19,7 @@ namespace sybevan
         /// Created with each page instance, so every request gets its own data access object.
         /// </summary>
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         public DataTable dtVchRegNo = null;
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -345,6 +346,10 @@ namespace sybevan
 
                 //Create new slno
                 string strSlno = "";
+                int intOk = 0;
+                // Serialises slno assignment and insert so concurrent saves get distinct numbers.
+                lock (objSlnoLock)
+                {
                 // Casting to UNSIGNED makes MAX compare numbers rather than text. The next slno is
                 // padded to 10 digits, so a max of 41 gives "0000000042". An empty table returns
                 // NULL, which is treated as 0 and gives "0000000001". If the select returns null,
@@ -383,7 +388,8 @@ namespace sybevan
                 strQry += (Hidden1.Value.Equals("")) ? "NULL," : "'" + MySqlHelper.EscapeString(Hidden1.Value.Replace("'", "").Trim()) + "',";
                 strQry = strQry + "'" + strInsDt.ToString() + "')";
 
-                int intOk = objDataTransaction.executeNonSelectSQL(strQry);
+                intOk = objDataTransaction.executeNonSelectSQL(strQry);
+                }
                 if (intOk > 0)
                 {
                     // These updates only touch the row just inserted. Any date stored as
