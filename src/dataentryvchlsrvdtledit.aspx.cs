@@ -117,9 +117,10 @@ namespace sybevan
             try
             {
                 ddlULB.Enabled = true;
+                string strUlbName = Session["name"].ToString().Trim();
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    return;
+                    strUlbName = ddlULB.SelectedItem.ToString().Trim();
                 }
 
                 System.Data.DataTable dt;
@@ -136,7 +137,7 @@ namespace sybevan
                 }
 
                 System.Data.DataTable dtReg;
-                dtReg = objDataTransaction.SelectDataTable("select distinct reg_no from vehicle_service_dtl where ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "' order by reg_no");
+                dtReg = objDataTransaction.SelectDataTable("select distinct reg_no from vehicle_service_dtl where ulb_name='" + SqlEscape(strUlbName) + "' order by reg_no");
                 if (dtReg.Rows.Count > 0)
                 {
                     List<ListItem> liItems = new List<ListItem>();
