@@ -343,7 +343,7 @@ namespace sybevan
                     // An empty box is allowed here and is stored as NULL below. Otherwise the
                     // value, with quotes stripped and trimmed as it will be inserted, must be an
                     // optional minus sign, digits and an optional decimal part, e.g. "-12.5".
-                    // Anything else throws; the catch logs it without an alert.
+                    // Anything else throws; the catch logs it and shows an alert.
                     if (!txtNumber.Text.Equals("") && !Regex.IsMatch(txtNumber.Text.Replace("'", "").Trim(), @"^-?\d+(\.\d+)?$"))
                     {
                         throw new FormatException("Invalid number in " + txtNumber.ID);
@@ -404,10 +404,12 @@ namespace sybevan
             catch (Exception er)
             {
                 clsLogWriter.writeEx(er, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             
-            // This runs after every attempt, including a failed check or an exception, so the form
-            // is always reset to defaults. The early return on the mandatory check skips it.
+            // This runs after every attempt that reaches the insert, so the form is reset to
+            // defaults. The early return on the mandatory check and an exception skip it.
             SetZero();
         }
 
