@@ -416,8 +416,8 @@ namespace sybevan
                                 if (dtExelData.Rows[i][j] != System.DBNull.Value)
                                 {
                                     // The type is matched by its short name, so only String,
-                                    // Date/DateTime, Integer and Double get special handling. Any
-                                    // other type, including Int32, Int64 and Decimal, falls
+                                    // Date/DateTime, Integer/Int32/Int64 and Double get special
+                                    // handling. Any other type, including Decimal, falls
                                     // through and is written as text.
                                     if ((dtExelData.Columns[j].DataType).Name.ToString() == "String")
                                     {
@@ -427,9 +427,9 @@ namespace sybevan
                                     {
                                         ws.Cells[intRow, intCol].Value = clsContant.convertDate(dtExelData.Rows[i][j].ToString());
                                     }
-                                    else if ((dtExelData.Columns[j].DataType).Name.ToString() == "Integer")
+                                    else if ((dtExelData.Columns[j].DataType).Name.ToString() == "Integer" || (dtExelData.Columns[j].DataType).Name.ToString() == "Int32" || (dtExelData.Columns[j].DataType).Name.ToString() == "Int64")
                                     {
-                                        ws.Cells[intRow, intCol].Value = int.Parse(dtExelData.Rows[i][j].ToString());
+                                        ws.Cells[intRow, intCol].Value = long.Parse(dtExelData.Rows[i][j].ToString());
                                     }
                                     else if ((dtExelData.Columns[j].DataType).Name.ToString() == "Double")
                                     {
