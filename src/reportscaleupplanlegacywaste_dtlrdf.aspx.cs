@@ -376,8 +376,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][1].ToString()) + "'");
                             if (dttrgt.Rows.Count > 0)
                             {
-                                targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                perncnt = (totalqntywtyn / targetqnty) * 100;
+                                if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                {
+                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                }
 
                             }
                             HtmlTableRow rowDets = new HtmlTableRow();
