@@ -372,7 +372,8 @@ namespace sybevan
                 + ",qnty=" + (txtQnty.Text.Equals("") ? "NULL" : "'" + SqlEscape(txtQnty.Text.Replace("'", "").Trim()) + "'")
                 + ",qnty_price=" + (txtTotalPrice.Text.Equals("") ? "NULL" : "'" + SqlEscape(txtTotalPrice.Text.Replace("'", "").Trim()) + "'")
                 + ",upd_dt='" + strCurDate
-                + "' where slno='" + SqlEscape(txtSlno.Text.Trim()) + "'";
+                + "' where slno='" + SqlEscape(txtSlno.Text.Trim()) + "'"
+                + (Session["name"].ToString() == "Administrator" ? "" : " and ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "'");
                 strResultULB_Info = objDataTransaction.executeNonSelectSQL(strQueryULB_Info);
                 if (strResultULB_Info > 0)
                 {
