@@ -950,13 +950,13 @@ namespace sybevan
         {
             try
             {
-                clsContant.dtTR = (DataTable)ViewState["assetmastertable"];
+                DataTable dtTR = (DataTable)ViewState["assetmastertable"];
                 int intid = 0;
-                for (int i = 0; i < clsContant.dtTR.Rows.Count; i++)
+                for (int i = 0; i < dtTR.Rows.Count; i++)
                 {
 
                     //check if slno already registered
-                    DataTable dtchk = objDataTransaction.SelectDataTable("select * from assets_master where item_slno='"+MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_slno"].ToString())+"' and current_status='Y' and slno!='"+MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["slno"].ToString())+"'");
+                    DataTable dtchk = objDataTransaction.SelectDataTable("select * from assets_master where item_slno='"+MySqlHelper.EscapeString(dtTR.Rows[i]["item_slno"].ToString())+"' and current_status='Y' and slno!='"+MySqlHelper.EscapeString(dtTR.Rows[i]["slno"].ToString())+"'");
                     if (dtchk.Rows.Count > 0)
                     {
                         ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Asset already registered with the same serial no')", true);
@@ -964,30 +964,30 @@ namespace sybevan
                     }
 
                     string strsql = "update assets_master set item_type=" +
-                                    ((clsContant.dtTR.Rows[i]["item_type"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_type"].ToString()) + "'")
-                                    + ",item_name=" + ((clsContant.dtTR.Rows[i]["item_name"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_name"].ToString()) + "'")
-                                    + ",item_description=" + ((clsContant.dtTR.Rows[i]["item_description"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_description"].ToString()) + "'")
-                                    + ",item_slno=" + ((clsContant.dtTR.Rows[i]["item_slno"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_slno"].ToString()) + "'")
-                                    + ",item_make=" + ((clsContant.dtTR.Rows[i]["item_make"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_make"].ToString()) + "'")
-                                    + ",building=" + ((clsContant.dtTR.Rows[i]["building"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["building"].ToString()) + "'")
-                                    + ",floor=" + ((clsContant.dtTR.Rows[i]["floor"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["floor"].ToString()) + "'")
-                                    + ",cell=" + ((clsContant.dtTR.Rows[i]["cell"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["cell"].ToString()) + "'")
-                                    + ",room_no=" + ((clsContant.dtTR.Rows[i]["room_no"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["room_no"].ToString()) + "'")
-                                    + ",assigned_to_name=" + ((clsContant.dtTR.Rows[i]["assigned_to_name"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["assigned_to_name"].ToString()) + "'")
-                                    + ",assigned_to_desig=" + ((clsContant.dtTR.Rows[i]["assigned_to_desig"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["assigned_to_desig"].ToString()) + "'")
-                                    + ",item_purchase_price=" + ((clsContant.dtTR.Rows[i]["item_purchase_price"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["item_purchase_price"].ToString()) + "'")
-                                    + ",item_purchase_date=" + ((clsContant.dtTR.Rows[i]["item_purchase_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["item_purchase_date"].ToString()) + "'")
-                                    + ",item_install_date=" + ((clsContant.dtTR.Rows[i]["item_install_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["item_install_date"].ToString()) + "'")
-                                    + ",under_warranty=" + ((clsContant.dtTR.Rows[i]["under_warranty"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["under_warranty"].ToString()) + "'")
-                                    + ",warranty_start_date=" + ((clsContant.dtTR.Rows[i]["warranty_start_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["warranty_start_date"].ToString()) + "'")
-                                    + ",warranty_end_date=" + ((clsContant.dtTR.Rows[i]["warranty_end_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["warranty_end_date"].ToString()) + "'")
-                                    + ",under_amc=" + ((clsContant.dtTR.Rows[i]["under_amc"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["under_amc"].ToString()) + "'")
-                                    + ",amc_start_date=" + ((clsContant.dtTR.Rows[i]["amc_start_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["amc_start_date"].ToString()) + "'")
-                                    + ",amc_end_date=" + ((clsContant.dtTR.Rows[i]["amc_end_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["amc_end_date"].ToString()) + "'")
-                                    + ",last_service_done_through=" + ((clsContant.dtTR.Rows[i]["last_service_done_through"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["last_service_done_through"].ToString()) + "'")
-                                    + ",last_service_done_date=" + ((clsContant.dtTR.Rows[i]["last_service_done_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(clsContant.dtTR.Rows[i]["last_service_done_date"].ToString()) + "'")
-                                    + ",functional_status=" + ((clsContant.dtTR.Rows[i]["functional_status"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["functional_status"].ToString()) + "'")
-                                   + " where slno='" + MySqlHelper.EscapeString(clsContant.dtTR.Rows[i]["slno"].ToString()) + "'";
+                                    ((dtTR.Rows[i]["item_type"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_type"].ToString()) + "'")
+                                    + ",item_name=" + ((dtTR.Rows[i]["item_name"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_name"].ToString()) + "'")
+                                    + ",item_description=" + ((dtTR.Rows[i]["item_description"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_description"].ToString()) + "'")
+                                    + ",item_slno=" + ((dtTR.Rows[i]["item_slno"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_slno"].ToString()) + "'")
+                                    + ",item_make=" + ((dtTR.Rows[i]["item_make"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_make"].ToString()) + "'")
+                                    + ",building=" + ((dtTR.Rows[i]["building"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["building"].ToString()) + "'")
+                                    + ",floor=" + ((dtTR.Rows[i]["floor"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["floor"].ToString()) + "'")
+                                    + ",cell=" + ((dtTR.Rows[i]["cell"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["cell"].ToString()) + "'")
+                                    + ",room_no=" + ((dtTR.Rows[i]["room_no"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["room_no"].ToString()) + "'")
+                                    + ",assigned_to_name=" + ((dtTR.Rows[i]["assigned_to_name"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["assigned_to_name"].ToString()) + "'")
+                                    + ",assigned_to_desig=" + ((dtTR.Rows[i]["assigned_to_desig"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["assigned_to_desig"].ToString()) + "'")
+                                    + ",item_purchase_price=" + ((dtTR.Rows[i]["item_purchase_price"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["item_purchase_price"].ToString()) + "'")
+                                    + ",item_purchase_date=" + ((dtTR.Rows[i]["item_purchase_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["item_purchase_date"].ToString()) + "'")
+                                    + ",item_install_date=" + ((dtTR.Rows[i]["item_install_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["item_install_date"].ToString()) + "'")
+                                    + ",under_warranty=" + ((dtTR.Rows[i]["under_warranty"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["under_warranty"].ToString()) + "'")
+                                    + ",warranty_start_date=" + ((dtTR.Rows[i]["warranty_start_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["warranty_start_date"].ToString()) + "'")
+                                    + ",warranty_end_date=" + ((dtTR.Rows[i]["warranty_end_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["warranty_end_date"].ToString()) + "'")
+                                    + ",under_amc=" + ((dtTR.Rows[i]["under_amc"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["under_amc"].ToString()) + "'")
+                                    + ",amc_start_date=" + ((dtTR.Rows[i]["amc_start_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["amc_start_date"].ToString()) + "'")
+                                    + ",amc_end_date=" + ((dtTR.Rows[i]["amc_end_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["amc_end_date"].ToString()) + "'")
+                                    + ",last_service_done_through=" + ((dtTR.Rows[i]["last_service_done_through"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["last_service_done_through"].ToString()) + "'")
+                                    + ",last_service_done_date=" + ((dtTR.Rows[i]["last_service_done_date"].Equals(DBNull.Value)) ? "NULL" : "'" + DatabaseDateTime2(dtTR.Rows[i]["last_service_done_date"].ToString()) + "'")
+                                    + ",functional_status=" + ((dtTR.Rows[i]["functional_status"].Equals(DBNull.Value)) ? "NULL" : "'" + MySqlHelper.EscapeString(dtTR.Rows[i]["functional_status"].ToString()) + "'")
+                                   + " where slno='" + MySqlHelper.EscapeString(dtTR.Rows[i]["slno"].ToString()) + "'";
                     int Iresp = objDataTransaction.executeNonSelectSQL(strsql);
                     intid = intid + Iresp;
 
