@@ -98,11 +98,11 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' order by slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' order by dumpsite_location_slno");
                 }
                 if (rsSvc.Rows.Count > 0)
                 {
@@ -184,7 +184,7 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by dumpsite_location_slno");
                 }
                 else
                 {

@@ -88,11 +88,11 @@ namespace sybevan
                 // the session name, which has to equal ulb_name.
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' ORDER BY slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' ORDER BY dumpsite_location_slno");
                 }
                 else
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "' ORDER BY slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(Session["name"].ToString().Trim()) + "' ORDER BY dumpsite_location_slno");
                 }
                 if (dtbl.Rows.Count > 0)
                 {
@@ -149,7 +149,7 @@ namespace sybevan
                 DataTable dtbl;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' ORDER BY slno");
+                    dtbl = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails WHERE ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' ORDER BY dumpsite_location_slno");
                 }
                 else
                 {

@@ -237,11 +237,11 @@ namespace sybevan
                 // by their own session name, whatever ddlULB shows.
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 if (dt.Rows.Count > 0)
                 {
@@ -314,7 +314,7 @@ namespace sybevan
                 DataTable dt;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial_finalbill where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {

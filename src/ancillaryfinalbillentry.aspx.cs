@@ -81,11 +81,11 @@ namespace sybevan
                 // list's own selection is not used.
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 if (dt.Rows.Count > 0)
                 {
@@ -147,7 +147,7 @@ namespace sybevan
                 DataTable dt;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dt = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {

@@ -113,11 +113,11 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
             DataTable dt;
             if (Session["name"].ToString() == "Administrator")
             {
-                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + @"' order by slno");
+                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + @"' order by dumpsite_location_slno");
             }
             else
             {
-                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + @"' order by slno");
+                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(Session["name"].ToString().Trim()) + @"' order by dumpsite_location_slno");
             }
             if (dt.Rows.Count > 0)
             {
@@ -186,7 +186,7 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
 
             if (Session["name"].ToString() == "Administrator")
             {
-                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + @"' order by slno");
+                dt = objDataTransaction.SelectDataTable(@"select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_physicalwork where ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString().Trim()) + @"' order by dumpsite_location_slno");
             }
             else
             {

@@ -85,12 +85,12 @@ public partial class ancillaryrabilledit : System.Web.UI.Page
             DataTable dtLocation;
             if (Session["name"].ToString() == "Administrator")
             {
-                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
 
             }
             else
             {
-                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by slno");
+                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
             }
             if (dtLocation.Rows.Count > 0)
             {
@@ -157,7 +157,7 @@ public partial class ancillaryrabilledit : System.Web.UI.Page
             DataTable dtLocation;
             if (Session["name"].ToString() == "Administrator")
             {
-                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                dtLocation = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_status_financial where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
             }
             else
             {

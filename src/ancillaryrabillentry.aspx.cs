@@ -124,11 +124,11 @@ namespace sybevan
                     // name.
                     if (Session["name"].ToString() == "Administrator")
                     {
-                    dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 } 
                     else
                     {
-                    dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by slno");
+                    dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
 
                     // When no dumpsite matches, the list stays empty, and LoadNameofthework then
@@ -222,7 +222,7 @@ namespace sybevan
                     // before clearing work or work order; the dumpsite list, though, is already
                     // cleared at this point.
                     if (Session["name"].ToString() == "Administrator")
-                        dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                        dtTable = (DataTable)objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workorder where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                     else
                         return;
 

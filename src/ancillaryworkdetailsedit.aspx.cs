@@ -150,11 +150,11 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='"+EscapeSqlText(ddlULB.SelectedItem.ToString().Trim())+ "' order by slno");
+                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='"+EscapeSqlText(ddlULB.SelectedItem.ToString().Trim())+ "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='" + EscapeSqlText(Session["name"].ToString().Trim()) + "' order by slno"); ;
+                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='" + EscapeSqlText(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno"); ;
                 }
                 if (dtDatadump.Rows.Count > 0)
                 {
@@ -186,7 +186,7 @@ namespace sybevan
                 DataTable dtDatadump = null;
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='" + EscapeSqlText(ddlULB.SelectedItem.ToString().Trim()) + "' order by slno");
+                    dtDatadump = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_workdetails where ulb_name='" + EscapeSqlText(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {

@@ -209,7 +209,7 @@ namespace sybevan
                 // Otherwise the query is limited to the selected department.
                 if (ddlDept.SelectedItem.Text.Trim() == "All")
                 {
-                    dtEmployee = objDataTransaction.SelectDataTable("select distinct emp_name,emp_code from attendance_master order by department,emp_name");
+                    dtEmployee = objDataTransaction.SelectDataTable("select distinct emp_name,emp_code,department from attendance_master order by department,emp_name");
                 }
                 else
                 {
