@@ -580,9 +580,9 @@ namespace sybevan
                                     {
                                         ObjWrkSheet.Cells[iRow, jCol].Value = clsContant.convertDate(dtExelData.Rows[intcnt][_intCol].ToString());
                                     }
-                                    else if (dtExelData.Columns[_intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExelData.Columns[_intCol].DataType.Name.ToString() == "Integer" || dtExelData.Columns[_intCol].DataType.Name.ToString() == "Int32" || dtExelData.Columns[_intCol].DataType.Name.ToString() == "Int64")
                                     {
-                                        ObjWrkSheet.Cells[iRow, jCol].Value = int.Parse(dtExelData.Rows[intcnt][_intCol].ToString());
+                                        ObjWrkSheet.Cells[iRow, jCol].Value = long.Parse(dtExelData.Rows[intcnt][_intCol].ToString());
                                     }
                                     else if (dtExelData.Columns[_intCol].DataType.Name.ToString() == "Double")
                                     {
@@ -690,9 +690,9 @@ namespace sybevan
                                     {
                                         ObjWrkSheet.Cells[iRow, jCol].Value = clsContant.convertDate(dtExcelDataDtl.Rows[intcnt][_intCol].ToString());
                                     }
-                                    else if (dtExcelDataDtl.Columns[_intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExcelDataDtl.Columns[_intCol].DataType.Name.ToString() == "Integer" || dtExcelDataDtl.Columns[_intCol].DataType.Name.ToString() == "Int32" || dtExcelDataDtl.Columns[_intCol].DataType.Name.ToString() == "Int64")
                                     {
-                                        ObjWrkSheet.Cells[iRow, jCol].Value = int.Parse(dtExcelDataDtl.Rows[intcnt][_intCol].ToString());
+                                        ObjWrkSheet.Cells[iRow, jCol].Value = long.Parse(dtExcelDataDtl.Rows[intcnt][_intCol].ToString());
                                     }
                                     else if (dtExcelDataDtl.Columns[_intCol].DataType.Name.ToString() == "Double")
                                     {
@@ -794,9 +794,9 @@ namespace sybevan
                                     {
                                         ObjWrkSheet.Cells[iRow, jCol].Value = clsContant.convertDate(dtExcelDataDtl2.Rows[intcnt][_intCol].ToString());
                                     }
-                                    else if (dtExcelDataDtl2.Columns[_intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExcelDataDtl2.Columns[_intCol].DataType.Name.ToString() == "Integer" || dtExcelDataDtl2.Columns[_intCol].DataType.Name.ToString() == "Int32" || dtExcelDataDtl2.Columns[_intCol].DataType.Name.ToString() == "Int64")
                                     {
-                                        ObjWrkSheet.Cells[iRow, jCol].Value = int.Parse(dtExcelDataDtl2.Rows[intcnt][_intCol].ToString());
+                                        ObjWrkSheet.Cells[iRow, jCol].Value = long.Parse(dtExcelDataDtl2.Rows[intcnt][_intCol].ToString());
                                     }
                                     else if (dtExcelDataDtl2.Columns[_intCol].DataType.Name.ToString() == "Double")
                                     {
@@ -900,9 +900,9 @@ namespace sybevan
                                     {
                                         ObjWrkSheet.Cells[iRow, jCol].Value = clsContant.convertDate(dtExcelDataDtl3.Rows[intcnt][_intCol].ToString());
                                     }
-                                    else if (dtExcelDataDtl3.Columns[_intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExcelDataDtl3.Columns[_intCol].DataType.Name.ToString() == "Integer" || dtExcelDataDtl3.Columns[_intCol].DataType.Name.ToString() == "Int32" || dtExcelDataDtl3.Columns[_intCol].DataType.Name.ToString() == "Int64")
                                     {
-                                        ObjWrkSheet.Cells[iRow, jCol].Value = int.Parse(dtExcelDataDtl3.Rows[intcnt][_intCol].ToString());
+                                        ObjWrkSheet.Cells[iRow, jCol].Value = long.Parse(dtExcelDataDtl3.Rows[intcnt][_intCol].ToString());
                                     }
                                     else if (dtExcelDataDtl3.Columns[_intCol].DataType.Name.ToString() == "Double")
                                     {
@@ -1010,9 +1010,9 @@ namespace sybevan
                                     {
                                         ObjWrkSheet.Cells[iRow, jCol].Value = clsContant.convertDate(dtExcelDataDtl4.Rows[intcnt][_intCol].ToString());
                                     }
-                                    else if (dtExcelDataDtl4.Columns[_intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExcelDataDtl4.Columns[_intCol].DataType.Name.ToString() == "Integer" || dtExcelDataDtl4.Columns[_intCol].DataType.Name.ToString() == "Int32" || dtExcelDataDtl4.Columns[_intCol].DataType.Name.ToString() == "Int64")
                                     {
-                                        ObjWrkSheet.Cells[iRow, jCol].Value = int.Parse(dtExcelDataDtl4.Rows[intcnt][_intCol].ToString());
+                                        ObjWrkSheet.Cells[iRow, jCol].Value = long.Parse(dtExcelDataDtl4.Rows[intcnt][_intCol].ToString());
                                     }
                                     else if (dtExcelDataDtl4.Columns[_intCol].DataType.Name.ToString() == "Double")
                                     {

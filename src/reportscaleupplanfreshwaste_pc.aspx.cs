@@ -396,9 +396,9 @@ namespace sybevan
                                      {
                                          ws.Cells[intcurrentrow, intcurrentcolumn].Value = clsContant.convertDate((dtExelData.Rows[i][j].ToString()));
                                      }
-                                     else if (dtExelData.Columns[j].DataType.Name.ToString() == "Integer")
+                                     else if (dtExelData.Columns[j].DataType.Name.ToString() == "Integer" || dtExelData.Columns[j].DataType.Name.ToString() == "Int32" || dtExelData.Columns[j].DataType.Name.ToString() == "Int64")
                                      {
-                                         ws.Cells[intcurrentrow, intcurrentcolumn].Value = int.Parse(dtExelData.Rows[i][j].ToString());
+                                         ws.Cells[intcurrentrow, intcurrentcolumn].Value = long.Parse(dtExelData.Rows[i][j].ToString());
                                      }
                                      else if (dtExelData.Columns[j].DataType.Name.ToString() == "Double")
                                      {

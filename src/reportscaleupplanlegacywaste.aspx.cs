@@ -510,7 +510,7 @@ namespace sybevan
                                 if (dtExelData.Rows[i][intCol] != System.DBNull.Value)
                                 {
                                     // The branch is chosen by the .NET type name of the
-                                    // DataColumn. A type such as Int32, Decimal or Boolean falls
+                                    // DataColumn. A type such as Decimal or Boolean falls
                                     // to the last branch and is written as text.
                                     if (dtExelData.Columns[intCol].DataType.Name.ToString() == "String")
                                     {
@@ -523,12 +523,12 @@ namespace sybevan
                                         // The two sections may therefore format dates differently.
                                         ws.Cells[intRow, intColumn].Value = clsContant.convertDate(dtExelData.Rows[i][intCol].ToString());
                                     }
-                                    else if (dtExelData.Columns[intCol].DataType.Name.ToString() == "Integer")
+                                    else if (dtExelData.Columns[intCol].DataType.Name.ToString() == "Integer" || dtExelData.Columns[intCol].DataType.Name.ToString() == "Int32" || dtExelData.Columns[intCol].DataType.Name.ToString() == "Int64")
                                     {
                                         // A non-null value that is not a whole number makes
-                                        // int.Parse throw. The exception reaches the outer catch,
+                                        // long.Parse throw. The exception reaches the outer catch,
                                         // which only logs it, so no file is sent at all.
-                                        ws.Cells[intRow, intColumn].Value = int.Parse(dtExelData.Rows[i][intCol].ToString());
+                                        ws.Cells[intRow, intColumn].Value = long.Parse(dtExelData.Rows[i][intCol].ToString());
                                     }
                                     else if (dtExelData.Columns[intCol].DataType.Name.ToString() == "Double")
                                     {
