@@ -382,6 +382,8 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Password not changed')", true);
+                return;
             }
             SetZero();
         }

@@ -362,9 +362,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after every attempt, including a duplicate, missing field, bad number or
-            // exception, so the form is always cleared.
+            // Runs after every attempt, including a duplicate, missing field or bad number, but
+            // not after an exception, which keeps the entered values.
             SetZero();    
         }
 

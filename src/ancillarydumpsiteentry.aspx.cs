@@ -236,7 +236,7 @@ namespace sybevan
                     strValue = (int.Parse(dt.Rows[0]["totrec"].ToString()) + 1).ToString();
                     // Left-pads the next number to ten digits, e.g. a maximum of 41 gives "42" and
                     // then "0000000042". A value longer than ten digits makes Substring throw, and
-                    // the catch only logs it.
+                    // the catch logs it and shows an alert.
                     strValue = "0000000000".Substring(0, 10 - strValue.Length) + strValue;
                 }
 
@@ -266,9 +266,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             // Runs after success, failure, early validation return is excluded, since return skips
-            // it. After an exception it still clears the form.
+            // it. After an exception the form keeps the entered values.
             SetZero();
         }
     }

@@ -642,10 +642,12 @@ namespace sybevan
             catch (Exception exception)
             {
                 clsLogWriter.writeEx(exception, this);
+                ScriptManager.RegisterClientScriptBlock(this, base.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // Runs whether the save succeeded, failed or threw. It resets the lock and the fields
-            // and hides the panel, so the user must press Show again to edit.
+            // Runs whether the save succeeded or failed, but not after it threw. It resets the
+            // lock and the fields and hides the panel, so the user must press Show again to edit.
             LockControls();
             SetZero();
             divConsvData.Visible = false;

@@ -640,6 +640,8 @@ public partial class ancillaryphysicalstatusedit : System.Web.UI.Page
         catch (Exception exception)
         {
             clsLogWriter.writeEx(exception, this);
+            ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+            return;
 
         }
 

@@ -651,9 +651,13 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(
+                    this, this.GetType(), "alertMessage",
+                    "alert('Record not saved')", true);
+                return;
             }
-            // This runs after every save attempt that gets past validation, whether it succeeded,
-            // failed or threw, and clears the date, percentage and dropdown fields.
+            // This runs after every save attempt that gets past validation and does not throw,
+            // whether it succeeded or failed, and clears the date, percentage and dropdown fields.
             SetZero();
         }
        

@@ -451,6 +451,8 @@ public partial class ancillaryrabilledit : System.Web.UI.Page
         catch (Exception ex)
         {
             clsLogWriter.writeEx(ex, this);
+            ScriptManager.RegisterClientScriptBlock((Page)this, GetType(), "alertMessage", "alert('Record not saved')", true);
+            return;
         }
         LockControls();
         SetZero();

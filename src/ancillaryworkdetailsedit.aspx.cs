@@ -486,6 +486,8 @@ namespace sybevan
             catch (Exception Ex)
             {
                 clsLogWriter.writeEx(Ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             LockControls();
             SetZero();

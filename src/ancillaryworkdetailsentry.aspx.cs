@@ -507,10 +507,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // SetZero runs after every save attempt, including failures caught above. It does not
-            // run on the early returns, so after a validation error the user's input stays in
-            // place.
+            // SetZero runs after every save attempt that does not throw. It does not run on the
+            // early returns or after an exception, so then the user's input stays in place.
             SetZero();
         }
         protected void setCalculation(object sender, EventArgs e)

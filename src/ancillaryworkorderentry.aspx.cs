@@ -601,10 +601,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // Runs after success, after a rejected entry and after an exception alike, so the date
-            // resets to today and the entry fields are cleared every time.
+            // Runs after success and after a rejected entry alike, so the date resets to today and
+            // the entry fields are cleared; an exception returns above and keeps them.
             SetZero();
         }
     }

@@ -357,6 +357,8 @@ namespace sybevan
             catch (Exception f)
             {
                 clsLogWriter.writeEx(f, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
 

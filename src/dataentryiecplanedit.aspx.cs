@@ -264,6 +264,8 @@ public partial class dataentryiecplanedit : System.Web.UI.Page
         catch (Exception ex)
         {
             clsLogWriter.writeEx(ex, this);
+            ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+            return;
         }
         LockControls();
         SetZero();

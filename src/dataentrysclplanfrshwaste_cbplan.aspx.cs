@@ -353,9 +353,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs whether the save succeeded, was refused as a duplicate or threw, so the form is
-            // always cleared.
+            // Runs whether the save succeeded or was refused as a duplicate, so the form is
+            // cleared; an exception returns above and keeps the entered values.
             SetZero();
         }
 

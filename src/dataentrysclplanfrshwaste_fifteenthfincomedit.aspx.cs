@@ -263,8 +263,8 @@ namespace sybevan
 
                 // Builds one UPDATE for the row keyed by ULB code, financial year, installment and
                 // activity. An empty box writes NULL, not zero. Text that is neither empty nor a
-                // number makes SqlNumber throw, so nothing is saved and the exception is only
-                // logged, with no alert shown.
+                // number makes SqlNumber throw, so nothing is saved, the exception is logged and
+                // an alert is shown.
                 string strSql = "update scaleup_plan_frshwste_fund_15fcg_dtl set tied_grant_amt=" + (txtfifteenfincomtiedgrant.Text.Equals("") ? "NULL" : SqlNumber(txtfifteenfincomtiedgrant.Text))
                         + ",uc_amt=" + (txtfifteenfincomucamt.Text.Equals("") ? "NULL" : SqlNumber(txtfifteenfincomucamt.Text))
                         + ",planned_phy=" + (txtplanned_phy.Text.Equals("") ? "NULL" : SqlNumber(txtplanned_phy.Text))
@@ -290,9 +290,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // These run even after a failed save. SetZero hides the data panel and the Save
-            // button, so the user has to press Show again before editing further.
+            // These run even after a failed update, but not after an exception. SetZero hides the
+            // data panel and the Save button, so the user has to press Show again before editing
+            // further.
             LockControls();
             SetZero();
         }

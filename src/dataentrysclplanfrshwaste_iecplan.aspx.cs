@@ -278,7 +278,7 @@ namespace sybevan
                     strCounter = (int.Parse(dtCount.Rows[0]["totrec"].ToString()) + 1).ToString();
                     // Left-pads to ten digits, for example a maximum of 41 gives "0000000042". A
                     // counter longer than ten digits makes Substring throw, and the catch below
-                    // logs it without inserting anything.
+                    // logs it and shows an alert without inserting anything.
                     strCounter = "0000000000".Substring(0, "0000000000".Length - strCounter.Length) + strCounter;
                 }
 
@@ -316,10 +316,12 @@ namespace sybevan
             catch (Exception ExceptionObj)
             {
                 clsLogWriter.writeEx(ExceptionObj, this);
+                System.Web.UI.ScriptManager.RegisterClientScriptBlock(((System.Web.UI.Page)(this)), this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // Runs after every save attempt, whether it succeeded, was a duplicate or threw, so
-            // the form always returns to its zero defaults.
+            // Runs after every save attempt that does not throw, whether it succeeded or was a
+            // duplicate, so the form returns to its zero defaults.
             SetZero();
         }
         protected void setCalculation(object sender, EventArgs e)

@@ -333,10 +333,12 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // Runs after success, refusal or an exception alike, so the form is always reset to
-            // zeros after a save attempt.
+            // Runs after success or refusal alike, so the form is reset to zeros after a save
+            // attempt; an exception returns above and keeps the entered values.
             SetZero();
         }
 

@@ -498,6 +498,8 @@ namespace sybevan
 				catch (Exception ex)
 				{
 					clsLogWriter.writeEx(ex, this);
+					ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+					return;
 				}
 
 				// The form is reset whether the save succeeded, was refused or threw, and the

@@ -586,6 +586,8 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
             LockControls();
                 SetZero();

@@ -342,6 +342,8 @@ namespace sybevan
             catch (Exception er)
             {
                 clsLogWriter.writeEx(er, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
             LockControls();

@@ -394,10 +394,12 @@ namespace sybevan
             catch (Exception Ex)
             {
                 clsLogWriter.writeEx(Ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
-            // These two calls run after a successful save, a failed save and a logged exception
-            // alike. The lists are reloaded, since a saved date or ward may have changed, and the
+            // These two calls run after a successful save and a failed save alike, but not after
+            // an exception. The lists are reloaded, since a saved date or ward may have changed, and the
             // form is hidden until Show is pressed again.
             LockControls();
             SetZero();

@@ -406,9 +406,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // This runs after success, rejection or an exception, so the form is cleared every
-            // time, except after the early returns above.
+            // This runs after success or rejection, so the form is cleared every time, except
+            // after the early returns above or an exception.
             SetZero();
         }
 

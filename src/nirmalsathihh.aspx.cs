@@ -265,7 +265,7 @@ namespace sybevan
                      return;
                  }
                  // int.Parse throws on an empty or non-numeric box. The catch below logs the error
-                 // and the form is reset without an alert.
+                 // and shows an alert, and the form keeps the entered values.
                  int hhenrolled = int.Parse(txthhasigned.Text.Trim());
                  int hhsegwaste = int.Parse(txthhgvsegwaste.Text.Trim());
                  int hhmixwaste = int.Parse(txthhgvmixedwaste.Text.Trim());
@@ -352,9 +352,11 @@ namespace sybevan
             catch (Exception ex)
             {
                 clsLogWriter.writeEx(ex, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
-            // Runs after an insert attempt or after an exception, but not after the early returns
-            // above.
+            // Runs after an insert attempt, but not after the early returns above or an
+            // exception.
             SetZero();
         }
         protected void setCalculation(object sender, EventArgs e)

@@ -164,7 +164,7 @@ public class ScaleUpFreshWasteTests
         b.Submit("btnShow", row);
         Assert.Equal("50.00", b.Value("txtfifteenfincomtiedgrant"));
         b.Submit("btnSave", ("txtfifteenfincomucamt", "20.5"), ("txtimplemented_fin", "abc"));
-        Assert.DoesNotContain("alert('Record", b.Html);
+        Assert.Contains("alert('Record not saved')", b.Html);
         Assert.Equal(DBNull.Value, Db.Scalar("SELECT upd_dt FROM scaleup_plan_frshwste_fund_15fcg_dtl WHERE slno='T300060001'"));
         b.Submit("btnShow", row);
         b.Submit("btnSave", ("txtfifteenfincomucamt", "20.5"), ("txtplanned_phy", "4"), ("txtimplemented_fin", "12.25"));
