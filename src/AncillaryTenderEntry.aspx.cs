@@ -98,11 +98,11 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by dumpsite_location_slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' order by dumpsite_location_slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 if (rsSvc.Rows.Count > 0)
                 {
@@ -147,7 +147,7 @@ namespace sybevan
 
                 System.Data.DataTable rsSvc = new System.Data.DataTable();
 
-                rsSvc = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Session["name"].ToString().Trim() + "'");
+                rsSvc = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
                 if (rsSvc.Rows.Count > 0)
                 {
                     ListItem selectedListItem = ddlULB.Items.FindByText(rsSvc.Rows[0]["ulb_name"].ToString().Trim());
@@ -184,7 +184,7 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' order by dumpsite_location_slno");
+                    rsSvc = objDataTransaction.SelectDataTable("select distinct dumpsite_location,dumpsite_location_slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' order by dumpsite_location_slno");
                 }
                 else
                 {
@@ -229,11 +229,11 @@ namespace sybevan
 
                     if (Session["name"].ToString() == "Administrator")
                     {
-                        rsSvc = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.ToString().Trim() + "' order by nameofthe_work");
+                        rsSvc = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.ToString().Trim()) + "' order by nameofthe_work");
                     }
                     else
                     {
-                        rsSvc = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.ToString().Trim() + "' order by nameofthe_work");
+                        rsSvc = objDataTransaction.SelectDataTable("select distinct nameofthe_work,nameofthe_work_slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.ToString().Trim()) + "' order by nameofthe_work");
                     }
                     if (rsSvc.Rows.Count > 0)
                     {
@@ -283,11 +283,11 @@ namespace sybevan
 
                     if (Session["name"].ToString() == "Administrator")
                     {
-                        rsSvc = objDataTransaction.SelectDataTable("select distinct aafs_no,slno from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.Text.Trim() + "' and nameofthe_work='" + ddlNamoftheWork.SelectedItem.ToString().Trim() + "'");
+                        rsSvc = objDataTransaction.SelectDataTable("select distinct aafs_no,slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.Text.Trim()) + "' and nameofthe_work='" + MySqlHelper.EscapeString(ddlNamoftheWork.SelectedItem.ToString().Trim()) + "'");
                     }
                     else
                     {
-                        rsSvc = objDataTransaction.SelectDataTable("select distinct aafs_no,slno from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.Text.Trim() + "' and nameofthe_work='" + ddlNamoftheWork.SelectedItem.ToString().Trim() + "'");
+                        rsSvc = objDataTransaction.SelectDataTable("select distinct aafs_no,slno from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.Text.Trim()) + "' and nameofthe_work='" + MySqlHelper.EscapeString(ddlNamoftheWork.SelectedItem.ToString().Trim()) + "'");
                     }
                     if (rsSvc.Rows.Count > 0)
                     {
@@ -333,11 +333,11 @@ namespace sybevan
 
                 if (Session["name"].ToString() == "Administrator")
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select slno,estmt_vetted_amt,aafs_no,aafs_dt,aafs_amt from ancillary_aafs where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.Text.Trim() + "' and nameofthe_work_slno='" + ddlNamoftheWork.SelectedValue.ToString().Trim() + "' and aafs_no='" + ddlaafsmemono.SelectedItem.Text.Trim() + "'");
+                    rsSvc = objDataTransaction.SelectDataTable("select slno,estmt_vetted_amt,aafs_no,aafs_dt,aafs_amt from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.Text.Trim()) + "' and nameofthe_work_slno='" + MySqlHelper.EscapeString(ddlNamoftheWork.SelectedValue.ToString().Trim()) + "' and aafs_no='" + MySqlHelper.EscapeString(ddlaafsmemono.SelectedItem.Text.Trim()) + "'");
                 }
                 else
                 {
-                    rsSvc = objDataTransaction.SelectDataTable("select slno,estmt_vetted_amt,aafs_no,aafs_dt,aafs_amt from ancillary_aafs where ulb_name='" + Session["name"].ToString().Trim() + "' and dumpsite_location='" + ddlDumpsite.SelectedItem.Text.Trim() + "' and nameofthe_work_slno='" + ddlNamoftheWork.SelectedValue.ToString().Trim() + "' and aafs_no='" + ddlaafsmemono.SelectedItem.Text.Trim() + "'");
+                    rsSvc = objDataTransaction.SelectDataTable("select slno,estmt_vetted_amt,aafs_no,aafs_dt,aafs_amt from ancillary_aafs where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' and dumpsite_location='" + MySqlHelper.EscapeString(ddlDumpsite.SelectedItem.Text.Trim()) + "' and nameofthe_work_slno='" + MySqlHelper.EscapeString(ddlNamoftheWork.SelectedValue.ToString().Trim()) + "' and aafs_no='" + MySqlHelper.EscapeString(ddlaafsmemono.SelectedItem.Text.Trim()) + "'");
                 }
                 if (rsSvc.Rows.Count > 0)
                 {
@@ -557,12 +557,12 @@ namespace sybevan
                 strQry += "'" + slNoNext.Trim() + "',";
                 strQry += "'" + MySqlHelper.EscapeString(ddlULB.SelectedValue.ToString().Trim()) + "',";
                 strQry += "'" + ddlULB.SelectedItem.ToString().Trim().Replace("'", "") + "',";
-                strQry += "'" + ddlDumpsite.SelectedValue.ToString().Trim() + "',";
+                strQry += "'" + MySqlHelper.EscapeString(ddlDumpsite.SelectedValue.ToString().Trim()) + "',";
                 strQry += "'" + ddlDumpsite.SelectedItem.ToString().Trim().Replace("'", "") + "',";
-                strQry += "'" + ddlNamoftheWork.SelectedValue.ToString().Trim() + "',";
+                strQry += "'" + MySqlHelper.EscapeString(ddlNamoftheWork.SelectedValue.ToString().Trim()) + "',";
                 strQry += "'" + ddlNamoftheWork.SelectedItem.ToString().Trim().Replace("'", "") + "',";
                 strQry += txtVettedAmt.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtVettedAmt.Text.Replace("'", "").Trim()) + "',";
-                strQry += "'" + ddlaafsmemono.SelectedValue.ToString().Trim() + "',";
+                strQry += "'" + MySqlHelper.EscapeString(ddlaafsmemono.SelectedValue.ToString().Trim()) + "',";
                 strQry += "'" + ddlaafsmemono.SelectedItem.ToString().Trim().Replace("'", "") + "',";
                 strQry += txtaafsamt.Text.Equals("") ? "NULL," : "'" + MySqlHelper.EscapeString(txtaafsamt.Text.Replace("'", "").Trim()) + "',";
 

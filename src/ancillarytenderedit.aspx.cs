@@ -123,7 +123,7 @@ namespace sybevan
                 {
                     return;
                 }
-                System.Data.DataTable dt = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Session["name"].ToString().Trim() + "'");
+                System.Data.DataTable dt = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
                 if (dt.Rows.Count > 0)
                 {
                     ListItem listItem = ddlULB.Items.FindByText(dt.Rows[0]["ulb_name"].ToString().Trim());

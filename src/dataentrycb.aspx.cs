@@ -252,7 +252,7 @@ namespace sybevan
                     return;
                 }
 
-                string query = "select * from cb_plan where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "' and ward_no=" + txtWard.Text.ToString().Replace("'", "") + " and category_stakeholder='" + ddlCategoryStakeholders.SelectedItem.Text.ToString().Trim().Replace("'", "") + "'";
+                string query = "select * from cb_plan where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "' and ward_no=" + txtWard.Text.ToString().Replace("'", "") + " and category_stakeholder='" + ddlCategoryStakeholders.SelectedItem.Text.ToString().Trim().Replace("'", "") + "'";
                 DataTable dt = objDataTransaction.SelectDataTable(query);
                 if (dt.Rows.Count > 0)
                 {

@@ -227,7 +227,7 @@ namespace sybevan
                 }
                 else
                 {
-                    DataTable dt = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Session["name"].ToString().Trim() + "'");                    
+                    DataTable dt = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");                    
                     if (dt.Rows.Count > 0)
                     {
                         ListItem lstitem = ddlULB.Items.FindByText(dt.Rows[0]["ulb_name"].ToString().Trim());
@@ -239,7 +239,7 @@ namespace sybevan
                         ddlULB.Enabled = false;
                     }
 
-                    DataTable dt1 = objDataTransaction.SelectDataTable("select distinct slno,entrdt,ward_no from conservancy_plan where ulb_name='" + Session["name"].ToString().Trim() + "' order by slno");
+                    DataTable dt1 = objDataTransaction.SelectDataTable("select distinct slno,entrdt,ward_no from conservancy_plan where ulb_name='" + MySql.Data.MySqlClient.MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "' order by slno");
                     if (dt1.Rows.Count > 0)
                     {
                         List<ListItem> items = new List<ListItem>();

@@ -306,7 +306,7 @@ namespace sybevan
                     return;
                 }
 
-                DataTable dtblulb = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + Session["name"].ToString().Trim() + "'");
+                DataTable dtblulb = objDataTransaction.SelectDataTable("select * from ulb_master where ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
                 if (dtblulb.Rows.Count > 0)
                 {
                     ListItem li = ddlULB.Items.FindByText(dtblulb.Rows[0]["ulb_name"].ToString().Trim());
@@ -317,7 +317,7 @@ namespace sybevan
                     }
                     ddlULB.Enabled = false;
                 }
-                DataTable dtblDumpsite = objDataTransaction.SelectDataTable("select distinct dumpsite_name,slno from scaleup_plan_legacywst_master where ulb_name='" + ddlULB.SelectedItem.ToString().Trim() + "'  order by dumpsite_name");
+                DataTable dtblDumpsite = objDataTransaction.SelectDataTable("select distinct dumpsite_name,slno from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString().Trim()) + "'  order by dumpsite_name");
                 List<ListItem> lsdmp = new List<ListItem>();
                 if (dtblDumpsite.Rows.Count > 0)
                 {
