@@ -424,6 +424,10 @@ namespace sybevan
 
         protected void btnShow_Click(object sender, EventArgs e)
         {
+            if (ddlSprPartsNm.SelectedItem == null)
+            {
+                return;
+            }
             dtvchSrvdtl = objDataTransaction.SelectDataTable("select * from vehicle_service_dtl where ulb_name='" + SqlEscape(ddlULB.SelectedItem.ToString().Trim()) + "' and reg_no='" + SqlEscape(ddlRegNo.SelectedItem.ToString()) + "' and servc_no='" + SqlEscape(ddlServNo.SelectedItem.Text.Trim()) + "' and consbl_spares_name='" + SqlEscape(ddlSprPartsNm.SelectedItem.Text.Trim()) + "'");
             if (dtvchSrvdtl.Rows.Count > 0)
             {
