@@ -17,6 +17,7 @@ namespace sybevan
         public string strCurCode = "";
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         public string strGpId;
         public string strFileNm;
@@ -533,6 +534,8 @@ namespace sybevan
                 DataTable rsSlNo = new DataTable();
                 string slNoNext = "";
 
+                lock (objSlnoLock)
+                {
                 rsSlNo = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_tenders");
 
                 if (rsSlNo != null)
@@ -586,6 +589,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

@@ -574,6 +574,8 @@ public int GenerateMonthCode(string strMonth)
                             string sl_no = "";
                             // The next serial is the current numeric maximum plus one, read just
                             // before each insert.
+                            lock (objSlnoLock)
+                            {
                             slno = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM attendance_master");
                             if (slno != null)
                             {
@@ -622,6 +624,7 @@ public int GenerateMonthCode(string strMonth)
                             intInsertRecord += int1;
                             }
                       
+                            }
                     }
 
 
@@ -1005,6 +1008,7 @@ public int GenerateMonthCode(string strMonth)
     }
 
 
+private static readonly object objSlnoLock = new object();
     public string strCurVaccin = "", strCurCode = "";
     private int intFlag = 0;
     DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();

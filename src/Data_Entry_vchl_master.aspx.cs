@@ -25,6 +25,7 @@ namespace sybevan
         public string strCurCode = "";
         int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -295,6 +296,8 @@ namespace sybevan
 
                 // slno is stored as text, so it is cast before MAX to compare by value; MAX
                 // returns NULL on an empty table.
+                lock (objSlnoLock)
+                {
                 dtslNo = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM vehicle_master");
 
                 if (dtslNo != null)
@@ -358,6 +361,7 @@ namespace sybevan
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
 
+                }
             }
             catch (Exception ex)
             {

@@ -16,6 +16,7 @@ namespace sybevan
         public string strCurVaccin = "";
         public string strCurCode = ""; private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         public string strGpId;
         public string strFileNm;
         public string strChildId;
@@ -389,6 +390,8 @@ namespace sybevan
                 DataTable dtblMaxSlno = new DataTable(); string MaxSlno = "";
                 // slno is cast to UNSIGNED because the stored values are text. Taking MAX over the
                 // raw strings would compare them character by character.
+                lock (objSlnoLock)
+                {
                 dtblMaxSlno = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_aafs");
                 if (dtblMaxSlno != null)
                 {
@@ -436,6 +439,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

@@ -17,6 +17,7 @@ namespace sybevan
     {
         #region Declaration
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         public string strGpId;
         private int intFlag = 0;
         public string strFileNm;
@@ -225,6 +226,8 @@ namespace sybevan
                 // CAST to UNSIGNED orders slno numerically even though it is stored as text, so
                 // "0000000010" ranks above "0000000009". On an empty table MAX returns NULL, which
                 // reads back as "" and is replaced with 0 below.
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_dumpsitemaster");
                 if (dt != null)
                 {
@@ -261,6 +264,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

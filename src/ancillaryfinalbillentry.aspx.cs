@@ -15,6 +15,7 @@ namespace sybevan
         public string strCurVaccin = "";
         public string strCurCode = "";
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         protected void Page_Load(object sender, EventArgs e)
         {
             // Redirect without a second argument ends the response, so the Session read below is
@@ -403,6 +404,8 @@ namespace sybevan
                 string intSlno = "";
                 // CAST to UNSIGNED makes MAX compare slno as a number rather than as text. On an
                 // empty table MAX returns NULL, which reaches this code as an empty string.
+                lock (objSlnoLock)
+                {
                 dt1 = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_status_financial_finalbill");
                 if (dt1 != null)
                 {
@@ -453,6 +456,7 @@ namespace sybevan
                 {
                     ScriptManager.RegisterClientScriptBlock((Page)this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
 
+                }
                 }
             }
             catch (Exception ex)

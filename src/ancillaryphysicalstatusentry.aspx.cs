@@ -22,6 +22,7 @@ namespace sybevan
         public string strChildNew;
         private int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         protected void Page_Load(object sender, EventArgs e)
         {
             // Response.Redirect(url) ends the response by default, so the code below never reads a
@@ -488,6 +489,8 @@ namespace sybevan
                 // plus one, left-padded with zeros to ten characters. For example, a maximum of 41
                 // gives "0000000042". On an empty table MAX returns one row holding NULL, which
                 // reads as "" and is treated as 0, so the first record gets "0000000001".
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_status_physicalwork");
                 if (dt != null)
                 {
@@ -647,6 +650,7 @@ namespace sybevan
                         "alert('Record not saved')", true);
                 }
                 
+                }
             }
             catch (Exception ex)
             {

@@ -19,6 +19,7 @@ namespace sybevan
         public string strCurCode = "";
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         public string strGpId;
         public string strFileNm;
@@ -566,6 +567,8 @@ namespace sybevan
                 // The next serial is MAX(slno)+1 over the whole table, cast to unsigned because
                 // slno is stored as text. Two saves running at the same moment can read the same
                 // maximum and build the same serial.
+                lock (objSlnoLock)
+                {
                 dt_max_slno = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_status_financial");
                 if (dt_max_slno != null)
                 {
@@ -628,6 +631,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this.Page, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
                 }
                 catch (Exception er)

@@ -27,6 +27,7 @@ namespace sybevan
 
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -438,6 +439,8 @@ namespace sybevan
                 String strWorkSlno = "";
                 // slno is stored as text, so it is cast to UNSIGNED before MAX. Without the cast,
                 // "0000000009" and "10" would compare as strings and give the wrong maximum.
+                lock (objSlnoLock)
+                {
                 dtls = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_workdetails");
 
                 if (dtls != null)
@@ -502,6 +505,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

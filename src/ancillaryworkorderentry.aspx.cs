@@ -27,6 +27,7 @@ namespace sybevan
         private int intFlag = 0;
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         /// <summary>
         /// A null becomes an empty string before escaping. Values are escaped and then quoted into
@@ -539,6 +540,8 @@ namespace sybevan
                 // The next serial is one more than the largest slno cast to a number, so
                 // zero-padded text values still compare numerically. On an empty table MAX yields
                 // NULL, which is replaced by 0 so the first record gets 1.
+                lock (objSlnoLock)
+                {
                 dtbl2 = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM ancillary_workorder");
                 if (dtbl2 != null)
                 {
@@ -596,6 +599,7 @@ namespace sybevan
                 else
                 {
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

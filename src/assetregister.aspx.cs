@@ -18,6 +18,7 @@ namespace sybevan
         public string strGpId, strFileNm, strChildId, strChldCatg, strCategory, strChildNew;
         int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -424,6 +425,8 @@ namespace sybevan
 
                 DataTable dt = new System.Data.DataTable();
                 string strSlNo = "";
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM assets_master");
 
                 if (dt != null)
@@ -495,6 +498,7 @@ namespace sybevan
                     }
 
                 
+                }
             }
             catch (Exception ex)
             {

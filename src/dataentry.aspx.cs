@@ -33,6 +33,7 @@ namespace sybevan
         public string strCurCode = "";
         private int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         #endregion
 
         #region ================   PAGE EVENTS  ================
@@ -323,6 +324,8 @@ namespace sybevan
 
                 string strSlno = "";
 
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM conservancy_plan");
                 if (dt != null)
                 {
@@ -377,6 +380,7 @@ namespace sybevan
                 }
                 //=== INSERTION END ===
 
+                }
             }
             catch (Exception ex)
             {

@@ -280,6 +280,8 @@ namespace sybevan
                 // The next serial number is the largest existing slno read as an unsigned number,
                 // plus one. For example, a maximum of 41 gives 42, which is then left-padded to
                 // ten digits as "0000000042".
+                lock (objSlnoLock)
+                {
                 dtEntryNo = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM bwg_plan");
                 if (dtEntryNo != null)
                 {
@@ -351,6 +353,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
 
+                }
             }
             catch (Exception ex)
             {
@@ -372,6 +375,7 @@ namespace sybevan
         }
 
         public string strCurVaccin = "";
+        private static readonly object objSlnoLock = new object();
         public string strCurCode = "";
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();

@@ -25,6 +25,7 @@ namespace sybevan
 
 
     DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+    private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -302,6 +303,8 @@ namespace sybevan
                 // The serial is the largest numeric slno plus one, left-padded with zeros to ten
                 // characters; for example, a maximum of 41 gives "0000000042". The CAST makes the
                 // MAX compare padded strings by number rather than as text.
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM drainclean_plan");
                 // If no table comes back, totalrec stays "" and the row is inserted with an empty
                 // slno.
@@ -365,6 +368,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record saved Successfully')", true);
                 else
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
             }
             catch (Exception ex)
             {

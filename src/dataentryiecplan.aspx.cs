@@ -27,6 +27,7 @@ namespace sybevan
         private int intFlag = 0;
 
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -308,6 +309,8 @@ namespace sybevan
 
                 DataTable dt = new DataTable();
                 string slno = "";
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM iec_plan");
                 if (dt != null)
                 {
@@ -353,6 +356,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
 
+                }
             }
             catch (Exception f)
             {

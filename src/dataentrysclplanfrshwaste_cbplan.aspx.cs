@@ -16,6 +16,7 @@ namespace sybevan
         public string strCurVaccin = "", strCurCode = "";
         int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         public string strGpId;
         public string strFileNm;
@@ -300,6 +301,8 @@ namespace sybevan
                 string maxrecid = "";
                 // slno is stored as text, so it is cast to a number to find the true maximum;
                 // "0000000009" and "0000000010" would otherwise compare as strings.
+                lock (objSlnoLock)
+                {
                 dtblmxrecd = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_frshwste_cb_dtl");
                 if (dtblmxrecd != null)
                 {
@@ -348,6 +351,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

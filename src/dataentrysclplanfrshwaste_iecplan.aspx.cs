@@ -23,6 +23,7 @@ namespace sybevan
         int intFlag = 0;
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -268,6 +269,8 @@ namespace sybevan
 
                 // Serial numbers are the highest existing slno plus one, read as a number so that
                 // the zero-padded text sorts correctly.
+                lock (objSlnoLock)
+                {
                 dtCount = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_frshwste_iec_dtl");
                 if (dtCount != null)
                 {
@@ -311,6 +314,7 @@ namespace sybevan
                 {
                     System.Web.UI.ScriptManager.RegisterClientScriptBlock(((System.Web.UI.Page)(this)), this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }      
+                }
             }
               
             catch (Exception ExceptionObj)

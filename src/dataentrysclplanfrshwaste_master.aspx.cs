@@ -409,6 +409,7 @@ namespace sybevan
         public string strCurCode = "";
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         public string strGpId;
         public string strFileNm;
         public string strChildId;
@@ -798,6 +799,8 @@ namespace sybevan
                 DataTable dtMax = new DataTable();
                 String slno = "";
 
+                lock (objSlnoLock)
+                {
                 dtMax = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_frshwste_master");
 
                 if (dtMax != null)
@@ -940,6 +943,7 @@ namespace sybevan
 
                 }
 
+                }
             }
 
             catch (Exception exc)

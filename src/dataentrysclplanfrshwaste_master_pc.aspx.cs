@@ -25,6 +25,7 @@ namespace sybevan
         public string strCurVaccin = "", strCurCode = "";
         int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -264,6 +265,8 @@ namespace sybevan
                 }
                 string strsclplanfrshwstemaster = "";
                 DataTable dtbldist = new DataTable();
+                lock (objSlnoLock)
+                {
                 dtbldist = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_frshwste_master_pc");
                 if (dtbldist != null)
                 {
@@ -310,6 +313,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
                 
+                }
             }
             catch (Exception err)
             {

@@ -234,6 +234,7 @@ namespace sybevan
 
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         protected void btnSave_Click(object sender, EventArgs e)
         {
             System.Data.DataTable dtData;
@@ -254,6 +255,8 @@ namespace sybevan
                 DataTable dtmax = new DataTable();
                 string webid = "";
 
+                lock (objSlnoLock)
+                {
                 dtmax = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_frshwste_qnty_prcd_disposal");
 
 
@@ -303,6 +306,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

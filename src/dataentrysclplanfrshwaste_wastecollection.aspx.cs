@@ -22,6 +22,7 @@ namespace sybevan
         //variable declaration
         public string strGpId, strFileNm, strChildId, strChldCatg, strCategory, strChildNew;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         //End Variable Declaration
         protected void Page_Load(object sender, EventArgs e)
@@ -282,6 +283,8 @@ namespace sybevan
                 string strSLNo = "";
                 // The serial number is the highest existing slno plus one; CAST makes the
                 // comparison numeric so "0000000010" ranks above "0000000009".
+                lock (objSlnoLock)
+                {
                 dtWhere = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_htohcollection");
                 if (dtWhere != null)
                 {
@@ -328,6 +331,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

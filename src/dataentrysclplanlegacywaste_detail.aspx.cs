@@ -30,6 +30,7 @@ namespace sybevan
         private int intFlag = 0;
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
 
 		/// <summary>
@@ -435,6 +436,8 @@ namespace sybevan
 					// ten characters. For example, a stored maximum of 41 gives "0000000042". On
 					// an empty table MAX returns NULL, which is treated as 0, so the first slno is
 					// "0000000001".
+					lock (objSlnoLock)
+					{
 					dtblContents = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_legacywst_dtl");
 					if (dtblContents != null)
 					{
@@ -493,6 +496,7 @@ namespace sybevan
 					else
 					{
 						ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+					}
 					}
 				}
 				catch (Exception ex)

@@ -27,6 +27,7 @@ namespace sybevan
         public string strCurCode = "";
         private int intFlag = 0;
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
 
         protected void Page_Load(object sender, EventArgs e)
@@ -325,6 +326,8 @@ namespace sybevan
                 // The next serial is the highest numeric slno plus one, so the value read here
                 // decides the key of the row inserted below. Two saves running at the same moment
                 // can read the same maximum, because nothing ties this read to the insert.
+                lock (objSlnoLock)
+                {
                 dtFindSlNo = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM scaleup_plan_legacywst_master");
                 if (dtFindSlNo != null)
                 {
@@ -420,6 +423,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception ex)

@@ -23,6 +23,7 @@ namespace sybevan
         public string strGpId, strFileNm, strChildId, strChldCatg, strCategory, strChildNew;
         int intFlag = 0;
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
         //End Global Variables
 
         #region " PageLoad event "
@@ -481,6 +482,8 @@ namespace sybevan
                 string tRecords = "";
                 		    			    		
 					DataTable dt3 = new DataTable();
+					lock (objSlnoLock)
+					{
 					dt3 = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM htoh_plan_master");
 					if (dt3 != null)
 						{
@@ -521,6 +524,7 @@ namespace sybevan
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
                 }
 
+					}
             }
             catch (Exception ex)
             {

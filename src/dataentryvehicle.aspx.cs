@@ -17,6 +17,7 @@ namespace sybevan
     public partial class dataentryvc : System.Web.UI.Page
     {
         private DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         public String strGpId;
         public String strFileNm;
@@ -317,6 +318,8 @@ namespace sybevan
 
                 // The CAST to UNSIGNED makes MAX compare serials as numbers rather than text. The
                 // next serial is this maximum plus one.
+                lock (objSlnoLock)
+                {
                 myDataTable = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM vehiclecal_plan");
 
                 if (myDataTable != null)
@@ -399,6 +402,7 @@ namespace sybevan
                 else
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                }
                 }
             }
             catch (Exception er)

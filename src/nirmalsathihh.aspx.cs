@@ -23,6 +23,7 @@ namespace sybevan
         public string strChildNew;
 
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
+        private static readonly object objSlnoLock = new object();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -287,6 +288,8 @@ namespace sybevan
 
                 DataTable dt = new DataTable();
                 string strslno = "";
+                lock (objSlnoLock)
+                {
                 dt = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM nirmalsathi_households");
 
                 if (dt != null)
@@ -347,6 +350,7 @@ namespace sybevan
                 {
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
 
+                }
                 }
             }
             catch (Exception ex)
