@@ -159,8 +159,8 @@ namespace sybevan
                 {
                     dtPo = objDataTransaction.SelectDataTable("select distinct dumpsite_location,slno from ancillary_dumpsitemaster where ulb_name='" + EscapeSqlText(Session["name"].ToString().Trim()) + "' order by slno");
                 }
-                // If the body has no dumpsites, the previous list is left as it is rather than
-                // cleared.
+                // If the body has no dumpsites, the list stays empty.
+                ddlDumpsite.Items.Clear();
                 if (dtPo.Rows.Count > 0)
                 {
                     List<ListItem> items = new List<ListItem>();
