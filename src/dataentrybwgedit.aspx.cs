@@ -359,10 +359,12 @@ namespace sybevan
         }
         protected void ddlWard_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlDate.SelectedValue = ddlWard.SelectedValue;
         }
         protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlWard.SelectedValue = ddlDate.SelectedValue;
         }
     }

@@ -337,16 +337,19 @@ namespace sybevan
         }
         protected void ddlWard_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlDate.SelectedValue = ddlWard.SelectedValue;
             ddlCategoryStakeholdersShow.SelectedValue = ddlWard.SelectedValue;
         }
         protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlWard.SelectedValue = ddlDate.SelectedValue;
             ddlCategoryStakeholdersShow.SelectedValue = ddlDate.SelectedValue; 
         }
         protected void ddlCategoryStakeholdersShow_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlWard.SelectedValue = ddlCategoryStakeholdersShow.SelectedValue;
             ddlDate.SelectedValue = ddlCategoryStakeholdersShow.SelectedValue;
         }

@@ -415,6 +415,7 @@ namespace sybevan
         }
         protected void ddlWard_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             // The two lists are filled from the same rows in the same order with slno as the
             // value, so a value picked in one list also exists in the other and can be selected
             // there directly.
@@ -422,6 +423,7 @@ namespace sybevan
         }
         protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlWard.SelectedValue = ddlDate.SelectedValue;
         }
     }

@@ -548,11 +548,13 @@ namespace sybevan
 
         protected void ddlWard_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlDate.SelectedValue = ddlWard.SelectedValue;
         }
 
         protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             ddlWard.SelectedValue = ddlDate.SelectedValue;
         }
     }

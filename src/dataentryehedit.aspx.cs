@@ -396,6 +396,7 @@ namespace sybevan
         }
         protected void ddlWard_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             // Date and ward lists carry the same slno value for each plan row, so selecting by
             // value moves the date list onto the record the chosen ward belongs to.
             ddlDate.SelectedValue = ddlWard.SelectedValue;
@@ -403,6 +404,7 @@ namespace sybevan
 
         protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
         {
+            SetZero();
             // Keeps the ward list on the same slno as the chosen date. Both lists are filled from
             // the same rows in the same order.
             ddlWard.SelectedValue = ddlDate.SelectedValue;

@@ -309,10 +309,12 @@ public partial class dataentryiecplanedit : System.Web.UI.Page
     }   
     protected void ddlIECMaterialShow_SelectedIndexChanged(object sender, EventArgs e)
     {
+        SetZero();
         ddlDate.SelectedValue = ddlIECMaterialShow.SelectedValue;
     }
     protected void ddlDate_SelectedIndexChanged(object sender, EventArgs e)
     {
+        SetZero();
         ddlIECMaterialShow.SelectedValue = ddlDate.SelectedValue;
     }
 }
