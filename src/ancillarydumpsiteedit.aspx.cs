@@ -379,7 +379,7 @@ namespace sybevan
                              + ",dumpsite_location="
                              + (txtDumpsiteLocation.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtDumpsiteLocation.Text.Replace("'", "").Trim()) + "'")
                              + ",upd_dt='" + currentTimeInIND
-                             + "' where slno='" + MySqlHelper.EscapeString(ddlDumpsiteLocation.SelectedValue.ToString().Trim()) + "'";
+                             + "' where slno='" + MySqlHelper.EscapeString(Convert.ToString(ViewState["dumpsiteShownSlno"]).Trim()) + "'";
 
                 int intResult = objDataTransaction.executeNonSelectSQL(ssql);
                 // Zero affected rows means no row had that slno, reported as not saved rather than
@@ -424,6 +424,7 @@ namespace sybevan
                 {
                     txtDumpsiteLocation.Text = dtdumpsite.Rows[0]["dumpsite_location"].ToString();
                 }
+                ViewState["dumpsiteShownSlno"] = ddlDumpsiteLocation.SelectedValue.ToString().Trim();
                 divConsvData.Visible = true;
                 btnSave.Visible = true;
             }

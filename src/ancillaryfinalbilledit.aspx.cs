@@ -624,10 +624,10 @@ namespace sybevan
                     // The date is written as NULL when the box is empty or still shows the
                     // "dd/mm/yyyy" placeholder. The amount is written from the parsed decimal in
                     // invariant form, so it always uses a dot decimal point. The update is keyed
-                    // by the selected bill's slno plus the ULB restriction.
-                    string StrLocalCMD = "update ancillary_status_financial_finalbill set finalbill_dt=" + ((txtFinalBillDate.Text.Equals("") || (txtFinalBillDate.Text == "dd/mm/yyyy")) ? "NULL" : ("'" + EscapeSql(clsContant.convDate_yyymmdd(this.txtFinalBillDate.Text)) + "'")) + ",finalbill_amt=" + (txtFinalBillAmt.Text.Equals("") ? "NULL" : finalBillAmt.ToString(CultureInfo.InvariantCulture)) + ",upd_dt='" + CurrDatetime + "' where slno='" + EscapeSql(ddlFinalBillMemoNo.SelectedValue.ToString().Trim()) + "'" + UlbCondition();
+                    // by the shown bill's slno plus the ULB restriction.
+                    string StrLocalCMD = "update ancillary_status_financial_finalbill set finalbill_dt=" + ((txtFinalBillDate.Text.Equals("") || (txtFinalBillDate.Text == "dd/mm/yyyy")) ? "NULL" : ("'" + EscapeSql(clsContant.convDate_yyymmdd(this.txtFinalBillDate.Text)) + "'")) + ",finalbill_amt=" + (txtFinalBillAmt.Text.Equals("") ? "NULL" : finalBillAmt.ToString(CultureInfo.InvariantCulture)) + ",upd_dt='" + CurrDatetime + "' where slno='" + EscapeSql(Convert.ToString(ViewState["finalbillShownSlno"]).Trim()) + "'" + UlbCondition();
                     int iResult = objDataTransaction.executeNonSelectSQL(StrLocalCMD);
-                    // Zero rows means either no bill is selected or the row belongs to another
+                    // Zero rows means either no bill was shown or the row belongs to another
                     // body, so the user is told nothing was saved.
                     if (iResult > 0)
                     {
@@ -673,6 +673,7 @@ namespace sybevan
                 {
                     txtFinalBillAmt.Text = dtfinalbill.Rows[0]["finalbill_amt"].ToString();
                 }
+                ViewState["finalbillShownSlno"] = ddlFinalBillMemoNo.SelectedValue.ToString().Trim();
                 divConsvData.Visible = true;
                 btnSave.Visible = true;
             }

@@ -436,7 +436,7 @@ public partial class ancillaryrabilledit : System.Web.UI.Page
             DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
             String strDate = indianTime.ToString("yyyy-MM-dd HH:mm:ss");
           
-              string strCommand = "update ancillary_status_financial set rabill_ref_no=" + (txtRABillMemoNo.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtRABillMemoNo.Text.Replace("'", "").Trim()) + "'") + ",rabill_dt=" + (!txtRABillDate.Text.Equals("") && !txtRABillDate.Text.Equals("dd/mm/yyyy") ? "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtRABillDate.Text)) + "'" : "NULL") + ",rabill_amt=" + (txtRABillAmt.Text.Equals("") ? "NULL" : Convert.ToDecimal(txtRABillAmt.Text.Replace("'", "").Trim()).ToString(System.Globalization.CultureInfo.InvariantCulture))  + ",upd_dt='" + strDate + "' where slno='" + MySqlHelper.EscapeString(ddlrabillno.SelectedValue.ToString().Trim()) + "'";
+              string strCommand = "update ancillary_status_financial set rabill_ref_no=" + (txtRABillMemoNo.Text.Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(txtRABillMemoNo.Text.Replace("'", "").Trim()) + "'") + ",rabill_dt=" + (!txtRABillDate.Text.Equals("") && !txtRABillDate.Text.Equals("dd/mm/yyyy") ? "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtRABillDate.Text)) + "'" : "NULL") + ",rabill_amt=" + (txtRABillAmt.Text.Equals("") ? "NULL" : Convert.ToDecimal(txtRABillAmt.Text.Replace("'", "").Trim()).ToString(System.Globalization.CultureInfo.InvariantCulture))  + ",upd_dt='" + strDate + "' where slno='" + MySqlHelper.EscapeString(Convert.ToString(ViewState["rabillShownSlno"]).Trim()) + "'";
 
             int iRetVal = objDataTransaction.executeNonSelectSQL(strCommand);
             if (iRetVal > 0)
@@ -480,6 +480,7 @@ public partial class ancillaryrabilledit : System.Web.UI.Page
             {
                 txtRABillAmt.Text = dtrabill.Rows[0]["rabill_amt"].ToString();
             }
+            ViewState["rabillShownSlno"] = ddlrabillno.SelectedValue.ToString().Trim();
             divConsvData.Visible = true;
             btnSave.Visible = true;
         }

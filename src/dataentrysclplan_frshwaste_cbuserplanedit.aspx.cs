@@ -268,7 +268,7 @@ namespace sybevan
                 if (strPlanned != null && strConducted != null)
                 {
                     strSql = "update scaleup_plan_frshwste_cb_dtl set planned=" + strPlanned + ",installed=" + strConducted + ",upd_dt='" + cur_date + "'" +
-                         " where ulb_code='" + SqlText(ddlULB.SelectedValue.ToString().Trim()) + "' and cmpnm='" + SqlText(ddlcbcomponent.SelectedItem.ToString().Trim()) + "'";
+                         " where ulb_code='" + SqlText(Convert.ToString(ViewState["cbplanShownUlb"]).Trim()) + "' and cmpnm='" + SqlText(Convert.ToString(ViewState["cbplanShownCmp"]).Trim()) + "'";
 
                     intRowAffected = objDataTransaction.executeNonSelectSQL(strSql);
                 }
@@ -311,6 +311,8 @@ namespace sybevan
                 {
                     txtcbconducted.Text = dtscaleuplancb.Rows[0]["installed"].ToString();
                 }
+                ViewState["cbplanShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["cbplanShownCmp"] = ddlcbcomponent.SelectedItem.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

@@ -272,9 +272,9 @@ namespace sybevan
                         + ",implemented_phy=" + (txtimplemented_phy.Text.Equals("") ? "NULL" : SqlNumber(txtimplemented_phy.Text))
                         + ",implemented_fin=" + (txtimplemented_fin.Text.Equals("") ? "NULL" : SqlNumber(txtimplemented_fin.Text))
                         + ",upd_dt='" + indianDate + "'"
-                        + " where ulb_code='" + SqlText(ddlULB.SelectedValue.ToString().Trim()) + "' and fin_year='" + SqlText(ddlfin_year.SelectedItem.ToString())
-                        + "' and installment='" + SqlText(ddlinstallment.SelectedItem.ToString())
-                        + "' and activity='" + SqlText(ddlactivity.SelectedItem.ToString().Trim()) + "'";
+                        + " where ulb_code='" + SqlText(Convert.ToString(ViewState["fundShownUlb"]).Trim()) + "' and fin_year='" + SqlText(Convert.ToString(ViewState["fundShownYear"]))
+                        + "' and installment='" + SqlText(Convert.ToString(ViewState["fundShownInstallment"]))
+                        + "' and activity='" + SqlText(Convert.ToString(ViewState["fundShownActivity"]).Trim()) + "'";
                 int count = objDataTransaction.executeNonSelectSQL(strSql);
                 // A count of zero means no row matched the four keys. This page only updates rows
                 // and never inserts them.
@@ -344,6 +344,10 @@ namespace sybevan
                 {
                     txtimplemented_fin.Text = dtscaleuplan15thfincom.Rows[0]["implemented_fin"].ToString();
                 }
+                ViewState["fundShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["fundShownYear"] = ddlfin_year.SelectedItem.ToString();
+                ViewState["fundShownInstallment"] = ddlinstallment.SelectedItem.ToString();
+                ViewState["fundShownActivity"] = ddlactivity.SelectedItem.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }            

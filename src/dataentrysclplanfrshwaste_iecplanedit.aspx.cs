@@ -303,7 +303,7 @@ namespace sybevan
         #region "BUTTON SAVE CLICK EVENT"
         ///<summary>
         ///This method is used to process the action of SAVE button
-        ///<para>This event handler updates the planned and installed IEC material counts of the selected ULB, ward and IEC material.</para>
+        ///<para>This event handler updates the planned and installed IEC material counts of the shown ULB, ward and IEC material.</para>
         ///</summary>
         protected void btnSave_Click(object sender, EventArgs e)
         {
@@ -323,7 +323,7 @@ namespace sybevan
                 (txtiecplanned.Text.Equals("") ? "NULL" : SqlNumber(txtiecplanned.Text.Replace("'", "").Trim())) 
                 + ",installed=" +
                 (txtiecinstalled.Text.Equals("") ? "NULL" : SqlNumber(txtiecinstalled.Text.Replace("'", "").Trim()))
-                + ",upd_dt='" + strupdateDate + "' where ulb_code='" + SqlText(ddlULB.SelectedValue.ToString().Trim()) + "' and ward_no=" + SqlNumber(txtward_no.Text.Trim()) + " and cmpnm='" + SqlText(ddlIECMaterial.SelectedItem.ToString().Trim()) + "'" ;
+                + ",upd_dt='" + strupdateDate + "' where ulb_code='" + SqlText(Convert.ToString(ViewState["iecShownUlb"]).Trim()) + "' and ward_no=" + SqlNumber(Convert.ToString(ViewState["iecShownWard"]).Trim()) + " and cmpnm='" + SqlText(Convert.ToString(ViewState["iecShownMaterial"]).Trim()) + "'" ;
                 intSave = objDataTransaction.executeNonSelectSQL(strupdate);
 
                 if (intSave > 0)
@@ -367,6 +367,9 @@ namespace sybevan
                     txtiecinstalled.Text = dtscaleuplaniec.Rows[0]["installed"].ToString();
                 }
 
+                ViewState["iecShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["iecShownWard"] = txtward_no.Text.Trim();
+                ViewState["iecShownMaterial"] = ddlIECMaterial.SelectedItem.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

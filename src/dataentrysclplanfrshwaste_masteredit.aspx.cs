@@ -389,7 +389,7 @@ namespace sybevan
             return strNumber;
         }
         /// <summary>
-        /// Writes every field back to the one existing row for the selected city code. It only
+        /// Writes every field back to the one existing row for the shown city code. It only
         /// updates; if no row exists for that code, nothing is inserted and the "not saved" alert
         /// is shown.
         /// </summary>
@@ -511,7 +511,7 @@ namespace sybevan
                         ",mp_ucamt_cumm=" + (txtmpucsubmtamt.Text.Equals("") ? "NULL" : SqlNumber(txtmpucsubmtamt.Text)) +
                         ",mp_pndamt_cumm=" + (txtmpucpendamt.Text.Equals("") ? "NULL" : SqlNumber(txtmpucpendamt.Text)) +                       
                         ",scaleupplan=" + (txtovrallscaleupplan.Text.Equals("") ? "NULL" : "'" + txtovrallscaleupplan.Text.Replace("'", "").Replace("\\", "").Trim() + "'") + 
-                        ",upd_dt='" + istTime + "' where ulb_code='" + ddlULB.SelectedValue.ToString().Trim().Replace("'", "''") + "'";
+                        ",upd_dt='" + istTime + "' where ulb_code='" + Convert.ToString(ViewState["masterShownUlb"]).Trim().Replace("'", "''") + "'";
                 // The return value is the affected-row count. Zero means no row matched the city
                 // code, or, depending on the connector's row-count setting, the values were
                 // unchanged.
@@ -969,6 +969,7 @@ namespace sybevan
 
                 // The panel and the Save button appear only when a row was found, which is what
                 // keeps Save from running on a form with no row loaded.
+                ViewState["masterShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

@@ -306,7 +306,7 @@ namespace sybevan
                 }
                 else
                 {
-                    query = "update scaleup_plan_frshwste_qnty_prcd_disposal set mode_of_operation=" + ddlmodeofopr + ",qnty_prcd_month=" + qntyprocddurmonth + ",qnty_prcd_cummul=" + qntyprocdcumul + ",disposal_prcd_month=" + disposedurmonth + ",disposal_prcd_cummul=" + disposedcumul + ",issue=" + issueifany + ",upd_dt='" + dtCurDT + "' where ulb_code='" + ddlULB.SelectedValue.ToString().Trim() + "' and month='" + ddlMonth.SelectedItem.ToString().Trim() + "' and year='" + ddlYear.SelectedItem.ToString().Trim() + "'";
+                    query = "update scaleup_plan_frshwste_qnty_prcd_disposal set mode_of_operation=" + ddlmodeofopr + ",qnty_prcd_month=" + qntyprocddurmonth + ",qnty_prcd_cummul=" + qntyprocdcumul + ",disposal_prcd_month=" + disposedurmonth + ",disposal_prcd_cummul=" + disposedcumul + ",issue=" + issueifany + ",upd_dt='" + dtCurDT + "' where ulb_code='" + Convert.ToString(ViewState["qntyShownUlb"]).Trim() + "' and month='" + Convert.ToString(ViewState["qntyShownMonth"]).Trim() + "' and year='" + Convert.ToString(ViewState["qntyShownYear"]).Trim() + "'";
                     int intOdrtrcrdIns = objDataTransaction.executeNonSelectSQL(query);
                     if (intOdrtrcrdIns > 0)
                     {
@@ -375,6 +375,9 @@ namespace sybevan
                     txtissuesifany.Text = dtscaleuplanqntyprcddisposed.Rows[0]["issue"].ToString();
                 }
 
+                ViewState["qntyShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["qntyShownMonth"] = ddlMonth.SelectedItem.ToString().Trim();
+                ViewState["qntyShownYear"] = ddlYear.SelectedItem.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

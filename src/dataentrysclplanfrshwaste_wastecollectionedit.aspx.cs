@@ -225,10 +225,10 @@ namespace sybevan
                                         + ",collwstseg_hh_covered_month=" + (txtsegwstcollhcmnth.Text.Equals("") ? "NULL" : SqlNumber(txtsegwstcollhcmnth.Text))
                                         + ",collwstseg_hh_covered_cum=" + (txtsegwstcollhccuml.Text.Equals("") ? "NULL" : SqlNumber(txtsegwstcollhccuml.Text))
                                         + ",upd_dt='" + strCurrYr + "'"
-                                        + " where ulb_code='" + ddlULB.SelectedValue.ToString().Trim().Replace("'", "''") + "' and month='"
-                                        + ddlMonth.SelectedItem.ToString().Trim().Replace("'", "''") + "' and year='"
-                                        + ddlYear.SelectedItem.ToString().Trim().Replace("'", "''") + "' and ward_no="
-                                        + SqlNumber(txtWard.Text));
+                                        + " where ulb_code='" + Convert.ToString(ViewState["collShownUlb"]).Trim().Replace("'", "''") + "' and month='"
+                                        + Convert.ToString(ViewState["collShownMonth"]).Trim().Replace("'", "''") + "' and year='"
+                                        + Convert.ToString(ViewState["collShownYear"]).Trim().Replace("'", "''") + "' and ward_no="
+                                        + SqlNumber(Convert.ToString(ViewState["collShownWard"])));
                 int intNorm = objDataTransaction.executeNonSelectSQL(strQurey);
                 if (intNorm > 0)
                 {
@@ -277,6 +277,10 @@ namespace sybevan
                 {
                     txtsegwstcollhccuml.Text = dtscaleuplanhtohcollecwst.Rows[0]["collwstseg_hh_covered_cum"].ToString();
                 }
+                ViewState["collShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["collShownMonth"] = ddlMonth.SelectedItem.ToString().Trim();
+                ViewState["collShownYear"] = ddlYear.SelectedItem.ToString().Trim();
+                ViewState["collShownWard"] = txtWard.Text;
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

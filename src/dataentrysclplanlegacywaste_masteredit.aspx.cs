@@ -571,8 +571,8 @@ namespace sybevan
           + ",trgdtcomplextnd=" + (txttrgdtcomplextnd.Text.Equals("") ? "NULL" : "'" + clsContant.convDate_yyymmdd(txttrgdtcomplextnd.Text) + "'")
           + ",grnd_wtr_chkd_dtl=" + (txtgrnd_wtr_chkd_dtl.Text.Equals("") ? "NULL" : "'" + TextSqlValue(txtgrnd_wtr_chkd_dtl.Text) + "'")
           + ",actdtcompl=" + (txtactdtcompl.Text.Equals("") ? "NULL" : "'" + clsContant.convDate_yyymmdd(txtactdtcompl.Text) + "'")
-          + ",upd_dt='" + istTime + "' where ulb_code='" + ddlULB.SelectedValue.ToString().Trim()
-          + "' and slno='" + ddlDumpSiteNm.SelectedValue.ToString().Trim() + "'";
+          + ",upd_dt='" + istTime + "' where ulb_code='" + Convert.ToString(ViewState["legacywasteShownUlb"]).Trim()
+          + "' and slno='" + Convert.ToString(ViewState["legacywasteShownSlno"]).Trim() + "'";
                 int intRes = objDataTransaction.executeNonSelectSQL(strRecordInsertManualEnt);
                 if (intRes > 0)
                 {
@@ -782,6 +782,8 @@ namespace sybevan
                     txtactdtcompl.Text = clsContant.convertDate2(dtscaleuplanlegacywst.Rows[0]["actdtcompl"].ToString());
                 }
 
+                ViewState["legacywasteShownUlb"] = ddlULB.SelectedValue.ToString().Trim();
+                ViewState["legacywasteShownSlno"] = ddlDumpSiteNm.SelectedValue.ToString().Trim();
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }

@@ -324,13 +324,13 @@ namespace sybevan
                                     ",nirmal_bandhu=" + (txtNirmalBandhu.Text.Equals("") ? "NULL" : "'" + txtNirmalBandhu.Text.Replace("'", "").Trim() + "'") +
                                     ",month=" + (ddlMonth.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + ddlMonth.SelectedItem.ToString().Trim().Replace("'", "").Trim() + "'") +
                                     ",year=" + (ddlYear.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + ddlYear.SelectedItem.ToString().Trim().Replace("'", "").Trim() + "'") +
-                                    ",upd_dt='" + istTime + "' where slno='" + ddlDate.SelectedValue.ToString().Trim() + "'";
+                                    ",upd_dt='" + istTime + "' where slno='" + Convert.ToString(ViewState["trShownSlno"]).Trim() + "'";
 
                 int intRsModule = objDataTransaction.executeNonSelectSQL(sqlInsert);
 
                 if (intRsModule > 0)
                 {
-                    SaveTRDetails(ddlDate.SelectedValue.ToString().Trim());
+                    SaveTRDetails(Convert.ToString(ViewState["trShownSlno"]).Trim());
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record updated successfully')", true);
                 }
                 else
@@ -410,6 +410,7 @@ namespace sybevan
 
                 loadHtoHDetails();
 
+                ViewState["trShownSlno"] = ddlDate.SelectedValue.ToString().Trim();
                 divtrData.Visible = true;
                 
                 btnSave.Visible = true;
@@ -732,7 +733,7 @@ namespace sybevan
 
                 for (inti = 0; inti < dtTR.Rows.Count; inti++)
                 {
-                    dtTR.Rows[inti][0] = ddlDate.SelectedValue.ToString().Trim();
+                    dtTR.Rows[inti][0] = strNwSlNo;
 
                     dtTR.Rows[inti][1] = (inti+1).ToString();
                 }
@@ -746,7 +747,7 @@ namespace sybevan
 
                 for (inti = 1; inti < dtTR.Rows.Count; inti++)
                 {
-                    dtttrdata = objDataTransaction.SelectDataTable("select * from htoh_plan_detail where slno='" + ddlDate.SelectedValue.ToString().Trim() + "' and slid='" + inti + "'");
+                    dtttrdata = objDataTransaction.SelectDataTable("select * from htoh_plan_detail where slno='" + strNwSlNo + "' and slid='" + inti + "'");
 
                     if (dtttrdata.Rows.Count > 0)
                     {
@@ -757,7 +758,7 @@ namespace sybevan
                             ",date_col=" + (dtTR.Rows[inti]["date_col"].Equals(DBNull.Value) ? "NULL" : "'" + DatabaseDateTime(dtTR.Rows[inti]["date_col"].ToString()) + "'") +
                             ",wstcoll=" + (dtTR.Rows[inti]["wstcoll"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["wstcoll"].ToString().Replace("'", "") + "'") +
                             ",wstcollsm=" + (dtTR.Rows[inti]["wstcollsm"].Equals(DBNull.Value) ? "NULL" : "'" + dtTR.Rows[inti]["wstcollsm"].ToString().Replace("'", "") + "'") +
-                            " where slno='" + ddlDate.SelectedValue.ToString().Trim() + "' and slid='" + inti + "'";
+                            " where slno='" + strNwSlNo + "' and slid='" + inti + "'";
 
                         intRsTRDtl = objDataTransaction.executeNonSelectSQL(strInsertTRData);
 
