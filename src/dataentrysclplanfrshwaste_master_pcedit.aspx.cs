@@ -408,7 +408,9 @@ namespace sybevan
         {
             try
             {
-               
+                txtprgcoordcontactno.Text = "";
+                divPCData.Visible = false;
+                btnSave.Visible = false;
             }
             catch (Exception exc)
             {
