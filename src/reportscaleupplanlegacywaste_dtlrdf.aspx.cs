@@ -456,8 +456,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][1].ToString()) + "'");
                             if (dttrgt.Rows.Count > 0)
                             {
-                                targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                perncnt = (totalqntywtyn / targetqnty) * 100;
+                                if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                {
+                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                }
                                 perncnt = Math.Round(perncnt, 2);
                             }
                             HtmlTableRow rowDets = new HtmlTableRow();
@@ -629,8 +632,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                             if (dttrgt.Rows.Count > 0)
                             {
-                                targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                perncnt = (totalqntywtyn / targetqnty) * 100;
+                                if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                {
+                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                }
                                 if (perncnt > 0)
                                 {
                                     perncnt = Math.Round(perncnt, 2);
@@ -710,8 +716,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                             if (dttrgt.Rows.Count > 0)
                             {
-                                targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                perncnt = (totalqntywtyn / targetqnty) * 100;
+                                if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                {
+                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                }
 
                             }
                             HtmlTableRow rowDets = new HtmlTableRow();
@@ -787,8 +796,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                             if (dttrgt.Rows.Count > 0)
                             {
-                                targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                perncnt = (totalqntywtyn / targetqnty) * 100;
+                                if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                {
+                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                }
                             }
                             HtmlTableRow rowDets = new HtmlTableRow();
 
@@ -1157,8 +1169,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][1].ToString()) + "'");
                                 if (dttrgt.Rows.Count > 0)
                                 {
-                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                    {
+                                        targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                        perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    }
 
                                 }
 
@@ -1237,8 +1252,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][1].ToString()) + "'");
                                 if (dttrgt.Rows.Count > 0)
                                 {
-                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                    {
+                                        targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                        perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    }
                                     perncnt = Math.Round(perncnt, 2);
                                 }
                                 ws.Cells[intRowNo, intColNo].Value = dtULBdls.Rows[i][0].ToString();
@@ -1476,8 +1494,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                                 if (dttrgt.Rows.Count > 0)
                                 {
-                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                    {
+                                        targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                        perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    }
                                     if (perncnt > 0)
                                     {
                                         perncnt = Math.Round(perncnt, 2);
@@ -1558,8 +1579,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                                 if (dttrgt.Rows.Count > 0)
                                 {
-                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                    {
+                                        targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                        perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    }
 
                                 }
 
@@ -1638,8 +1662,11 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 DataTable dttrgt = objDataTransaction.SelectDataTable("select * from scaleup_plan_legacywst_master where ulb_name='" + MySqlHelper.EscapeString(ddlULB.SelectedItem.ToString()) + "' and dumpsite_name='" + MySqlHelper.EscapeString(dtULBdls.Rows[i][0].ToString()) + "'");
                                 if (dttrgt.Rows.Count > 0)
                                 {
-                                    targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
-                                    perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    if (dttrgt.Rows[0]["trgywklyrdfdisposal"] != System.DBNull.Value)
+                                    {
+                                        targetqnty = double.Parse(dttrgt.Rows[0]["trgywklyrdfdisposal"].ToString().Trim());
+                                        perncnt = (totalqntywtyn / targetqnty) * 100;
+                                    }
                                 }
                                 ws.Cells[intRowNo, intColNo].Value = ddlULB.SelectedItem.ToString();
                                 ws.Cells[intRowNo, intColNo + 1].Value = dtULBdls.Rows[i][0].ToString();
