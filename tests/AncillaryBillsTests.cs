@@ -180,6 +180,13 @@ public class AncillaryBillsTests
         var saved = Row("ancillary_status_physicalwork", "progress_work_date,progress_work,work_completed,actualdt_workcompl,IFNULL(prework_photo,'-'),postwork_photo", plain).Split('|');
         Assert.Equal(new[] { "2024-07-01", "55.50", "Yes", "2024-07-15", "-" }, saved.Take(5));
         Assert.Matches(@"_postimage_work_\d{10}_[\d_]+\.jpeg$", saved[5]);
+
+        // A ULB without work orders leaves nothing to show, and Show says nothing rather than failing.
+        Db.Exec("DELETE FROM ancillary_status_physicalwork WHERE ulb_code='10002'");
+        var admin = Open("ancillaryphysicalstatusedit.aspx", null, "admin", "admin123");
+        admin.PostBack("ddlULB", ("ddlULB", "10002"));
+        admin.Submit("btnShow");
+        Assert.Equal(HttpStatusCode.OK, admin.Response.StatusCode);
     }
 
     [Fact]
@@ -276,8 +283,9 @@ public class AncillaryBillsTests
     [Fact]
     public void FinalBillEditShowsTheBillAndUpdatesIt()
     {
-        string id = WorkOrder();
+        string id = WorkOrder(), other = WorkOrder();
         Save("ancillaryfinalbillentry.aspx", id, ("txtFinalBillMemoNo", "FB/" + id), ("txtFinalBillDate", "01/12/2024"), ("txtFinalBillAmt", "10000"));
+        Save("ancillaryfinalbillentry.aspx", other, ("txtFinalBillMemoNo", "FB/" + other), ("txtFinalBillDate", "01/12/2024"), ("txtFinalBillAmt", "20000"));
         var b = Open("ancillaryfinalbilledit.aspx", id);
         Assert.Equal("FB/" + id, b.Options("ddlFinalBillMemoNo").Single().Text);
         b.Submit("btnShow");
@@ -287,6 +295,12 @@ public class AncillaryBillsTests
         b.Submit("btnSave", ("txtFinalBillDate", "02/12/2024"), ("txtFinalBillAmt", "10500.25"));
         Assert.Contains(Updated, b.Html);
         Assert.Equal($"FB/{id}|2024-12-02|10500.25|1", Row("ancillary_status_financial_finalbill", "finalbill_ref_no,finalbill_dt,finalbill_amt,upd_dt IS NOT NULL", id));
+
+        // Another dumpsite picked after Show hides the bill shown, so Save cannot write it into that dumpsite's bill.
+        b = Open("ancillaryfinalbilledit.aspx", id);
+        b.Submit("btnShow");
+        b.PostBack("ddlDumpsite", ("ddlDumpsite", other));
+        Assert.DoesNotContain("name=\"btnSave\"", b.Html);
     }
 
     [Fact]

@@ -91,6 +91,11 @@ public class AncillaryWorksTests
         b.Submit("btnSave", ("txtWard", "7"), ("txtDumpsiteLocation", renamed));
         Assert.Equal("Record updated successfully", Alert(b));
         Assert.Equal("7|" + renamed, Db.Scalar("SELECT CONCAT_WS('|', total_ward, dumpsite_location) FROM ancillary_dumpsitemaster WHERE slno=@n AND upd_dt IS NOT NULL", ("@n", slno)));
+
+        // The list shows the new name, so the renamed site is not a duplicate of itself on the next save.
+        b.Submit("btnShow", ("ddlDumpsiteLocation", slno));
+        b.Submit("btnSave", ("txtWard", "8"));
+        Assert.Equal("Record updated successfully", Alert(b));
     }
 
     [Fact]
@@ -110,8 +115,13 @@ public class AncillaryWorksTests
         Assert.Contains(new List<string> { Ulb, "3", site }, excel);
         Assert.Contains($"\"{site}\"", csv);
 
-        Db.Exec("DELETE FROM ancillary_dumpsitemaster WHERE ulb_code='10002'");
+        Db.Exec("INSERT INTO ancillary_dumpsitemaster (slno, ulb_code, ulb_name, total_ward, dumpsite_location) VALUES ('K000000001', '10002', 'Kalyani (10002)', 2, 'Kalyani site')");
         var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("ancillarydumpsitereport.aspx");
+        admin.Submit("btnShow", ("ddlULB", "10001"));
+        Assert.DoesNotContain(new List<string> { "Kalyani (10002)", "2", "Kalyani site" }, Export(admin).Excel);
+
+        Db.Exec("DELETE FROM ancillary_dumpsitemaster WHERE ulb_code='10002'");
         admin.Get("ancillarydumpsitereport.aspx");
         admin.Submit("btnShow", ("ddlULB", "10002"));
         Assert.Equal("No Recor exist", Alert(admin));

@@ -105,6 +105,13 @@ public class LegacyWasteTests
         admin.Get("dataentrysclplanlegacywaste_masteredit.aspx");
         admin.PostBack("ddlULB", ("ddlULB", "30001"));
         Assert.Equal("Site Edit", admin.Options("ddlDumpSiteNm").Single().Text);
+
+        // With two sites of one name, Show loads the one picked, which Save then updates.
+        Site("30001", "Site Edit", 5000, 50);
+        b.Get("dataentrysclplanlegacywaste_masteredit.aspx");
+        b.Submit("btnShow", ("ddlDumpSiteNm", Db.Scalar("SELECT slno FROM scaleup_plan_legacywst_master WHERE dumpsite_name='Site Edit' AND estm_qnty_tobe_processed=5000").ToString()));
+        Assert.Equal("5000.00", b.Value("txttotalestmdqnty"));
+        Db.Exec("DELETE FROM scaleup_plan_legacywst_master WHERE dumpsite_name='Site Edit' AND estm_qnty_tobe_processed=5000");
     }
 
     [Fact]
@@ -215,5 +222,13 @@ public class LegacyWasteTests
         admin.Get("reportscaleupplanlegacywaste_dtlrdf.aspx");
         rows = Export(admin, "All ULB_Scalup Plan-Legacy Waste-Disposal Report.xlsx", ("chkAllULB", "on"));
         Assert.Contains(new[] { Ulb, "Site W", "01/03/2024 -- 07/03/2024", "50", "70", "140%" }, rows.Select(r => r.ToArray()));
+
+        // A site without a weekly target still gets its weeks.
+        Site("30001", "Site N", 1000, 10);
+        Db.Exec("UPDATE scaleup_plan_legacywst_master SET trgywklyrdfdisposal=NULL WHERE dumpsite_name='Site N'");
+        for (int day = 1; day <= 7; day++) Day("Site N", $"2024-03-{day:00}", 40, 12, 8, 10);
+        b.Get("reportscaleupplanlegacywaste_dtlrdf.aspx");
+        b.Submit("btnShow");
+        Assert.Contains("<td>Site N</td><td>01/03/2024 -- 07/03/2024</td>", Table(b));
     }
 }

@@ -110,6 +110,16 @@ public class TransportTests
         Assert.Equal("attachment;  filename=Barasat (10001)_Details of Vehicles Calculations.xlsx", b.Response.Content.Headers.GetValues("Content-Disposition").Single());
         Assert.Equal("Pedal Tri Cycle Van @81 Kg/trip/day for Wet waste", rows[2][10]);
         Assert.Contains(rows, r => r.Take(11).SequenceEqual(cells));
+
+        // Another date picked after Show does not take the plan shown: Save still writes the plan shown.
+        b.Get("dataentryvehicle.aspx");
+        b.Submit("btnSave", ("txtDateof", "26/03/2021"), ("txtWard", ward), ("txtPresenthousehold", "900"), ("txtPresentPopulation", population));
+        var other = (string)Db.Scalar("SELECT slno FROM vehiclecal_plan WHERE ward_no=@w AND present_household=900", ("@w", ward));
+        b.Get("dataentryvcedit.aspx");
+        b.Submit("btnShow", ("ddlDate", slno), ("ddlWard", slno));
+        b.PostBack("ddlDate", ("ddlDate", other));
+        b.Submit("btnSave", ("txtPresenthousehold", "1300"));
+        Assert.Equal("1300 900", Db.Scalar("SELECT GROUP_CONCAT(present_household ORDER BY slno SEPARATOR ' ') FROM vehiclecal_plan WHERE slno IN (@s, @o)", ("@s", slno), ("@o", other)));
     }
 
     // Registers a vehicle of Barasat on the vehicle master page; returns its registration number and serial.
@@ -186,6 +196,11 @@ public class TransportTests
         b.Submit("btnSave", ("ddlSrv", "3"), ("txtSrvPrvNm", "Auto Care Ltd"));
         Assert.Contains("alert('Record updated successfully')", b.Html);
         Assert.Equal("2 2024-03-12 2025-03-12 Tyre 4.00 26000.00, 3 2024-03-10 2025-03-10 Engine Oil 3.00 1141.50", Db.Scalar(lines, ("@r", reg)));
+
+        // The Administrator gets the registration numbers of the first ULB in the list, Barasat.
+        var admin = Browser.LogIn("admin", "admin123");
+        admin.Get("dataentryvchlsrvdtledit.aspx");
+        Assert.Contains((reg, reg), admin.Options("ddlRegNo"));
 
         b.Get("reportvchmstdtl.aspx");
         var rows = Export(b);
