@@ -314,6 +314,8 @@ namespace sybevan
                 TimeZoneInfo INDIAN_ZONE = TimeZoneInfo.FindSystemTimeZoneById("India Standard Time");
                 DateTime indianTime = TimeZoneInfo.ConvertTimeFromUtc(DateTime.UtcNow, INDIAN_ZONE);
                 String istTime = indianTime.ToString("yyyy-MM-dd HH:mm:ss");
+                // The plan written is the one Show loaded, whatever the date list holds now.
+                string strShownSlno = Convert.ToString(ViewState["trShownSlno"]).Trim();
 
                 string sqlInsert = "update htoh_plan_master set ward_no=" + (txtWard.Text.Equals("") ? "NULL" : NumericSqlValue(txtWard.Text)) +
                                     ",fromhouse=" + (txtFromHouse.Text.Equals("") ? "NULL" : "'" + txtFromHouse.Text.Replace("'", "").Trim() + "'") +
@@ -324,13 +326,13 @@ namespace sybevan
                                     ",nirmal_bandhu=" + (txtNirmalBandhu.Text.Equals("") ? "NULL" : "'" + txtNirmalBandhu.Text.Replace("'", "").Trim() + "'") +
                                     ",month=" + (ddlMonth.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + ddlMonth.SelectedItem.ToString().Trim().Replace("'", "").Trim() + "'") +
                                     ",year=" + (ddlYear.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + ddlYear.SelectedItem.ToString().Trim().Replace("'", "").Trim() + "'") +
-                                    ",upd_dt='" + istTime + "' where slno='" + Convert.ToString(ViewState["trShownSlno"]).Trim() + "'";
+                                    ",upd_dt='" + istTime + "' where slno='" + strShownSlno + "'";
 
                 int intRsModule = objDataTransaction.executeNonSelectSQL(sqlInsert);
 
                 if (intRsModule > 0)
                 {
-                    SaveTRDetails(Convert.ToString(ViewState["trShownSlno"]).Trim());
+                    SaveTRDetails(strShownSlno);
                     ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record updated successfully')", true);
                 }
                 else
