@@ -21,7 +21,7 @@ namespace sybevan
         public string strCurVaccin = "";
         public string strCurCode = "";
         int intFlag = 0;
-        private static readonly object objSaveLock = new object();
+        private static readonly object objSlnoLock = new object();
         DbTransactionUsingPooling objDataTransaction = new DbTransactionUsingPooling();
         
         protected void Page_Load(object sender, EventArgs e)
@@ -271,7 +271,7 @@ namespace sybevan
                 // The next serial number is the largest existing slno read as an unsigned number
                 // plus one, so gaps are never refilled; a non-numeric slno counts as 0 in MySQL's
                 // cast.
-                lock (objSaveLock)
+                lock (objSlnoLock)
                 {
                 dtSl = objDataTransaction.SelectDataTable("SELECT MAX(CAST(slno AS UNSIGNED)) AS totrec FROM enumeration_plan");
                 if (dtSl != null)
