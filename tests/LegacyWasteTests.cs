@@ -106,7 +106,7 @@ public class LegacyWasteTests
         admin.PostBack("ddlULB", ("ddlULB", "30001"));
         Assert.Equal("Site Edit", admin.Options("ddlDumpSiteNm").Single().Text);
 
-        // With two sites of one name, Show loads the one picked, which Save then updates.
+        // With two sites of one name, Show loads the one picked, not the first of that name.
         Site("30001", "Site Edit", 5000, 50);
         b.Get("dataentrysclplanlegacywaste_masteredit.aspx");
         b.Submit("btnShow", ("ddlDumpSiteNm", Db.Scalar("SELECT slno FROM scaleup_plan_legacywst_master WHERE dumpsite_name='Site Edit' AND estm_qnty_tobe_processed=5000").ToString()));
