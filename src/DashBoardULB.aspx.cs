@@ -344,9 +344,7 @@ namespace sybevan
                 dtGrandtot3 = objDataTransaction.SelectDataTable("select count(*) from scaleup_plan_legacywst_master where wk_completed='Yes' and ulb_name='" + EscapeSql(ddlULB.SelectedItem.ToString()) + "'");
                 double trgywklyrdfdisposalsum = 0, totalrdfrecproductionsofar = 0, totalrdfdisposalsofsofar = 0;
                 #region GRANDTOTAL 1
-                // When no detail row matches, its SUMs are NULL and count as 0. Without a master
-                // row the parse throws, and the catch below skips every later label, so they keep
-                // the 0 set above.
+                // When no row matches, its SUMs are NULL and count as 0.
                 if (dtGrandtot.Rows.Count > 0)
                 {
                     if (dtGrandtot2.Rows.Count > 0)
@@ -364,7 +362,7 @@ namespace sybevan
                             // Processed so far is sum(qntyprocdtilldt) from the master plus
                             // sum(qnty_prcd_ontheday_inert) from the detail rows. For example,
                             // 1200 + 300 gives 1500.
-                            LinkButton2.Text = (double.Parse(dtGrandtot.Rows[0][4].ToString()) + (dtGrandtot2.Rows[0][1] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][1].ToString()) : 0)).ToString();
+                            LinkButton2.Text = ((dtGrandtot.Rows[0][4] != DBNull.Value ? double.Parse(dtGrandtot.Rows[0][4].ToString()) : 0) + (dtGrandtot2.Rows[0][1] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][1].ToString()) : 0)).ToString();
                             // Disposed so far adds the inert, good earth and RDF detail sums. For
                             // example, 50 + 20 + 30 gives 100.
                             LinkButton3.Text = ((dtGrandtot2.Rows[0][2] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][2].ToString()) : 0) + (dtGrandtot2.Rows[0][3] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][3].ToString()) : 0) +  (dtGrandtot2.Rows[0][4] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][4].ToString()) : 0)).ToString();

@@ -115,7 +115,7 @@ namespace sybevan
                 double Totqtydone = 0;
 
                 // An aggregate without GROUP BY returns one row, so these checks pass even when no
-                // record matches. A NULL sum over the detail rows then counts as 0.
+                // record matches. A NULL sum then counts as 0.
                 if (dtGrandtot.Rows.Count > 0)
                 {
                     if (dtGrandtot2.Rows.Count > 0)
@@ -127,7 +127,7 @@ namespace sybevan
                             // one index lower than in the level 2 branch. Processed is the
                             // till-date figure from master plus the day-wise inert sum from
                             // detail, e.g. 1200 + 300 = 1500.
-                            LinkButton2.Text = ((double.Parse(dtGrandtot.Rows[0][3].ToString())) + (dtGrandtot2.Rows[0][0] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][0].ToString()) : 0)).ToString();
+                            LinkButton2.Text = ((dtGrandtot.Rows[0][3] != DBNull.Value ? double.Parse(dtGrandtot.Rows[0][3].ToString()) : 0) + (dtGrandtot2.Rows[0][0] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][0].ToString()) : 0)).ToString();
                             // Disposed is inert plus good earth plus RDF, e.g. 100 + 40 + 60 =
                             // 200.
                             LinkButton3.Text = ((dtGrandtot2.Rows[0][1] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][1].ToString()) : 0) + (dtGrandtot2.Rows[0][2] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][2].ToString()) : 0) + (dtGrandtot2.Rows[0][3] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][3].ToString()) : 0)).ToString();
@@ -137,7 +137,7 @@ namespace sybevan
                             LinkButton1.Text = dtGrandtot.Rows[0][1].ToString();
                             // Same sums as level 1, shifted by one column because of the leading
                             // ulb_name.
-                            LinkButton2.Text = ((double.Parse(dtGrandtot.Rows[0][4].ToString())) + (dtGrandtot2.Rows[0][1] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][1].ToString()) : 0)).ToString();
+                            LinkButton2.Text = ((dtGrandtot.Rows[0][4] != DBNull.Value ? double.Parse(dtGrandtot.Rows[0][4].ToString()) : 0) + (dtGrandtot2.Rows[0][1] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][1].ToString()) : 0)).ToString();
                             LinkButton3.Text = ((dtGrandtot2.Rows[0][2] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][2].ToString()) : 0) + (dtGrandtot2.Rows[0][3] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][3].ToString()) : 0) + (dtGrandtot2.Rows[0][4] != DBNull.Value ? double.Parse(dtGrandtot2.Rows[0][4].ToString()) : 0)).ToString();
                         }
                     }

@@ -477,10 +477,9 @@ namespace sybevan
 
                             }
                             // Columns 2, 3, 8 and 5 are the ULB name, dumpsite name, processed
-                            // quantity and entry date, matching the cells filled above.
-                            // Double.Parse throws when column 8 is null, and the outer catch then
-                            // drops the whole export.
-                            double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), Double.Parse(dtExelData.Rows[i][8].ToString()),dtExelData.Rows[i][5].ToString());
+                            // quantity and entry date, matching the cells filled above. A null
+                            // column 8 counts as 0.
+                            double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0),dtExelData.Rows[i][5].ToString());
                             // A target of 0, a negative target or NaN all fail this test and are
                             // shown as a text error instead of a number. Infinity passes the test
                             // and is written as a number.
@@ -496,7 +495,7 @@ namespace sybevan
 
                             // The unrounded-or-rounded target is passed even when the cell shows
                             // the error text, so a negative target produces a negative percentage.
-                            double dblpercentage = CalculatePercentage(dblTOTAL, Double.Parse(dtExelData.Rows[i][8].ToString()));
+                            double dblpercentage = CalculatePercentage(dblTOTAL, (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0));
                             if (dblpercentage > 0)
                             {
                                 dblpercentage = System.Math.Round(dblpercentage, 2);
@@ -728,7 +727,7 @@ namespace sybevan
                         // The same target logic as the spreadsheet export. When the entry-date
                         // column 5 is null its cell is skipped, which shifts the later cells in
                         // that row one column left.
-                        double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), Double.Parse(dtExelData.Rows[i][8].ToString()), dtExelData.Rows[i][5].ToString());
+                        double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0), dtExelData.Rows[i][5].ToString());
                             
                         if (dblTOTAL > 0)
                         {
@@ -747,8 +746,7 @@ namespace sybevan
                         }
 
 
-                        // A null processed quantity skips this cell, but the Double.Parse just
-                        // above has already thrown in that case, which ends the whole table build.
+                        // A null processed quantity skips this cell.
                         if (dtExelData.Rows[i][8] != DBNull.Value)
                         {
                             HtmlTableCell cell10 = new HtmlTableCell();
@@ -760,7 +758,7 @@ namespace sybevan
 
                         // The percentage uses the target even when that target was displayed as an
                         // error, so the colour still follows its sign.
-                        double dblpercentage = CalculatePercentage(dblTOTAL, Double.Parse(dtExelData.Rows[i][8].ToString()));
+                        double dblpercentage = CalculatePercentage(dblTOTAL, (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0));
                             
 
 

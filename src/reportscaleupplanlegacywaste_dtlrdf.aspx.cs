@@ -282,7 +282,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j = 0; j < dtpg.Rows.Count; j++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -367,7 +367,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j1 = 0; j1 < dtpg.Rows.Count; j1++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -447,7 +447,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j = 0; j < dtpg.Rows.Count; j++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -622,7 +622,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j = 0; j < dtpg.Rows.Count; j++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -707,7 +707,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j1 = 0; j1 < dtpg.Rows.Count; j1++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -787,7 +787,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                             double totalqntywtyn = 0;
                             for (int j = 0; j < dtpg.Rows.Count; j++)
                             {
-                                totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                             }
                             string strdate = "";
                             strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1072,7 +1072,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j = 0; j < dtpg.Rows.Count; j++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1160,7 +1160,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j1 = 0; j1 < dtpg.Rows.Count; j1++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1243,7 +1243,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j = 0; j < dtpg.Rows.Count; j++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1484,7 +1484,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j = 0; j < dtpg.Rows.Count; j++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1570,7 +1570,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j1 = 0; j1 < dtpg.Rows.Count; j1++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j1]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());
@@ -1653,7 +1653,7 @@ public partial class reportscaleupplanlegacywaste_dtlrdf : System.Web.UI.Page
                                 double totalqntywtyn = 0;
                                 for (int j = 0; j < dtpg.Rows.Count; j++)
                                 {
-                                    totalqntywtyn = totalqntywtyn + double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString());
+                                    totalqntywtyn = totalqntywtyn + (dtpg.Rows[j]["qnty_disposd_ontheday_rdf"] != System.DBNull.Value ? double.Parse(dtpg.Rows[j]["qnty_disposd_ontheday_rdf"].ToString()) : 0);
                                 }
                                 string strdate = "";
                                 strdate = clsContant.convertDate2(dtpg.Rows[0]["date_ref_challan"].ToString()) + " -- " + clsContant.convertDate2(dtpg.Rows[dtpg.Rows.Count - 1]["date_ref_challan"].ToString());

@@ -76,5 +76,13 @@ public class DashboardTests
         admin.Get("DashBoardULB.aspx");
         admin.Submit("btnShow", ("ddlULB", "20002"));
         Assert.Equal(new[] { "1000.00", "300", "0", "1", "0", "0" }, TileTexts(admin));
+
+        // A blank opening quantity counts as 0 beside the day's figures.
+        Db.Exec("UPDATE scaleup_plan_legacywst_master SET qntyprocdtilldt=NULL WHERE ulb_code='20002'");
+        Db.Exec("INSERT INTO scaleup_plan_legacywst_dtl (slno, ulb_code, ulb_name, dumpsite_name, date_ref_challan, qnty_prcd_ontheday_inert, qnty_disposd_ontheday_inert, qnty_disposd_ontheday_goodearth, qnty_disposd_ontheday_rdf) VALUES ('0080000002', '20002', 'Newtown (20002)', 'Site N', DATE(CONVERT_TZ(UTC_TIMESTAMP(), '+00:00', '+05:30')), 12, 1, 2, 3)");
+        b.Get("dashboard.aspx");
+        Assert.Equal(new[] { "1000.00", "12", "6", "1", "12", "6" }, TileTexts(b));
+        admin.Submit("btnShow", ("ddlULB", "20002"));
+        Assert.Equal(new[] { "1000.00", "12", "6", "1", "12", "6" }, TileTexts(admin));
     }
 }

@@ -184,6 +184,12 @@ public class LegacyWasteTests
         Assert.Equal("Scale Up Plan - Legacy Waste - Daily Progress Report", rows[0][0]);
         Assert.Equal(new[] { Ulb, "Site D", "05/03/2024", "31.92", "40", "125.31%", "12", "8", "5", "CH-2024-03-05" }, rows[2]);
         Assert.Equal(3, rows.Count(r => r.Any(c => c != "")));
+
+        // A day with its quantities left blank still shows its dumpsite.
+        Db.Exec("UPDATE scaleup_plan_legacywst_dtl SET qnty_prcd_ontheday_inert=NULL, qnty_disposd_ontheday_rdf=NULL WHERE dumpsite_name='Site D' AND date_ref_challan='2024-03-20'");
+        b.Get("reportscaleupplanlegacywaste_dtl.aspx");
+        b.Submit("btnShow", ("txtfromdate", "15/03/2024"), ("txttodate", "25/03/2024"));
+        Assert.Contains("<td>Site D</td><td>20/03/2024</td>", Table(b));
     }
 
     [Fact]
@@ -223,10 +229,11 @@ public class LegacyWasteTests
         rows = Export(admin, "All ULB_Scalup Plan-Legacy Waste-Disposal Report.xlsx", ("chkAllULB", "on"));
         Assert.Contains(new[] { Ulb, "Site W", "01/03/2024 -- 07/03/2024", "50", "70", "140%" }, rows.Select(r => r.ToArray()));
 
-        // A site without a weekly target still gets its weeks.
+        // A site without a weekly target, and a day with its RDF left blank, still get their weeks.
         Site("30001", "Site N", 1000, 10);
         Db.Exec("UPDATE scaleup_plan_legacywst_master SET trgywklyrdfdisposal=NULL WHERE dumpsite_name='Site N'");
         for (int day = 1; day <= 7; day++) Day("Site N", $"2024-03-{day:00}", 40, 12, 8, 10);
+        Db.Exec("UPDATE scaleup_plan_legacywst_dtl SET qnty_disposd_ontheday_rdf=NULL WHERE dumpsite_name='Site N' AND date_ref_challan='2024-03-01'");
         b.Get("reportscaleupplanlegacywaste_dtlrdf.aspx");
         b.Submit("btnShow");
         Assert.Contains("<td>Site N</td><td>01/03/2024 -- 07/03/2024</td>", Table(b));
