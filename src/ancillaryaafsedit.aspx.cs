@@ -522,7 +522,8 @@ namespace sybevan
                         
                         
 
-                        strSQL = "update ancillary_aafs set aafs_issued=" + (ddlaafsissued.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(ddlaafsissued.SelectedItem.ToString().Trim()) + "'") + ",aafs_no=" + ((txtaafsmemono.Text.Equals("")) ? "NULL" : "'" + MySqlHelper.EscapeString(txtaafsmemono.Text.Replace("'", "").Trim()) + "'") + ",aafs_dt=" + ((txtaafsmemodate.Text.Equals("") || txtaafsmemodate.Text == "dd/mm/yyyy") ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtaafsmemodate.Text)) + "'") + ",aafs_amt=" + ((txtaafsamt.Text.Equals("")) ? "NULL" : "'" + MySqlHelper.EscapeString(txtaafsamt.Text.Replace("'", "").Trim()) + "'") + ",upd_dt='" + strTime + "' where slno='" + MySqlHelper.EscapeString(txtslno.Text.ToString().Trim()) + "'";
+                        strSQL = "update ancillary_aafs set aafs_issued=" + (ddlaafsissued.SelectedItem.ToString().Trim().Equals("") ? "NULL" : "'" + MySqlHelper.EscapeString(ddlaafsissued.SelectedItem.ToString().Trim()) + "'") + ",aafs_no=" + ((txtaafsmemono.Text.Equals("")) ? "NULL" : "'" + MySqlHelper.EscapeString(txtaafsmemono.Text.Replace("'", "").Trim()) + "'") + ",aafs_dt=" + ((txtaafsmemodate.Text.Equals("") || txtaafsmemodate.Text == "dd/mm/yyyy") ? "NULL" : "'" + MySqlHelper.EscapeString(clsContant.convDate_yyymmdd(txtaafsmemodate.Text)) + "'") + ",aafs_amt=" + ((txtaafsamt.Text.Equals("")) ? "NULL" : "'" + MySqlHelper.EscapeString(txtaafsamt.Text.Replace("'", "").Trim()) + "'") + ",upd_dt='" + strTime + "' where slno='" + MySqlHelper.EscapeString(txtslno.Text.ToString().Trim()) + "'"
+                            + (Session["name"].ToString() == "Administrator" ? "" : " and ulb_name='" + MySqlHelper.EscapeString(Session["name"].ToString().Trim()) + "'");
 
 
                         int intRtn = objDataTransaction.executeNonSelectSQL(strSQL);

@@ -202,17 +202,15 @@ namespace sybevan
             int intTableFlag = 0;
             string strSetFilter = "";
             string qry = "";
-            // The filter checks the user's name against "Administrator", while Page_Load checks
-            // the role, so a session named Administrator exports every local body regardless of
-            // its role.
-            if (Session["name"].ToString() == "Administrator")
+            // Every local body is exported only when the all-ULB box is shown and checked.
+            if (chkAllULB.Visible == true && chkAllULB.Checked == true)
             {
                 qry = "select * from ancillary_aafs order by ulb_code,slno";
             }
             else
             {
-                // Other users export only the local body shown in ddlULB. LockControls pins that
-                // list to the user's own body when their name matches a ulb_master row.
+                // Otherwise only the local body shown in ddlULB is exported. LockControls pins that
+                // list to a ULB user's own body when their name matches a ulb_master row.
                 qry = "select * from  ancillary_aafs where ulb_name='" + EscapeSql(ddlULB.SelectedItem.Text.Trim()) + "' order by slno";
             }            
             dtExel = objDataTransaction.SelectDataTableLong(qry);
@@ -502,7 +500,7 @@ namespace sybevan
                     ws.Protection.IsProtected = false;
                     ws.Protection.AllowSelectLockedCells = false;
                     Response.Clear();
-                    // The file name uses the selected list text even for an administrator's
+                    // The file name uses the selected list text even for the all-ULB box's
                     // all-bodies export.
                     Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_AA&FS Report.xlsx");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";

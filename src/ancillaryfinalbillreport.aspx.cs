@@ -206,9 +206,8 @@ namespace sybevan
             string strSql = "";
             string strCond = "";
 
-            // This uses the same session-name test as LockControls. An administrator always gets
-            // every body here, whatever the checkbox says.
-            if (Session["name"].ToString() == "Administrator")
+            // Every body is exported only when the all-ULB box is shown and checked, as in Show.
+            if (chkAllULB.Visible == true && chkAllULB.Checked == true)
             {
                 strSql = "select * from ancillary_status_financial_finalbill order by ulb_code,slno";
             }

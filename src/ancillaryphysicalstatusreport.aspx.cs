@@ -376,7 +376,7 @@ namespace sybevan
             int intTableFlag = 0;
             string strQuery = "";
             string tblname = "";
-            if (Session["name"].ToString() == "Administrator")
+            if (chkAllULB.Visible == true && chkAllULB.Checked == true)
             {
                 strQuery = "select * from ancillary_status_physicalwork order by ulb_code,slno";
             }

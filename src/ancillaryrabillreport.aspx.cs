@@ -148,9 +148,9 @@ namespace sybevan
             DataTable dtResult = null;
             int intTableFlag = 0;
             string strSql = "";
-            // An Administrator always exports every ULB here, whether or not the all-ULB box is
-            // checked. Other users get only the ULB shown in the locked dropdown.
-            if (Session["name"].ToString() == "Administrator")
+            // Every ULB is exported only when the all-ULB box is shown and checked. Otherwise
+            // only the ULB shown in the dropdown is.
+            if (chkAllULB.Visible && chkAllULB.Checked)
             {
                 strSql = "select * from ancillary_status_financial order by ulb_code,slno";
             }
@@ -474,7 +474,7 @@ namespace sybevan
 
                     //Write it back to the client
                     Response.Clear();
-                    // The file name uses the dropdown's text even when the Administrator exports
+                    // The file name uses the dropdown's text even when the all-ULB box exports
                     // every ULB. It is used as given, so a ULB name with spaces yields a name like
                     // "X Y_RA Bill Report.xlsx".
                     Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_RA Bill Report.xlsx");

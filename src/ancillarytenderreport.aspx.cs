@@ -208,9 +208,9 @@ namespace sybevan
 
             string strQuery = "";
             string strLoc = "";
-            if (Session["name"].ToString() == "Administrator")
+            if (chkAllULB.Visible && chkAllULB.Checked)
             {
-                // The administrator export is ordered by ulb_code and then slno, so each ULB's
+                // The all-ULB export is ordered by ulb_code and then slno, so each ULB's
                 // works stay together.
                 strQuery ="select * from ancillary_tenders order by ulb_code,slno";
             }

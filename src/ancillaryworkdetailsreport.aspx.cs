@@ -290,9 +290,9 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
         int intTableFlag = 0;
         string strQry = "";
         string strExcelTitle = "";
-        // This matches on the session name, not the role. An Administrator gets every ULB whatever
-        // the checkbox says, and everyone else gets only the ULB shown in the dropdown.
-        if (Session["name"].ToString() == "Administrator")
+        // Every ULB is exported only when the all-ULB box is shown and checked; otherwise only
+        // the ULB shown in the dropdown is.
+        if (chkAllULB.Visible && chkAllULB.Checked)
         {
             strQry = "select * from ancillary_workdetails order by ulb_code,slno";
         }
@@ -658,7 +658,7 @@ public class ancillaryworkdetailsreport : System.Web.UI.Page
 
                 //Write it back to the client
                 Response.Clear();
-                // The file name comes from the dropdown text even when an Administrator exported
+                // The file name comes from the dropdown text even when the all-ULB box exported
                 // every ULB.
                 Response.AddHeader("content-disposition", "attachment;  filename="+this.ddlULB.SelectedItem.Text + "_"+ "Work Details Report.xlsx");
                 Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";

@@ -594,6 +594,8 @@ namespace sybevan
             catch (Exception exe)
             {
                 clsLogWriter.writeEx(exe, this);
+                ScriptManager.RegisterClientScriptBlock(this, this.GetType(), "alertMessage", "alert('Record not saved')", true);
+                return;
             }
 
             LockControls();

@@ -163,9 +163,9 @@ namespace sybevan
             int intTableFlag = 0;
             string strSql="";
             string strSql1="";
-            // Only a session whose name is "Administrator" exports all ULBs; every other user
-            // exports the ULB selected in the drop-down, which LockControls fixes to their own.
-            if (Session["name"].ToString() == "Administrator")
+            // All ULBs are exported only when the all-ULB box is shown and checked; otherwise the
+            // ULB selected in the drop-down is, which LockControls fixes to a ULB user's own.
+            if (chkAllULB.Visible && chkAllULB.Checked)
             {
                 strSql = "select * from ancillary_workorder order by ulb_code,slno";
             }
@@ -514,7 +514,7 @@ namespace sybevan
                     ws.Protection.AllowSelectLockedCells = false;
 
                     Response.Clear();
-                    // The file name comes from the selected ULB text even when the Administrator
+                    // The file name comes from the selected ULB text even when the all-ULB
                     // export covers every ULB.
                     Response.AddHeader("content-disposition", "attachment;  filename=" + ddlULB.SelectedItem.Text + "_Work Order Report.xlsx");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";

@@ -185,10 +185,8 @@ namespace sybevan
 
             string strQry = "";
             string strQry1 = "";
-            // This branch tests the user name rather than the role. When the name is
-            // "Administrator", every body's rows are exported whatever the checkbox or dropdown
-            // shows.
-            if (Session["name"].ToString() == "Administrator")
+            // Every body's rows are exported only when the all-ULB box is shown and checked.
+            if (chkAllULB.Visible && chkAllULB.Checked)
             {
                 strQry = "select * from vehicle_master order by ulb_code,slno";
                 strQry1 = "select * from vehicle_service_dtl order by ulb_code,slno";
@@ -621,8 +619,8 @@ namespace sybevan
                     workSheet.Protection.IsProtected = false;
                     workSheet.Protection.AllowSelectLockedCells = false;
                     Response.Clear();
-                    // The file name always uses the dropdown's selected text, even when the
-                    // workbook holds every body's rows.
+                    // The file name uses the dropdown's selected text, even when the all-ULB box
+                    // puts every body's rows in the workbook.
                     Response.AddHeader("content-disposition", "attachment;  filename="+ddlULB.SelectedItem.Text+"_Vehicle Master & Service Detail Report.xlsx");
                     Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
 
