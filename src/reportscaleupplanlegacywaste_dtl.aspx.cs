@@ -479,7 +479,8 @@ namespace sybevan
                             // Columns 2, 3, 8 and 5 are the ULB name, dumpsite name, processed
                             // quantity and entry date, matching the cells filled above. A null
                             // column 8 counts as 0.
-                            double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0),dtExelData.Rows[i][5].ToString());
+                            double dblprocqnty = (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0);
+                            double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), dblprocqnty,dtExelData.Rows[i][5].ToString());
                             // A target of 0, a negative target or NaN all fail this test and are
                             // shown as a text error instead of a number. Infinity passes the test
                             // and is written as a number.
@@ -495,7 +496,7 @@ namespace sybevan
 
                             // The unrounded-or-rounded target is passed even when the cell shows
                             // the error text, so a negative target produces a negative percentage.
-                            double dblpercentage = CalculatePercentage(dblTOTAL, (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0));
+                            double dblpercentage = CalculatePercentage(dblTOTAL, dblprocqnty);
                             if (dblpercentage > 0)
                             {
                                 dblpercentage = System.Math.Round(dblpercentage, 2);
@@ -726,8 +727,9 @@ namespace sybevan
                         }
                         // The same target logic as the spreadsheet export. When the entry-date
                         // column 5 is null its cell is skipped, which shifts the later cells in
-                        // that row one column left.
-                        double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0), dtExelData.Rows[i][5].ToString());
+                        // that row one column left. A null column 8 counts as 0.
+                        double dblprocqnty = (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0);
+                        double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), dblprocqnty, dtExelData.Rows[i][5].ToString());
                             
                         if (dblTOTAL > 0)
                         {
@@ -758,7 +760,7 @@ namespace sybevan
 
                         // The percentage uses the target even when that target was displayed as an
                         // error, so the colour still follows its sign.
-                        double dblpercentage = CalculatePercentage(dblTOTAL, (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0));
+                        double dblpercentage = CalculatePercentage(dblTOTAL, dblprocqnty);
                             
 
 
