@@ -481,9 +481,8 @@ namespace sybevan
                             // column 8 counts as 0.
                             double dblprocqnty = (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0);
                             double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), dblprocqnty,dtExelData.Rows[i][5].ToString());
-                            // A target of 0, a negative target or NaN all fail this test and are
-                            // shown as a text error instead of a number. Infinity passes the test
-                            // and is written as a number.
+                            // A target of 0 or a negative target fails this test and is shown as a
+                            // text error instead of a number.
                             if (dblTOTAL > 0)
                             {
                                 dblTOTAL = System.Math.Round(dblTOTAL, 2);
@@ -722,12 +721,16 @@ namespace sybevan
                                     cell10.InnerText = clsContant.convertDate2(dtExelData.Rows[i][j].ToString());
                                     row1.Cells.Add(cell10);
                                 }
+                                else
+                                {
+                                    row1.Cells.Add(new HtmlTableCell());
+                                }
                             }
 
                         }
-                        // The same target logic as the spreadsheet export. When the entry-date
-                        // column 5 is null its cell is skipped, which shifts the later cells in
-                        // that row one column left. A null column 8 counts as 0.
+                        // The same target logic as the spreadsheet export. A null entry date or
+                        // quantity gets an empty cell, so the later cells stay under their
+                        // headers. A null column 8 counts as 0.
                         double dblprocqnty = (dtExelData.Rows[i][8] != DBNull.Value ? Double.Parse(dtExelData.Rows[i][8].ToString()) : 0);
                         double dblTOTAL = CalculateTarget(dtExelData.Rows[i][2].ToString(), dtExelData.Rows[i][3].ToString(), dblprocqnty, dtExelData.Rows[i][5].ToString());
                             
@@ -748,13 +751,17 @@ namespace sybevan
                         }
 
 
-                        // A null processed quantity skips this cell.
+                        // A null processed quantity leaves this cell empty.
                         if (dtExelData.Rows[i][8] != DBNull.Value)
                         {
                             HtmlTableCell cell10 = new HtmlTableCell();
                             cell10.InnerText = Double.Parse(dtExelData.Rows[i][8].ToString()).ToString();
                             cell10.Style.Add("font-weight", "bold");
                             row1.Cells.Add(cell10);
+                        }
+                        else
+                        {
+                            row1.Cells.Add(new HtmlTableCell());
                         }
 
 
@@ -798,13 +805,17 @@ namespace sybevan
                         }
                         row1.Cells.Add(cell101);
 
-                        // Each null quantity skips its cell instead of adding an empty one, so
-                        // later cells in the row shift left under the wrong headers.
+                        // Each null quantity adds an empty cell, so later cells in the row stay
+                        // under their headers.
                         if (dtExelData.Rows[i][14] != DBNull.Value)
                         {
                             HtmlTableCell cell10 = new HtmlTableCell();
                             cell10.InnerText = Double.Parse(dtExelData.Rows[i][14].ToString()).ToString();
                             row1.Cells.Add(cell10);
+                        }
+                        else
+                        {
+                            row1.Cells.Add(new HtmlTableCell());
                         }
                         if (dtExelData.Rows[i][15] != DBNull.Value)
                         {
@@ -812,11 +823,19 @@ namespace sybevan
                             cell10.InnerText = Double.Parse(dtExelData.Rows[i][15].ToString()).ToString();
                             row1.Cells.Add(cell10);
                         }
+                        else
+                        {
+                            row1.Cells.Add(new HtmlTableCell());
+                        }
                         if (dtExelData.Rows[i][16] != DBNull.Value)
                         {
                             HtmlTableCell cell10 = new HtmlTableCell();
                             cell10.InnerText = Double.Parse(dtExelData.Rows[i][16].ToString()).ToString();
                             row1.Cells.Add(cell10);
+                        }
+                        else
+                        {
+                            row1.Cells.Add(new HtmlTableCell());
                         }
                         // Remarks get a placeholder when null, so this last column is always
                         // present.
@@ -849,8 +868,8 @@ namespace sybevan
         /// Works out the per-day target for one dumpsite as the quantity still to process divided
         /// by the days left until the actual completion date. Example: estimate 10000, processed
         /// till date 2000, summed daily inert 3000, 50 days left gives (10000 - 5000) / 50 = 100
-        /// per day. Returns 0 when no master row matches the ULB and dumpsite, or when any step
-        /// throws.
+        /// per day. Returns 0 when no master row matches the ULB and dumpsite, when no days are
+        /// left, or when any step throws.
         /// </summary>
         private double CalculateTarget(String strULB,String strDumpsiteNm,double dbldailyprocqnty,String strEntryDt)
         {
@@ -911,10 +930,12 @@ namespace sybevan
                             dblNumberofDays = System.Math.Round(dblNumberofDays, 2);
                         }
                     }
-                    // When actdtcompl is null the day count stays 0.0, and double division by zero
-                    // does not throw. It yields Infinity, -Infinity or NaN, which the callers' ">
-                    // 0" test then has to handle.
-                    dblRemaining = dblActualDayQty / dblNumberofDays;
+                    // When actdtcompl is null, or the entry falls on it, the day count is 0 and
+                    // the target stays 0, which the callers show as "Data Validation Error".
+                    if (dblNumberofDays != 0)
+                    {
+                        dblRemaining = dblActualDayQty / dblNumberofDays;
+                    }
                     // Rounding is applied only to positive results. Zero, negative and NaN values
                     // pass through unchanged.
                     if (dblRemaining > 0)
@@ -936,15 +957,17 @@ namespace sybevan
         }
         /// <summary>
         /// Percent of the target achieved: actual / target * 100. Example: target 100, actual 85
-        /// gives 85. A zero target gives Infinity or NaN instead of an exception, so the catch is
-        /// not reached for that case.
+        /// gives 85. A zero target gives 0.
         /// </summary>
         private double CalculatePercentage(double dblonthedayTarget, double dbldailyprocqnty)
         {
             double doubletarget = 0;
             try
             {
-                doubletarget = (dbldailyprocqnty / dblonthedayTarget) * 100;
+                if (dblonthedayTarget != 0)
+                {
+                    doubletarget = (dbldailyprocqnty / dblonthedayTarget) * 100;
+                }
                 if (doubletarget > 0)
                 {
                     doubletarget = System.Math.Round(doubletarget, 2);

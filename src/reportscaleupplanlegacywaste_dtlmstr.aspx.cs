@@ -881,10 +881,8 @@ namespace sybevan
 
 
 
-                        // Body cells are added only when the source value is non-null. A null in
-                        // any of these columns shifts every later cell one position left under the
-                        // wrong header. Unlike the spreadsheet path, this leaves no blank cell in
-                        // place.
+                        // A null agency, area, quantity or date gets an empty cell, so every later
+                        // cell stays under its header, as the blank cell does in the spreadsheet.
                         if (dtExelData.Rows[i][2] != DBNull.Value)
                         {
                             var bodyCell3 = new HtmlTableCell();
@@ -906,11 +904,19 @@ namespace sybevan
                             bodyCell5.InnerText = dtExelData.Rows[i][39].ToString();
                             bodyRow.Cells.Add(bodyCell5);
                         }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
+                        }
                         if (dtExelData.Rows[i][5] != DBNull.Value)
                         {
                             var bodyCell6 = new HtmlTableCell();
                             bodyCell6.InnerText = dtExelData.Rows[i][5].ToString();
                             bodyRow.Cells.Add(bodyCell6);
+                        }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
                         }
 
                         if (dtExelData.Rows[i][40] != DBNull.Value)
@@ -921,6 +927,10 @@ namespace sybevan
                             // on-screen table.
                             bodyCell9.Style.Add("font-weight", "bold");
                             bodyRow.Cells.Add(bodyCell9);
+                        }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
                         }
 
                         var bodyCell11 = new HtmlTableCell();
@@ -956,11 +966,19 @@ namespace sybevan
                             bodyCell13.InnerText = (double.Parse(dtExelData.Rows[i][43].ToString())).ToString();
                             bodyRow.Cells.Add(bodyCell13);
                         }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
+                        }
                         if (dtExelData.Rows[i][44] != DBNull.Value)
                         {
                             var bodyCell14 = new HtmlTableCell();
                             bodyCell14.InnerText = clsContant.convertDate2(dtExelData.Rows[i][44].ToString());
                             bodyRow.Cells.Add(bodyCell14);
+                        }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
                         }
                         if (dtExelData.Rows[i][45] != DBNull.Value)
                         {
@@ -968,11 +986,19 @@ namespace sybevan
                             bodyCell15.InnerText = clsContant.convertDate2(dtExelData.Rows[i][45].ToString());
                             bodyRow.Cells.Add(bodyCell15);
                         }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
+                        }
                         if (dtExelData.Rows[i][47] != DBNull.Value)
                         {
                             var bodyCell16 = new HtmlTableCell();
                             bodyCell16.InnerText = clsContant.convertDate2(dtExelData.Rows[i][47].ToString());
                             bodyRow.Cells.Add(bodyCell16);
+                        }
+                        else
+                        {
+                            bodyRow.Cells.Add(new HtmlTableCell());
                         }
 
 

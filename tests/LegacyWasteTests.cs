@@ -185,11 +185,18 @@ public class LegacyWasteTests
         Assert.Equal(new[] { Ulb, "Site D", "05/03/2024", "31.92", "40", "125.31%", "12", "8", "5", "CH-2024-03-05" }, rows[2]);
         Assert.Equal(3, rows.Count(r => r.Any(c => c != "")));
 
-        // A day with its quantities left blank still shows its dumpsite.
+        // A day with its quantities left blank shows its dumpsite, with empty cells in their places:
+        // target (1000 - (100 + 40)) / 11 days = 78.18.
         Db.Exec("UPDATE scaleup_plan_legacywst_dtl SET qnty_prcd_ontheday_inert=NULL, qnty_disposd_ontheday_rdf=NULL WHERE dumpsite_name='Site D' AND date_ref_challan='2024-03-20'");
         b.Get("reportscaleupplanlegacywaste_dtl.aspx");
         b.Submit("btnShow", ("txtfromdate", "15/03/2024"), ("txttodate", "25/03/2024"));
-        Assert.Contains("<td>Site D</td><td>20/03/2024</td>", Table(b));
+        Assert.Contains("<td>Site D</td><td>20/03/2024</td><td style=\"font-weight:bold;\">78.18</td><td></td><td style=\"background-color:Red;font-weight:bold;\">0%</td>" +
+            "<td>0</td><td>0</td><td></td><td>CH-2024-03-20</td>", Table(b));
+
+        // Without a completion date there are no days to spread the rest over: no target.
+        Db.Exec("UPDATE scaleup_plan_legacywst_master SET actdtcompl=NULL WHERE dumpsite_name='Site D'");
+        b.Submit("btnShow", ("txtfromdate", "01/03/2024"), ("txttodate", "10/03/2024"));
+        Assert.Contains("<td>05/03/2024</td><td style=\"font-weight:bold;\">Data Validation Error</td><td style=\"font-weight:bold;\">40</td><td style=\"background-color:Red;font-weight:bold;\">0%</td>", Table(b));
     }
 
     [Fact]
@@ -207,6 +214,12 @@ public class LegacyWasteTests
         var rows = Export(b, Ulb + "_Scalup Plan-Legacy Waste-Progress Report.xlsx");
         Assert.Equal("Scale Up Plan - Legacy Waste - Progress Report", rows[0][0]);
         Assert.Equal(new[] { Ulb, "Site P", "Green Agency", "2", "1000", "170", "17%", "50", "30/06/2024", "31/07/2024", "31/03/2024", "15", "10", "6" }, rows[2]);
+
+        // A site without an extended date keeps an empty cell in its place.
+        Db.Exec("UPDATE scaleup_plan_legacywst_master SET trgdtcomplextnd=NULL WHERE dumpsite_name='Site P'");
+        b.Get("reportscaleupplanlegacywaste_dtlmstr.aspx");
+        b.Submit("btnShow");
+        Assert.Contains("<td>30/06/2024</td><td></td><td>31/03/2024</td>", Table(b));
     }
 
     [Fact]
