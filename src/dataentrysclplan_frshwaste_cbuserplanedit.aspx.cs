@@ -316,6 +316,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }
+            else
+            {
+                SetZero();
+            }
         }
     }
 }

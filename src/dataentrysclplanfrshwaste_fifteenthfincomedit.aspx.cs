@@ -313,8 +313,7 @@ namespace sybevan
             dtscaleuplan15thfincom = objDataTransaction.SelectDataTable("select * from scaleup_plan_frshwste_fund_15fcg_dtl where ulb_code='" + SqlText(ddlULB.SelectedValue.ToString().Trim()) + "' and fin_year='" + SqlText(ddlfin_year.SelectedItem.ToString())
                 + "' and installment='" + SqlText(ddlinstallment.SelectedItem.ToString())
                 + "' and activity='" + SqlText(ddlactivity.SelectedItem.ToString().Trim()) + "'");
-            // If no row matches, the fields keep their previous values and the panel stays as it
-            // was.
+            // If no row matches, SetZero hides the panel and the Save button.
             if (dtscaleuplan15thfincom.Rows.Count > 0)
             {
                 // This resets every field to "0" first, so a NULL column shows as 0. Saving it
@@ -351,6 +350,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }            
+            else
+            {
+                SetZero();
+            }
         }
 }
 }

@@ -373,6 +373,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }
+            else
+            {
+                SetZero();
+            }
         }
     }
 }

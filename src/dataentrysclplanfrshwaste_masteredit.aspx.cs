@@ -973,6 +973,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }
+            else
+            {
+                SetZero();
+            }
         }
     }
 }

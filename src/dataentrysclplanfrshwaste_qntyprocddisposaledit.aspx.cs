@@ -381,6 +381,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }
+            else
+            {
+                SetZero();
+            }
         }
 
 

@@ -284,6 +284,10 @@ namespace sybevan
                 disclupfrwstData.Visible = true;
                 btnSave.Visible = true;
             }
+            else
+            {
+                SetZero();
+            }
         }
     }
 }

@@ -38,6 +38,7 @@ public class ScaleUpCollectionTests
         SaveCollection(Ward + 1);
         var b = Open("dataentrysclplanfrshwaste_wastecollectionedit.aspx");
         Assert.DoesNotContain("txtTotHousehold", b.Html);
+        b.Submit("btnShow", ("txtWard", (Ward + 1).ToString()), ("ddlMonth", "March"), ("ddlYear", "2024"));
         b.Submit("btnShow", ("txtWard", ""), ("ddlMonth", "March"), ("ddlYear", "2024"));
         Assert.DoesNotContain("txtTotHousehold", b.Html);
 
@@ -92,6 +93,9 @@ public class ScaleUpCollectionTests
         b.Submit("btnShow", ("ddlMonth", "July"), ("ddlYear", "2025"));
         Assert.Equal("Outsourced", b.Value("ddlmode_of_operation"));
         Assert.Equal("7.00", b.Value("txtqntyprocseddurmonth"));
+        b.Submit("btnShow", ("ddlMonth", "August"), ("ddlYear", "2025"));
+        Assert.DoesNotContain("txtqntyprocseddurmonth", b.Html);
+        b.Submit("btnShow", ("ddlMonth", "July"), ("ddlYear", "2025"));
 
         b.Submit("btnSave", ("txtqntyprocsedcumul", "abc"));
         Assert.Contains(NotSaved, b.Html);
@@ -121,10 +125,11 @@ public class ScaleUpCollectionTests
     {
         SaveIec(Ward + 4);
         var b = Open("dataentrysclplanfrshwaste_iecplanedit.aspx");
+        b.Submit("btnShow", ("txtward_no", (Ward + 4).ToString()), ("ddlIECMaterial", "Banner"));
+        Assert.Equal("10", b.Value("txtiecplanned"));
         b.Submit("btnShow", ("txtward_no", (Ward + 4).ToString()), ("ddlIECMaterial", "Hoarding"));
         Assert.DoesNotContain("txtiecplanned", b.Html);
         b.Submit("btnShow", ("txtward_no", (Ward + 4).ToString()), ("ddlIECMaterial", "Banner"));
-        Assert.Equal("10", b.Value("txtiecplanned"));
         b.Submit("btnSave", ("txtiecinstalled", "6"));
         Assert.Contains(Updated, b.Html);
         Assert.Equal("10|6", Db.Scalar("SELECT CONCAT_WS('|',planned,installed) FROM scaleup_plan_frshwste_iec_dtl WHERE ward_no=@w AND upd_dt IS NOT NULL", ("@w", Ward + 4)));
@@ -149,12 +154,15 @@ public class ScaleUpCollectionTests
     [Fact]
     public void CbEditShowsTheComponentAndUpdatesIt()
     {
-        Db.Exec("DELETE FROM scaleup_plan_frshwste_cb_dtl WHERE ulb_code='10001' AND cmpnm='Exposure Visit'");
+        Db.Exec("DELETE FROM scaleup_plan_frshwste_cb_dtl WHERE ulb_code='10001' AND cmpnm IN ('Exposure Visit','Training of Programme Coordinator')");
         SaveCb("Exposure Visit");
         var b = Open("dataentrysclplan_frshwaste_cbuserplanedit.aspx");
         b.Submit("btnShow", ("ddlcbcomponent", "Exposure Visit"));
         Assert.Equal("4", b.Value("txtcbplanned"));
         Assert.Equal("2", b.Value("txtcbconducted"));
+        b.Submit("btnShow", ("ddlcbcomponent", "Training of Programme Coordinator"));
+        Assert.DoesNotContain("txtcbplanned", b.Html);
+        b.Submit("btnShow", ("ddlcbcomponent", "Exposure Visit"));
         b.Submit("btnSave", ("txtcbplanned", "abc"));
         Assert.Contains(NotSaved, b.Html);
         b.Submit("btnShow", ("ddlcbcomponent", "Exposure Visit"));

@@ -63,6 +63,7 @@ public class ScaleUpFreshWasteTests
         var entry = Open("dataentrysclplanfrshwaste_master.aspx", admin: true);
         entry.Submit("btnSave", Plan.Append(("ddlULB", "30006")).ToArray());
         var b = Open("dataentrysclplanfrshwaste_masteredit.aspx", admin: true);
+        b.Submit("btnShow", ("ddlULB", "30006"));
         b.Submit("btnShow", ("ddlULB", "30007"));
         Assert.DoesNotContain("txtcapplant", b.Html);
         entry.Submit("btnSave", ("ddlULB", "30007"), ("txttotal_wards", "12"), ("txtsoipu_compcap", ""), ("txtsofwpp_agencyengd", ""));
@@ -158,6 +159,7 @@ public class ScaleUpFreshWasteTests
             "VALUES ('T300060001', '30006', @u, '2024-25', '2nd Installment', 'Processing and disposal', 50)", ("@u", Ulb));
         var b = Open("dataentrysclplanfrshwaste_fifteenthfincomedit.aspx");
         (string, string)[] row = { ("ddlfin_year", "2024-25"), ("ddlinstallment", "2nd Installment"), ("ddlactivity", "Processing and disposal") };
+        b.Submit("btnShow", row);
         b.Submit("btnShow", row.Append(("ddlinstallment", "1st Installment")).ToArray());
         Assert.DoesNotContain("txtplanned_fin", b.Html);
 
